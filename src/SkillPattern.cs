@@ -1,0 +1,20 @@
+/// <summary>
+/// Values follow declaration order from 0.
+/// </summary>
+public enum SkillPattern
+{
+    move,
+    attackRush,
+    recallBomb,
+    teleport,
+    bullet360,
+    bullet8,
+    Bomb,
+    straightBeam,
+    speedUp,
+    sizeUp,
+    recallSasin,
+    reacllEnemy,
+	attackSlow,
+	showtime,
+}
