@@ -1,0 +1,21 @@
+// The start: builds the first scene (or the one named), runs the player loop for the given frames with the scripted
+// input, follows the game's own level loads and prints what the game shows.
+using System;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		string first = args.Length > 0 ? args[0] : "logo";
+		int frames = args.Length > 1 ? int.Parse(args[1]) : 600;
+		Engine.SceneBuilder = name =>
+		{
+			bool built = Scenes.Build(name);
+			Console.WriteLine(built ? "level: " + name : "level: " + name + " (not built by the start: an empty scene)");
+		};
+		Engine.LoadLevel(first);
+		Scenes.Play(frames);
+		Console.WriteLine("frames: " + Time.frameCount + ", time: " + Time.time.ToString("F2") + " s, level: " + Application.loadedLevelName);
+	}
+}

@@ -1,0 +1,140 @@
+// Stand-in for UnityEngine.Animator (Unity is not available here): keeps the state asked to play on each layer, the layer weights, the parameters and the speed so they read back; there is no state machine and nothing is sampled.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Animator : Behaviour
+	{
+		// What an Animator keeps belongs to it alone: a copy made by Instantiate takes its own copy on first use.
+		sealed class Record
+		{
+			internal int owner;
+			internal Dictionary<int, string> states = new Dictionary<int, string>();
+			internal Dictionary<int, float> weights = new Dictionary<int, float>();
+			internal Dictionary<string, bool> bools = new Dictionary<string, bool>();
+			internal Dictionary<string, int> ints = new Dictionary<string, int>();
+			internal Dictionary<string, float> floats = new Dictionary<string, float>();
+			internal HashSet<string> triggers = new HashSet<string>();
+
+			internal Record Copy(int newOwner)
+			{
+				Record copy = new Record();
+				copy.owner = newOwner;
+				copy.states = new Dictionary<int, string>(states);
+				copy.weights = new Dictionary<int, float>(weights);
+				copy.bools = new Dictionary<string, bool>(bools);
+				copy.ints = new Dictionary<string, int>(ints);
+				copy.floats = new Dictionary<string, float>(floats);
+				copy.triggers = new HashSet<string>(triggers);
+				return copy;
+			}
+		}
+
+		Record record;
+
+		public Animator()
+		{
+		}
+
+		public float speed { get; set; } = 1f;
+
+		Record Kept
+		{
+			get
+			{
+				if (record == null)
+					record = new Record { owner = GetInstanceID() };
+				else if (record.owner != GetInstanceID())
+					record = record.Copy(GetInstanceID());
+				return record;
+			}
+		}
+
+		public void Play(string stateName)
+		{
+			Play(stateName, -1, float.NegativeInfinity);
+		}
+
+		public void Play(string stateName, int layer)
+		{
+			Play(stateName, layer, float.NegativeInfinity);
+		}
+
+		// Layer -1 means the base layer here; with nothing sampled, normalizedTime has no effect.
+		public void Play(string stateName, int layer, float normalizedTime)
+		{
+			if (layer < 0)
+				layer = 0;
+			Kept.states[layer] = stateName;
+		}
+
+		// Not Unity API: the name of the state last asked to play on the layer (null if none), for checking in place
+		// of GetCurrentAnimatorStateInfo.
+		public string PlayingState(int layer)
+		{
+			string state;
+			return Kept.states.TryGetValue(layer, out state) ? state : null;
+		}
+
+		// The base layer's weight is always 1, as in Unity; other layers start at 0.
+		public void SetLayerWeight(int layerIndex, float weight)
+		{
+			if (layerIndex > 0)
+				Kept.weights[layerIndex] = weight;
+		}
+
+		public float GetLayerWeight(int layerIndex)
+		{
+			if (layerIndex == 0)
+				return 1f;
+			float weight;
+			return Kept.weights.TryGetValue(layerIndex, out weight) ? weight : 0f;
+		}
+
+		public void SetTrigger(string name)
+		{
+			Kept.triggers.Add(name);
+		}
+
+		public void ResetTrigger(string name)
+		{
+			Kept.triggers.Remove(name);
+		}
+
+		public void SetBool(string name, bool value)
+		{
+			Kept.bools[name] = value;
+		}
+
+		// A set trigger reads as true until it is reset.
+		public bool GetBool(string name)
+		{
+			bool value;
+			if (Kept.bools.TryGetValue(name, out value))
+				return value;
+			return Kept.triggers.Contains(name);
+		}
+
+		public void SetInteger(string name, int value)
+		{
+			Kept.ints[name] = value;
+		}
+
+		public int GetInteger(string name)
+		{
+			int value;
+			return Kept.ints.TryGetValue(name, out value) ? value : 0;
+		}
+
+		public void SetFloat(string name, float value)
+		{
+			Kept.floats[name] = value;
+		}
+
+		public float GetFloat(string name)
+		{
+			float value;
+			return Kept.floats.TryGetValue(name, out value) ? value : 0f;
+		}
+	}
+}

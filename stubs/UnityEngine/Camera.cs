@@ -1,0 +1,150 @@
+// Stand-in for UnityEngine.Camera (Unity is not available here): keeps its view settings and does the arithmetic between world, viewport and screen points (orthographic or perspective, from the camera's position and rotation; it looks along its +z); nothing is drawn.
+using System;
+
+namespace UnityEngine
+{
+	public class Camera : Behaviour
+	{
+		float aspectValue;
+		bool aspectSet;
+
+		public Camera()
+		{
+		}
+
+		public bool orthographic { get; set; }
+
+		// Half the height of the view in world units, for an orthographic camera.
+		public float orthographicSize { get; set; } = 5f;
+
+		// The vertical view angle in degrees, for a perspective camera.
+		public float fieldOfView { get; set; } = 60f;
+
+		public float nearClipPlane { get; set; } = 0.3f;
+
+		public float farClipPlane { get; set; } = 1000f;
+
+		// The part of the screen drawn to, as fractions of it.
+		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+
+		public float depth { get; set; }
+
+		public Color backgroundColor { get; set; } = new Color(49f / 255f, 77f / 255f, 121f / 255f, 0f);
+
+		public int cullingMask { get; set; } = -1;
+
+		public int pixelWidth
+		{
+			get { return (int)Math.Round(Screen.width * rect.width); }
+		}
+
+		public int pixelHeight
+		{
+			get { return (int)Math.Round(Screen.height * rect.height); }
+		}
+
+		public Rect pixelRect
+		{
+			get { return new Rect(Screen.width * rect.x, Screen.height * rect.y, pixelWidth, pixelHeight); }
+		}
+
+		// Width over height of the view: pixelWidth / pixelHeight unless set.
+		public float aspect
+		{
+			get
+			{
+				if (aspectSet)
+					return aspectValue;
+				int h = pixelHeight;
+				return h > 0 ? (float)pixelWidth / h : 1f;
+			}
+			set
+			{
+				aspectValue = value;
+				aspectSet = true;
+			}
+		}
+
+		public void ResetAspect()
+		{
+			aspectSet = false;
+		}
+
+		// The first enabled camera of an active object tagged "MainCamera", or null.
+		public static Camera main
+		{
+			get
+			{
+				foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera"))
+				{
+					Camera cam = go.GetComponent<Camera>();
+					if (cam != null && cam.enabled)
+						return cam;
+				}
+				return null;
+			}
+		}
+
+		// A point in the camera's own frame, without its scale (as Unity's view matrix leaves scale out).
+		Vector3 ToLocal(Vector3 world)
+		{
+			return Quaternion.Inverse(transform.rotation) * (world - transform.position);
+		}
+
+		Vector3 ToWorld(Vector3 local)
+		{
+			return transform.position + transform.rotation * local;
+		}
+
+		// Half the width and height of the view at the given distance in front of the camera.
+		void HalfSize(float distance, out float halfWidth, out float halfHeight)
+		{
+			if (orthographic)
+				halfHeight = orthographicSize;
+			else
+				halfHeight = distance * (float)Math.Tan(fieldOfView * Math.PI / 360.0);
+			halfWidth = halfHeight * aspect;
+		}
+
+		// x and y from 0 to 1 across the view; z the distance in front of the camera in world units.
+		public Vector3 WorldToViewportPoint(Vector3 position)
+		{
+			Vector3 local = ToLocal(position);
+			float halfWidth, halfHeight;
+			HalfSize(local.z, out halfWidth, out halfHeight);
+			return new Vector3(0.5f + local.x / (2f * halfWidth), 0.5f + local.y / (2f * halfHeight), local.z);
+		}
+
+		public Vector3 ViewportToWorldPoint(Vector3 position)
+		{
+			float halfWidth, halfHeight;
+			HalfSize(position.z, out halfWidth, out halfHeight);
+			Vector3 local = new Vector3((position.x - 0.5f) * 2f * halfWidth, (position.y - 0.5f) * 2f * halfHeight, position.z);
+			return ToWorld(local);
+		}
+
+		public Vector3 ViewportToScreenPoint(Vector3 position)
+		{
+			Rect pixels = pixelRect;
+			return new Vector3(pixels.x + position.x * pixels.width, pixels.y + position.y * pixels.height, position.z);
+		}
+
+		public Vector3 ScreenToViewportPoint(Vector3 position)
+		{
+			Rect pixels = pixelRect;
+			return new Vector3((position.x - pixels.x) / pixels.width, (position.y - pixels.y) / pixels.height, position.z);
+		}
+
+		// x and y in pixels from the screen's bottom left; z the distance in front of the camera in world units.
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			return ViewportToScreenPoint(WorldToViewportPoint(position));
+		}
+
+		// z is the distance in front of the camera in world units.
+		public Vector3 ScreenToWorldPoint(Vector3 position)
+		{
+			return ViewportToWorldPoint(ScreenToViewportPoint(position));
+		}
+	}
+}

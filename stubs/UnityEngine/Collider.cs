@@ -1,0 +1,14 @@
+// Stand-in for UnityEngine.Collider (Unity is not available here): keeps whether it is on and whether it is a trigger; nothing collides.
+namespace UnityEngine
+{
+	public class Collider : Component
+	{
+		public Collider()
+		{
+		}
+
+		public bool enabled { get; set; } = true;
+
+		public bool isTrigger { get; set; }
+	}
+}

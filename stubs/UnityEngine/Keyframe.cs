@@ -1,0 +1,30 @@
+// Stand-in for UnityEngine.Keyframe (Unity is not available here): one key of an AnimationCurve, a value at a time with the slopes into and out of it.
+namespace UnityEngine
+{
+	public struct Keyframe
+	{
+		public float time { get; set; }
+
+		public float value { get; set; }
+
+		public float inTangent { get; set; }
+
+		public float outTangent { get; set; }
+
+		public Keyframe(float time, float value)
+		{
+			this.time = time;
+			this.value = value;
+			inTangent = 0f;
+			outTangent = 0f;
+		}
+
+		public Keyframe(float time, float value, float inTangent, float outTangent)
+		{
+			this.time = time;
+			this.value = value;
+			this.inTangent = inTangent;
+			this.outTangent = outTangent;
+		}
+	}
+}
