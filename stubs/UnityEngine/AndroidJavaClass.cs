@@ -1,6 +1,4 @@
-// Stand-in for UnityEngine.AndroidJavaClass, part of the Java bridge stand-in (Unity and Java are not available here): a Java class is a
-// .NET object (or a Type, for static members only) put in the registry under the Java class name; the stand-ins of the game's Java
-// plug-in classes register themselves. Its static members are called on that object by reflection.
+// Stand-in for UnityEngine.AndroidJavaClass, part of the Java bridge stand-in (Unity and Java are not available here): a Java class is a .NET object (or a Type, for static members only) put in the registry under the Java class name, where the stand-ins of the game's Java plug-in classes register themselves; its static members are called on that object by reflection.
 using System;
 using System.Collections.Generic;
 

@@ -1,7 +1,4 @@
-// Stand-in for UnityEngine.AndroidJavaObject, part of the Java bridge stand-in (Unity and Java are not available here): a Java object is a
-// .NET object. The class name is looked up in the registry of AndroidJavaClass, where the stand-ins of the game's Java plug-in classes
-// register themselves; calls, field reads and writes go to the public methods, fields and properties of that name, static or not, by
-// reflection. Java objects handed back come wrapped in an AndroidJavaObject and are unwrapped again when passed in.
+// Stand-in for UnityEngine.AndroidJavaObject, part of the Java bridge stand-in (Unity and Java are not available here): a Java object is a .NET object found through the registry of AndroidJavaClass, where the stand-ins of the game's Java plug-in classes register themselves; calls and field reads and writes go by reflection to its public methods, fields and properties of that name, static or not, and Java objects handed back come wrapped in an AndroidJavaObject and are unwrapped when passed in.
 using System;
 using System.Reflection;
 

@@ -159,7 +159,7 @@ namespace UnityEngine
 						f.SetValue(copy, ((Array)value).Clone());
 					else if (value is IList && f.FieldType.IsGenericType)
 						f.SetValue(copy, Activator.CreateInstance(f.FieldType, value));
-					else if (value != null && !(value is Object) && f.FieldType.IsClass && f.FieldType.IsSerializable && f.FieldType != typeof(string) && !(value is Delegate))
+					else if (value != null && !(value is Object) && f.FieldType.IsClass && (f.FieldType.Attributes & TypeAttributes.Serializable) != 0 && f.FieldType != typeof(string) && !(value is Delegate))
 						f.SetValue(copy, typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null));
 				}
 			}
