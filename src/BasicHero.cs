@@ -316,7 +316,7 @@ public class BasicHero : CharacterBase
 				}
 				if(gameSystemMgr.isSpeedUpMode)
 				{
-					StopCoroutine(gameSystemMgr.SetSpeed(0));
+					gameSystemMgr.isSpeedUpMode = false;
 					d3new_eff4charaBase.special_eff_order("player", "eff_wing_off", new Vector3(0, 0.75f, -1), 1, 0.0f, 1.0f, 0,0);
 				}
 				if(ES2.Load<int>("Vibrate") == 1)

@@ -17,6 +17,8 @@ namespace UnityEngine
 		// What the game's code threw; the player loop goes on, as Unity's does.
 		public static List<Exception> errors = new List<Exception>();
 		internal static bool buildingAsset;
+		// While a scene is built, Awake and OnEnable wait until all of its objects are there, as when Unity loads a scene.
+		static List<MonoBehaviour> loading;
 		static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
@@ -154,6 +156,12 @@ namespace UnityEngine
 		{
 			if (mb == null || mb.destroyed || !mb.gameObject.activeInHierarchy)
 				return;
+			if (loading != null)
+			{
+				if (!loading.Contains(mb))
+					loading.Add(mb);
+				return;
+			}
 			if (!behaviours.Contains(mb))
 				behaviours.Add(mb);
 			if (!mb.awoken)
@@ -214,8 +222,20 @@ namespace UnityEngine
 				operation.progress = 1f;
 				operation.isDone = true;
 			}
-			if (SceneBuilder != null)
+			if (SceneBuilder == null)
+				return;
+			loading = new List<MonoBehaviour>();
+			try
+			{
 				SceneBuilder(name);
+			}
+			finally
+			{
+				List<MonoBehaviour> built = loading;
+				loading = null;
+				foreach (MonoBehaviour mb in built)
+					Activate(mb);
+			}
 		}
 
 		internal static void Call(MonoBehaviour mb, string message)
