@@ -9,6 +9,13 @@ public static class Program
 	{
 		string first = args.Length > 0 ? args[0] : "logo";
 		int frames = args.Length > 1 ? int.Parse(args[1]) : 600;
+		Scenes.Register();
+		GameServer.Server server = null;
+		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER")))
+		{
+			server = GameServer.Server.Start();
+			Environment.SetEnvironmentVariable("GAME_SERVER", server.Address);
+		}
 		Engine.SceneBuilder = name =>
 		{
 			bool built = Scenes.Build(name);
@@ -16,6 +23,8 @@ public static class Program
 		};
 		Engine.LoadLevel(first);
 		Scenes.Play(frames);
+		if (server != null)
+			Console.WriteLine("server received: " + server.Received.Count + " requests");
 		Console.WriteLine("frames: " + Time.frameCount + ", time: " + Time.time.ToString("F2") + " s, level: " + Application.loadedLevelName);
 	}
 }

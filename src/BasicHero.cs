@@ -82,21 +82,21 @@ public class BasicHero : CharacterBase
 	
 	public void RangeAttack()
 	{
-		// The loop is bounded by gEnemyTrans.Length and indexes gEnemyBase with the same index, so
-		// both arrays must have the same length and order. The same holds for
+		// The loop is bounded by gEnemyTranss.Count and indexes gEnemyBases with the same index, so
+		// both lists must have the same length and order. The same holds for
 		// TargetBase/TargetTrans and SasinBase/SasinTrans.
-		for ( int i = 0; i < gEnemyTrans.Length; i++)
+		for ( int i = 0; i < gEnemyTranss.Count; i++)
 		{
-			if (gEnemyBase[i].ImAlive() && !gEnemyBase[i].ImDead())
+			if (gEnemyBases[i].ImAlive() && !gEnemyBases[i].ImDead())
 			{
 				// The hero's world position is measured against the target's localPosition. The
 				// two positions are only comparable if the targets sit directly under a parent
 				// that has no offset.
-				float dis = Vector3.Distance(myTrans.position, gEnemyTrans[i].localPosition);
+				float dis = Vector3.Distance(myTrans.position, gEnemyTranss[i].localPosition);
 				if (attackRange >= dis)
 				{
 					
-					gEnemyBase[i].ImHurt(myTrans.TransformDirection(gEnemyTrans[i].position), false, myAttack,false,false);
+					gEnemyBases[i].ImHurt(myTrans.TransformDirection(gEnemyTranss[i].position), false, myAttack,false,false);
 				}
 			}
 		}

@@ -17,4 +17,5 @@ public enum SkillPattern
     reacllEnemy,
 	attackSlow,
 	showtime,
+	Non = move, null_pattern = move,	// Mold_Base's and Boss_GreenPig's names for move, the no-skill pattern
 }

@@ -17,6 +17,7 @@ public abstract class GameTest : IDisposable
 	{
 		Application.persistentDataPath = folder;
 		Engine.Reset();
+		Scenes.Register();
 		Engine.SceneBuilder = name =>
 		{
 			levels.Add(name);
