@@ -1,0 +1,20 @@
+// Stand-in for NGUI's TweenRotation (NGUI is not available here): tweens the object's local rotation between two sets of Euler angles.
+using UnityEngine;
+
+public class TweenRotation : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	// The local rotation the tween drives.
+	public Quaternion value
+	{
+		get { return transform.localRotation; }
+		set { transform.localRotation = value; }
+	}
+
+	protected override void OnUpdate(float factor, bool isFinished)
+	{
+		value = Quaternion.Euler(from * (1f - factor) + to * factor);
+	}
+}
