@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	// What the player does in a scene: after so many frames, an action (a tap, the end of an animation).
 	public static List<KeyValuePair<int, Action>> script = new List<KeyValuePair<int, Action>>();
@@ -34,6 +34,9 @@ public static class Scenes
 			case "logo":
 				Logo();
 				return true;
+			case "01 start":
+				StartMenu();
+				return true;
 		}
 		return false;
 	}
@@ -46,11 +49,17 @@ public static class Scenes
 	}
 
 	// An object of the scene, under parent, with the given component.
-	static T Child<T>(Transform parent, string name) where T : Component
+	public static T Child<T>(Transform parent, string name) where T : Component
 	{
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent;
 		return go.GetComponent<T>() ?? go.AddComponent<T>();
+	}
+
+	// Sets a field the scene file sets, public or not.
+	public static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
 	}
 
 	// A prefab: an object that is not in the scene until it is instantiated.
@@ -75,7 +84,7 @@ public static class Scenes
 	}
 
 	// A panel that slides or fades in and out with nui_tween3_exchanger's first and second presets.
-	static nui_tween3_exchanger Exchanger(Transform parent, string name)
+	public static nui_tween3_exchanger Exchanger(Transform parent, string name)
 	{
 		nui_tween3_exchanger ex = Child<nui_tween3_exchanger>(parent, name);
 		ex.gameObject.AddComponent<UIPanel>();
