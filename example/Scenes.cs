@@ -44,7 +44,7 @@ public static partial class Scenes
 	// What the build gives beside the scenes: the prefabs loaded by path and the Java plug-in.
 	public static void Register()
 	{
-		Resources.Register("sound/SoundMgr", SoundMgrPrefab);
+		RegisterSounds();
 		Android.LingoPluginTest.Register();
 	}
 
@@ -66,21 +66,6 @@ public static partial class Scenes
 	static GameObject Prefab(string name, params Type[] components)
 	{
 		return Engine.Asset(() => new GameObject(name, components));
-	}
-
-	// The sound manager prefab the title and options instantiate: ten effect sources, the music and the voice.
-	static GameObject SoundMgrPrefab()
-	{
-		return Engine.Asset(() =>
-		{
-			SoundMgr sound = new GameObject("SoundMgr").AddComponent<SoundMgr>();
-			sound.targetAudios = new AudioSource[10];
-			for (int i = 0; i < 10; i++)
-				sound.targetAudios[i] = Child<AudioSource>(sound.transform, "effect" + i);
-			sound.targetBGMAudio = Child<AudioSource>(sound.transform, "bgm");
-			sound.targetHumanAudio = Child<AudioSource>(sound.transform, "voice");
-			return sound.gameObject;
-		});
 	}
 
 	// A panel that slides or fades in and out with nui_tween3_exchanger's first and second presets.
