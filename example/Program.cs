@@ -24,7 +24,12 @@ public static class Program
 		Engine.LoadLevel(first);
 		Scenes.Play(frames);
 		if (server != null)
-			Console.WriteLine("server received: " + server.Received.Count + " requests");
+		{
+			// The requests travel in real time while frames don't: give them a moment to arrive.
+			System.Threading.Thread.Sleep(300);
+			foreach (GameServer.ReceivedRequest r in server.Received)
+				Console.WriteLine("server received: " + r.Path + (r.Fields.ContainsKey("collection") ? " " + r.Fields["collection"] : ""));
+		}
 		Console.WriteLine("frames: " + Time.frameCount + ", time: " + Time.time.ToString("F2") + " s, level: " + Application.loadedLevelName);
 	}
 }

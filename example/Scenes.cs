@@ -34,6 +34,9 @@ public static partial class Scenes
 			case "logo":
 				Logo();
 				return true;
+			case "new_start":
+				Title();
+				return true;
 			case "01 start":
 				StartMenu();
 				return true;
@@ -78,6 +81,52 @@ public static partial class Scenes
 		ex.re_alpha_01 = new float[] { 0f, 1f, 0.3f, 0f };
 		ex.re_alpha_02 = new float[] { 1f, 0f, 0.3f, 0f };
 		return ex;
+	}
+
+	// The title: the UI root with pnb_new_start_ui and its widgets, the AndroidManager and ClientLog the scene holds.
+	static void Title()
+	{
+		new GameObject("AndroidManager").AddComponent<AndroidManager>();
+		pnb_new_start_ui ui = new GameObject("UI Root").AddComponent<pnb_new_start_ui>();
+		Transform root = ui.transform;
+		ui.clientLog = ui.client = Child<ClientLog>(root, "ClientLog");
+		ui.client.url = "http://game-api.example/bridge/api/mongo/saveCommonLog";
+		ui.my_particle = new[] { Prefab("title_particle_1").transform, Prefab("title_particle_2").transform };
+		ui.eff_target = Child<Transform>(root, "eff_target");
+		ui.start_exchange = Exchanger(root, "start_window");
+		ui.exit_exchange = Exchanger(root, "exit_window");
+		ui.exit_obj = ui.exit_exchange.gameObject;
+		ui.block_alpha = Child<TweenAlpha>(root, "block");
+		ui.block_alpha.gameObject.AddComponent<UISprite>();
+		ui.button_box = Child<BoxCollider>(ui.start_exchange.transform, "start_button");
+		LocalizingLabel start = Child<UILabel>(ui.button_box.transform, "Label").gameObject.AddComponent<LocalizingLabel>();
+		start.kr = "시작";
+		start.en = "START";
+		start.jp = "スタート";
+		start.cs = "开始";
+		start.ct = "開始";
+		LocalizingImage logo = Child<UISprite>(root, "title_logo").gameObject.AddComponent<LocalizingImage>();
+		logo.kr = "title_kr";
+		logo.en = "title_en";
+		logo.jp = "title_jp";
+		logo.cs = "title_cs";
+		logo.ct = "title_ct";
+		ui.popup_alpha = Child<TweenAlpha>(root, "popup");
+		ui.popup_alpha.gameObject.AddComponent<UIPanel>().alpha = 0f;
+		ui.popup_alpha.from = 0f;
+		ui.popup_alpha.enabled = false;
+		ui.popup_scale = ui.popup_alpha.gameObject.AddComponent<TweenScale>();
+		ui.popup_scale.from = new Vector3(0.8f, 0.8f, 1f);
+		ui.popup_scale.enabled = false;
+		ui.popup_box = ui.popup_alpha.gameObject.AddComponent<BoxCollider>();
+		ui.popup_label = Child<UILabel>(ui.popup_alpha.transform, "popup_label");
+		ui.id_pass_obj = new GameObject("id_pass");
+		ui.id_pass_obj.transform.parent = root;
+		ui.id_input = Child<UIInput>(ui.id_pass_obj.transform, "id");
+		ui.pass_input = Child<UIInput>(ui.id_pass_obj.transform, "pass");
+		// The title animation's end calls start_check; then the player taps start.
+		script.Add(new KeyValuePair<int, Action>(30, ui.start_check));
+		script.Add(new KeyValuePair<int, Action>(60, ui.start_game));
 	}
 
 	// The logo scene: its animation ends by calling next_scene.

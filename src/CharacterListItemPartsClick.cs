@@ -51,7 +51,7 @@ public class CharacterListItemPartsClick : MonoBehaviour {
         }
         else if (lobby_character_manager.selectState == lobby_character_manager.SELECTSTATE.NONE)
         {
-            // Outside select mode the hold state chooses the popup: HOLD shows conditions, NONE
+            // Outside select mode the hold state chooses the popup: HOLD shows conditions, LOCK
             // shows the lock dialog.
             if (GlobalData2.characters[parts.id].state == GameCharacterInfo.HOLDSTATE.HOLD)
             {
@@ -91,7 +91,7 @@ public class CharacterListItemPartsClick : MonoBehaviour {
                     data_bank.data3 = parts.id;
                 }
             }
-            else if (GlobalData2.characters[parts.id].state == GameCharacterInfo.HOLDSTATE.NONE)
+            else if (GlobalData2.characters[parts.id].state == GameCharacterInfo.HOLDSTATE.LOCK)
             {                
                 data_bank.data1 = "popup";
                 data_bank.data2 = "lockDlg";

@@ -29,10 +29,16 @@ public class Deff_manager : MonoBehaviour
 
 
 #region effect_reset(for 90motion)
-		// These arrays start with null entries. They must be filled before call_effect or
-		// off_loop_eff, which both dereference them.
+		// Each pooled effect is spawned from effect_obj at z=100 and parented under this object
+		// until it is used.
 		my_effect = new Transform[eff_max];
 		my_effect_script=new Deff_play[eff_max];
+		for(i=0;i<eff_max;i++){
+			my_effect[i]=(Instantiate(effect_obj, new Vector3(0,0,100), Quaternion.identity) as GameObject).transform;
+			my_effect_script[i]=my_effect[i].GetComponent<Deff_play>();
+			my_effect[i].parent=my_transform;
+			my_effect_script[i].real_parent=my_transform;
+		}
 #endregion
 
 		// Each range tile prefab is replaced by its own instance. Each instance is placed at

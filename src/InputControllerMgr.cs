@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Classifies a finished mouse/touch press as a swipe; other scripts read "where" (0 none, 1 left,
-/// 2 right, 3 up, 4 down) and "work".
+/// Classifies a finished mouse/touch press as a swipe: "where" (0 none, 1 left, 2 right, 3 up, 4 down)
+/// and "work", and the same swipe by name in dragState, which other scripts read.
 /// </summary>
 public class InputControllerMgr : MonoBehaviour {
 
@@ -88,6 +88,7 @@ public class InputControllerMgr : MonoBehaviour {
 					work = false;
 				}
 			}
+			dragState = new string[] { "none", "left", "right", "up", "down" }[where];
 		}
 	}
 }

@@ -61,11 +61,11 @@ public class commet_control : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Selects nothing; the chosen direction's data is not passed to the effect.
+	/// The chosen direction's text becomes the comet effect's frames, one line each.
 	/// </summary>
 	private void change_effect(TextAsset data)
 	{
-		TextAsset txt = data;
+		comet_eff.ani_frame_data = data.text.Split('\n');
 	}
 	
 	public void off_loop_eff()

@@ -2,10 +2,9 @@ using UnityEngine;
 
 public class eff_manager : MonoBehaviour {
 	/// <summary>
-	/// The pool holds a single effect. The non-loop search starts at index 1, so it finds no slot
-	/// while this value stays 1.
+	/// Slot 0 is kept for the loop effect; the non-loop search takes the others, from index 1.
 	/// </summary>
-	private int eff_max=1;
+	private int eff_max=10;
 	private Transform my_transform;
 	
 	private int i;
@@ -40,8 +39,8 @@ public class eff_manager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The texture path follows the pattern plan_effect/c1/c2/c3/c4/eff_texture. The text asset is
-	/// loaded but never applied to the effect.
+	/// The texture path follows the pattern plan_effect/c1/c2/c3/c4/eff_texture. The text asset's
+	/// lines become the effect's frames.
 	/// </summary>
 	private void change_effect(int eff_no, string command1, string command2, string command3, string command4, string txt_name)
 	{
@@ -49,6 +48,7 @@ public class eff_manager : MonoBehaviour {
 		my_effect_script[eff_no].sub_object.GetComponent<Renderer>().materials[0].mainTexture = tex;
 		
 		TextAsset txt = Resources.Load("plan_effect/"+command1+"/"+command2+"/"+command3+"/"+command4+"/"+txt_name) as TextAsset;
+		my_effect_script[eff_no].ani_frame_data = txt.text.Split('\n');
 	}
 	
 	
@@ -61,7 +61,7 @@ public class eff_manager : MonoBehaviour {
 		my_effect_script[i].work = false;		
 	}
 	
-	public void call_effect(Transform eff_parent, Vector3 pos, string command1, string command2, string command3, string command4, string txt_name, string play_mode, float end_time, string follow_mode, int direction)
+	public void call_effect(Transform eff_parent, Vector3 pos, string command1, string command2, string command3, string command4, string txt_name, string play_mode, float end_time, string follow_mode, int direction = 1)
 	{
 		bool already_work=false;
 		

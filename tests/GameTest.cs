@@ -11,6 +11,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	protected readonly List<string> levels = new List<string>();
+	GameServer.Server server;
 	readonly string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
 	protected GameTest()
@@ -32,8 +33,41 @@ public abstract class GameTest : IDisposable
 		Engine.Run(frames);
 	}
 
+	// The game-server stand-in for this test, on a free port of this machine; the game reaches it through GAME_SERVER.
+	protected GameServer.Server Server
+	{
+		get
+		{
+			if (server == null)
+			{
+				server = GameServer.Server.Start();
+				Environment.SetEnvironmentVariable("GAME_SERVER", server.Address);
+			}
+			return server;
+		}
+	}
+
+	// Runs frames until the condition holds, letting real time pass for the requests in flight.
+	protected bool RunUntil(Func<bool> condition, int seconds = 5)
+	{
+		DateTime end = DateTime.Now.AddSeconds(seconds);
+		while (!condition())
+		{
+			if (DateTime.Now > end)
+				return false;
+			Engine.Step();
+			System.Threading.Thread.Sleep(2);
+		}
+		return true;
+	}
+
 	public void Dispose()
 	{
+		if (server != null)
+		{
+			server.Dispose();
+			Environment.SetEnvironmentVariable("GAME_SERVER", null);
+		}
 		Engine.Reset();
 		if (Directory.Exists(folder))
 			Directory.Delete(folder, true);
