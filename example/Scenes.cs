@@ -37,6 +37,9 @@ public static partial class Scenes
 			case "new_start":
 				Title();
 				return true;
+			case "LoadingScene":
+				Loading();
+				return true;
 			case "01 start":
 				StartMenu();
 				return true;

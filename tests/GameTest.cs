@@ -18,6 +18,10 @@ public abstract class GameTest : IDisposable
 	{
 		Application.persistentDataPath = folder;
 		Engine.Reset();
+		// a new run of the game starts with its shared state as the program starts it
+		foreach (System.Reflection.FieldInfo f in typeof(GlobalData2).GetFields())
+			f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		GlobalData2.language = string.Empty;
 		Scenes.Register();
 		Engine.SceneBuilder = name =>
 		{
