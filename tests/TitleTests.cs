@@ -104,4 +104,46 @@ public class TitleTests : GameTest
 		Assert.True(ui.exit_obj.activeSelf);
 		Assert.Equal(2, ui.start_exchange.last_play_ex);
 	}
+
+	[Fact]
+	public void ALogWhileTheSameKindWaitsIsDroppedAndGoesOnceAnswered()
+	{
+		Title();
+		Assert.True(RunUntil(() => Server.Received.Count >= 2));
+		HttpWebHelper web = HttpWebHelper.Instance;
+		web.Http_Send_Log("YP", "gameover", "[{\"rsn\":\"0-1\"}]");
+		web.Http_Send_Log("YP", "gameover", "[{\"rsn\":\"0-2\"}]");
+		Assert.Equal(HttpWebHelper.HttpResult.RCV_WAIT, web.Result_Send_Log);
+		Assert.True(RunUntil(() => web.Result_Send_Log == HttpWebHelper.HttpResult.SUCCESS));
+		web.Http_Send_Log("YP", "gameover", "[{\"rsn\":\"0-3\"}]");
+		Assert.True(RunUntil(() => Server.Received.Count == 4));
+		string[] logs = Server.Received.Where(r => r.Fields["collection"] == "gameover").Select(r => r.Fields["log"]).ToArray();
+		Assert.Equal(new[] { "[{\"rsn\":\"0-1\"}]", "[{\"rsn\":\"0-3\"}]" }, logs);
+	}
+
+	[Fact]
+	public void UserLoginLogsTheNameAndGoesOnWhenTheServerAnswers()
+	{
+		pnb_new_start_ui ui = Title();
+		Engine.Run(2);
+		ui.id_input.value = "marie";
+		ui.client.StartCoroutine(ui.client.UserLogin("marie"));
+		Assert.True(RunUntil(() => Application.loadedLevelName == "Intro"));
+		GameServer.ReceivedRequest login = Server.Received.Single(r => r.Fields.ContainsKey("gameCd") && r.Fields["gameCd"] == "PNB");
+		Assert.Contains("\"name\":\"marie\"", login.Fields["log"]);
+		Assert.True(GlobalData2.userLogin);
+		Assert.Equal("marie", PlayerPrefs.GetString("userid"));
+	}
+
+	[Fact]
+	public void UserLoginWithNoServerShowsTheFailurePopup()
+	{
+		pnb_new_start_ui ui = Title();
+		Engine.Run(2);
+		Server.Dispose();
+		ui.client.StartCoroutine(ui.client.UserLogin("marie"));
+		Assert.True(RunUntil(() => ui.popup_box.enabled));
+		Assert.False(GlobalData2.userLogin);
+		Assert.Equal("new_start", Application.loadedLevelName);
+	}
 }
