@@ -11,9 +11,6 @@ public abstract class UITweener : MonoBehaviour
 		PingPong,
 	}
 
-	// The tween whose onFinished is being called.
-	public static UITweener current;
-
 	public Style style = Style.Once;
 	// Shapes the factor before it is applied; the default is a straight line.
 	public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
@@ -100,16 +97,7 @@ public abstract class UITweener : MonoBehaviour
 
 	void Finished()
 	{
-		UITweener before = current;
-		current = this;
-		try
-		{
-			EventDelegate.Execute(onFinished);
-		}
-		finally
-		{
-			current = before;
-		}
+		EventDelegate.Execute(onFinished);
 	}
 
 	// Applies the tween at the factor (shaped by the curve).
@@ -154,21 +142,4 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	protected abstract void OnUpdate(float factor, bool isFinished);
-
-	// Gets the tween of type T on the object (adds it if missing), set to run once forward over the duration from its start.
-	public static T Begin<T>(GameObject go, float duration) where T : UITweener
-	{
-		T comp = go.GetComponent<T>();
-		if (comp == null)
-			comp = go.AddComponent<T>();
-		comp.mStarted = false;
-		comp.duration = duration;
-		comp.mFactor = 0f;
-		comp.mAmountPerDelta = Mathf.Abs(comp.amountPerDelta);
-		comp.style = Style.Once;
-		comp.animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
-		comp.onFinished.Clear();
-		comp.enabled = true;
-		return comp;
-	}
 }

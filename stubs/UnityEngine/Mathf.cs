@@ -41,11 +41,6 @@ namespace UnityEngine
 			return (float)Math.Sqrt(f);
 		}
 
-		public static float Pow(float f, float p)
-		{
-			return (float)Math.Pow(f, p);
-		}
-
 		// 1 for zero and positive values, -1 for negative ones.
 		public static float Sign(float f)
 		{
@@ -71,11 +66,6 @@ namespace UnityEngine
 		public static int FloorToInt(float f)
 		{
 			return (int)Math.Floor(f);
-		}
-
-		public static float Ceil(float f)
-		{
-			return (float)Math.Ceiling(f);
 		}
 
 		public static int CeilToInt(float f)
@@ -142,13 +132,6 @@ namespace UnityEngine
 			if (Math.Abs(target - current) <= maxDelta)
 				return target;
 			return current + Sign(target - current) * maxDelta;
-		}
-
-		// True when a and b differ by less than a tiny amount relative to their size.
-		public static bool Approximately(float a, float b)
-		{
-			float tolerance = Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
-			return Math.Abs(b - a) < tolerance;
 		}
 	}
 }
