@@ -30,6 +30,9 @@ public static class Program
 			foreach (GameServer.ReceivedRequest r in server.Received)
 				Console.WriteLine("server received: " + r.Path + (r.Fields.ContainsKey("collection") ? " " + r.Fields["collection"] : ""));
 		}
+		string inGame = Scenes.InGameReport();
+		if (inGame != null)
+			Console.WriteLine(inGame);
 		Console.WriteLine("frames: " + Time.frameCount + ", time: " + Time.time.ToString("F2") + " s, level: " + Application.loadedLevelName);
 	}
 }

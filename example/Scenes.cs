@@ -43,6 +43,27 @@ public static partial class Scenes
 			case "01 start":
 				StartMenu();
 				return true;
+			case "Intro":
+				Intro();
+				return true;
+			case "recipe_scene":
+				Recipe();
+				return true;
+			case "lobby":
+				Lobby();
+				return true;
+			case "InGame":
+				InGame();
+				return true;
+			case "stage_select":
+				StageSelect();
+				return true;
+			case "select_character":
+				SelectCharacter();
+				return true;
+			case "02 Stage_select":
+				MissionMap();
+				return true;
 		}
 		return false;
 	}
@@ -52,6 +73,7 @@ public static partial class Scenes
 	{
 		RegisterSounds();
 		Android.LingoPluginTest.Register();
+		Resources.Register("Temp/Star", StarPrefab);
 	}
 
 	// An object of the scene, under parent, with the given component.

@@ -121,10 +121,11 @@ public class InGameUIMg : MonoBehaviour
 		}
 
 		// Stored value 2 shows mode 2. Any value other than 0, 1 or 2 shows "3".
+		// Mended: each 0 branch below also sets its field to 1 (the field kept 0, so the first tap toggled nothing).
 		if (control_check == 0)
 		{
 			//0이 2,1이 1. 최초에는 1. 그래서 0인경우가 없을것이지만 이에 대비.
-			PlayerPrefs.SetInt("control_check", 1);
+			PlayerPrefs.SetInt("control_check", control_check = 1);
 			control_label.text = "1";
 		}
 		else if (control_check == 1)
@@ -142,7 +143,7 @@ public class InGameUIMg : MonoBehaviour
 		
 		if (startslow_check == 0) //on이 패러미터는 1이고off가 2이다. 최초에는 1입니다.역시 0인경우가 없겠지만 이에 대비.
 		{
-			PlayerPrefs.SetInt("startslow_check", 1);
+			PlayerPrefs.SetInt("startslow_check", startslow_check = 1);
 			startslow_label.text = "ON";
 			SystemMgr.isSlowTimeMode = true;
 		}
@@ -159,7 +160,7 @@ public class InGameUIMg : MonoBehaviour
 		
 		if (speedup_check == 0) //on이 패러미터는 1이고off가 2이다. 최초에는 1입니다.역시 0인경우가 없겠지만 이에 대비.
 		{
-			PlayerPrefs.SetInt("speedup_check", 1);
+			PlayerPrefs.SetInt("speedup_check", speedup_check = 1);
 			speedup_label.text = "ON";
 		}
 		else if (speedup_check == 1)
@@ -176,7 +177,7 @@ public class InGameUIMg : MonoBehaviour
 		// the AttackGrid pref themselves.
 		if (safetyzone_check == 0) //on이 패러미터는 1이고off가 2이다. 최초에는 1입니다.역시 0인경우가 없겠지만 이에 대비.
 		{
-			PlayerPrefs.SetInt("AttackGrid", 1);
+			PlayerPrefs.SetInt("AttackGrid", safetyzone_check = 1);
 			safetyzone_label.text = "ON";
 			EnemyMg.Update_attackGridState();
             BulletMG.Update_attackGridState();

@@ -1,0 +1,491 @@
+// The start's builder for "InGame": the area-capture field (SystemMgr with GameSystemMgr, TileController and its Grid,
+// StageMG/CharacterMG/EnemyMG/BulletMG/ItemMG/ItemCreateMgr, the hero under "playerObj", PlayerInput), new_ingame_ui
+// with its nui_data_bank and widgets, SoundMgr and ResourceMgr under "SystemObjs", the effect managers; the stage comes
+// from GlobalData2. The player starts the stage, draws three lines and claims the field.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static partial class Scenes
+{
+	// The play field in cells of 0.32 world units.
+	public const int FieldWidth = 20, FieldHeight = 24;
+
+	// The pad's centre in PlayerInput's 480x854 touch space, and a touch 60 units off it in each direction.
+	static readonly Vector3 padCentre = new Vector3(240f, 85.4f, 0f);
+	public static readonly Dictionary<string, Vector3> Touch = new Dictionary<string, Vector3> {
+		{ "up", padCentre + new Vector3(0f, 60f, 0f) }, { "down", padCentre + new Vector3(0f, -60f, 0f) },
+		{ "left", padCentre + new Vector3(-60f, 0f, 0f) }, { "right", padCentre + new Vector3(60f, 0f, 0f) } };
+
+	// The field's world position of a cell's centre.
+	public static Vector3 Cell(int x, int y, float z = 0f)
+	{
+		return new Vector3((x + 0.5f) * 0.32f, (y + 0.5f) * 0.32f, z);
+	}
+
+	static void InGame()
+	{
+		// The start's run repeats (Unity seeds at random).
+		UnityEngine.Random.seed = 7;
+		Camera cam = new GameObject("Main Camera").AddComponent<Camera>();
+		cam.tag = "MainCamera";
+		cam.orthographic = true;
+		cam.transform.position = new Vector3(FieldWidth * 0.16f, FieldHeight * 0.16f, -10f);
+		new GameObject("BG");
+
+		Transform systemObjs = new GameObject("SystemObjs").transform;
+		SoundMgr sound = ((GameObject)Object.Instantiate(Resources.Load("sound/SoundMgr"))).GetComponent<SoundMgr>();
+		sound.transform.parent = systemObjs;
+		ResourceMgr resources = Child<ResourceMgr>(systemObjs, "ResourceMgr");
+		resources.PNB_Characters = CharacterPrefabs();
+		resources.PNB_Origin_Ingame = resources.PNB_Characters.ConvertAll(hero => HeroModel(hero.name));
+		// Started directly: what the loading scene would have left in GlobalData2.
+		LoadingSceneData(resources);
+
+		Transform effects = new GameObject("Effects").transform;
+		D3eff_manager d3eff = D3EffectManager(effects);
+		eff_manager eff = EffectManager(effects);
+		Deff_manager deff = DEffectManager(effects);
+
+		GameSystemMgr gsm = new GameObject("SystemMgr").AddComponent<GameSystemMgr>();
+		Transform sys = gsm.transform;
+		gsm.soundMgr = sound;
+		gsm.resourceMgr = resources;
+		TileController tiles = Child<TileController>(sys, "TileController");
+		tiles._grid = tiles.gameObject.AddComponent<Grid>();
+		tiles._grid.width = FieldWidth;
+		tiles._grid.height = FieldHeight;
+		tiles.gameSystemMgr = gsm;
+		tiles.gainDistance = 1f;
+		gsm.tileController = tiles;
+
+		new_ingame_ui ui = InGameUI(gsm, cam);
+		gsm.ingameUI_Mgr = ui;
+
+		ItemMG itemMg = Child<ItemMG>(sys, "ItemMG");
+		itemMg.ItemData = new[] { Prefab("GoldItem", typeof(ItemBase), typeof(MeshRenderer), typeof(BoxCollider)).transform };
+		Set(itemMg.ItemData[0].GetComponent<ItemBase>(), "myMeshRenderer", itemMg.ItemData[0].GetComponent<MeshRenderer>());
+		EnemyMG enemyMg = Child<EnemyMG>(sys, "EnemyMG");
+		enemyMg.gameSystemMgr = gsm;
+		enemyMg.ItemMg = itemMg;
+		enemyMg.eff_Mgr = eff;
+		enemyMg.d3eff_Mgr = d3eff;
+		enemyMg.deff_Mgr = deff;
+		enemyMg.EnemyData = new[] { Monster("Mon_cat"), BossPrefab("Boss_Test") };
+		enemyMg.RecallData = new[] { Monster("Mon_dog") };
+		enemyMg.BombData = new[] { Bomb("DeleteItemBomb") };
+		tiles.enemyMG = enemyMg;
+		BulletMG bulletMg = Child<BulletMG>(sys, "BulletMG");
+		bulletMg.eff_Mgr = eff;
+		bulletMg.d3eff_Mgr = d3eff;
+		bulletMg.bulletNum = 24;
+		bulletMg.BulletData = Shot();
+		Set(bulletMg, "BulletTexture", new Texture2D[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) });
+		Child<ItemCreateMgr>(sys, "ItemCreateMgr").SpawnTime = 8f;
+
+		// The stage's spawn settings, as the scene's StageInit holds them: every tenth stage brings a boss.
+		int stage = GlobalData2.currentStageNumber;
+		StageInit init = Child<StageInit>(sys, "StageInit");
+		bool boss = (stage + 1) % 10 == 0;
+		init.StageInfo = new[] { new StageDate { maxEnemyNum = boss ? 0 : 2, wisANum = boss ? 0 : 2, wisBNum = boss ? 1 : 0,
+			sasin = new SasinData(), gbullet = new GBulletsData() } };
+		StageMG stageMg = Child<StageMG>(sys, "StageMG");
+		CharacterMG charMg = Child<CharacterMG>(sys, "CharacterMG");
+		// The three heroes the old "CharacterInfo" pick chooses from: the same hero, whose model SetCharacter swaps.
+		GameObject heroPrefab = Hero();
+		charMg.CharacterData = new[] { heroPrefab.transform, heroPrefab.transform, heroPrefab.transform };
+		charMg.gameSystmeMgr = gsm;
+		charMg.InGameUIBase = ui;
+		charMg.EffMgBase = eff;
+		charMg.D3EffMgBase = d3eff;
+		charMg.Cook_controller = Child<cook_controller>(sys, "cook");
+		Set(charMg, "BGtrans", GameObject.Find("BG").transform);
+		Set(charMg, "StageMg", stageMg);
+		Set(charMg, "InputMg", Child<InputMG>(sys, "InputMG"));
+		Set(stageMg, "Stageinfo", init);
+		Set(stageMg, "CharacterMg", charMg);
+		Set(stageMg, "EnemyMg", enemyMg);
+		Set(stageMg, "BulletMg", bulletMg);
+		Set(stageMg, "ItemMg", itemMg);
+		stageMg.gameSystemMgr = gsm;
+		stageMg.InGameUIBase = ui;
+		Controls(sys);
+
+		// The hero enters at the middle of the bottom edge.
+		GameObject playerObj = new GameObject("playerObj");
+		playerObj.transform.position = Cell(FieldWidth / 2, 0);
+		// The field's pick-ups, where the player's lines will claim them.
+		Transform items = new GameObject("Items").transform;
+		string[] itemNames = { "SpeedItem", "HealthItem", "AddTimeItem", "StunItem", "ProtectItem" };
+		for (int i = 0; i < itemNames.Length; i++)
+		{
+			GameObject item = new GameObject(itemNames[i]);
+			item.transform.parent = items;
+			item.transform.position = Cell(i == 0 ? 14 : 2, 4 + 4 * i, -0.1f);
+			gsm.items.Add(item);
+		}
+		InGameScript(ui);
+	}
+
+	// The player's part: the start button, then three lines (up the middle, down at x=5, across at y=11), steering the
+	// touch pad towards each corner; the hero comes back when the alive animation ends.
+	static void InGameScript(new_ingame_ui ui)
+	{
+		reviveWait = 0;
+		lastShown = null;
+		script.Add(new KeyValuePair<int, Action>(40, () => Tap(ui.info_button_box)));
+		script.Add(new KeyValuePair<int, Action>(90, ui.player_alive));
+		script.Add(new KeyValuePair<int, Action>(91, () => InGameWatch(ui)));
+		Walk(ui.gameSystemMgr, 100, new Vector2(10, 23), new Vector2(5, 23), new Vector2(5, 0), new Vector2(5, 11), new Vector2(10, 11));
+	}
+
+	// From the given frame, holds the touch pad towards each corner in turn (the hero stands on the first's line), and
+	// turns when the hero is under a cell from the corner, as a player would; lets go after the last.
+	public static void Walk(GameSystemMgr gsm, int frame, params Vector2[] corners)
+	{
+		Queue<Vector2> path = new Queue<Vector2>(corners);
+		Vector2? from = null;
+		Action step = null;
+		step = () =>
+		{
+			Vector2 at = new Vector2(gsm.playerPosition.position.x / 0.32f - 0.5f, gsm.playerPosition.position.y / 0.32f - 0.5f);
+			from = from ?? new Vector2(Mathf.Round(at.x), Mathf.Round(at.y));
+			while (path.Count > 0 && Vector2.Distance(at, path.Peek()) < 0.9f)
+				from = path.Dequeue();
+			Input.SetMouseButton(0, path.Count > 0);
+			if (path.Count == 0)
+				return;
+			Vector2 way = path.Peek() - from.Value;
+			Input.SetMousePosition(Touch[Mathf.Abs(way.x) > Mathf.Abs(way.y) ? (way.x > 0 ? "right" : "left") : (way.y > 0 ? "up" : "down")]);
+			script.Add(new KeyValuePair<int, Action>(sceneFrame + 1, step));
+		};
+		script.Add(new KeyValuePair<int, Action>(frame, step));
+	}
+
+	// Each frame: prints what the HUD shows when the claim, the hearts or the result change; and the alive animation's
+	// end brings the hero back (new_ingame_ui.player_alive, an animation event in the scene), a second and a half after
+	// a lost heart hid it, while play is not paused.
+	static void InGameWatch(new_ingame_ui ui)
+	{
+		GameSystemMgr gsm = ui.gameSystemMgr;
+		bool waiting = gsm.playerBase.GetNowHP() > 0 && PlayerPrefs.GetInt("break") == 1 && !ui.pause && !ui.now_bar_trans.gameObject.activeSelf;
+		reviveWait = waiting ? reviveWait + 1 : 0;
+		if (reviveWait == 80)
+			ui.player_alive();
+		string shown = ui.questLabel[0].text + ", score " + ui.score.text + "00, lives " + gsm.playerBase.GetNowHP()
+			+ (ui.result_obj.activeSelf ? ", result " + ui.scoreLabel.text : "") + (ui.over_obj.activeSelf ? ", game over" : "");
+		if (shown != lastShown)
+			Console.WriteLine("frame " + sceneFrame + ": " + ui.game_time.text + " s, map " + (lastShown = shown));
+		script.Add(new KeyValuePair<int, Action>(sceneFrame + 1, () => InGameWatch(ui)));
+	}
+
+	static int reviveWait;
+	static string lastShown;
+
+	// What the HUD shows at the end of a run in the field, or null outside it.
+	public static string InGameReport()
+	{
+		GameSystemMgr gsm = Object.FindObjectOfType<GameSystemMgr>();
+		if (gsm == null || gsm.ingameUI_Mgr == null || gsm.playerBase == null)
+			return null;
+		new_ingame_ui ui = gsm.ingameUI_Mgr;
+		string result = gsm.isMissionClear ? "clear, " + ui.scoreLabel.text : ui.over_obj.activeSelf ? "game over" : "playing";
+		return "in-game: map " + gsm.map_percent.ToString("F1") + "% (" + ui.questLabel[0].text + "), score " + ui.score.text + "00, lives "
+			+ gsm.playerBase.GetNowHP() + ", time " + ui.game_time.text + " s, result: " + result;
+	}
+
+	// The star ItemCreateMgr loads as "Temp/Star" and scatters on the unclaimed field; a claim around it scores it.
+	static GameObject StarPrefab()
+	{
+		return Engine.Asset(() => new GameObject("Star", typeof(MeshRenderer)) { tag = "Star" });
+	}
+
+	// The hero prefab CharacterMG spawns: BasicHero with its eight-way animation player and effects, the character model
+	// it swaps and its v3 effect caller; tagged Player, with a collider for the contacts.
+	static GameObject Hero()
+	{
+		return Engine.Asset(() =>
+		{
+			BasicHero hero = new GameObject("Hero", typeof(BoxCollider)).AddComponent<BasicHero>();
+			hero.tag = "Player";
+			hero.hero_skills = new HEROSKILL[0];
+			hero.hero_skills_value = new string[0];
+			hero.hero_skill_conditions = new HEROSKILLCONDITION[0];
+			hero.hero_skill_conditions_value = new string[0];
+			Set(hero, "unbeatableTime", 3f);
+			hero.AngelAniplayer = EightWayCharacter(hero.transform, null);
+			hero.pgch_eff4charaBase = hero.AngelAniplayer.eff4chara;
+			hero.body_transform = Child<Transform>(hero.transform, "body");
+			hero.PlayerAniplayer = InGameModel(hero.body_transform, "Area1_BlackCat_Normal");
+			Set(hero, "myMeshRenderer", hero.PlayerAniplayer.my_mesh);
+			hero.d3new_eff4charaBase = D3Effects(hero.transform, null);
+			return hero.gameObject;
+		});
+	}
+
+	// A character's in-game model (ResourceMgr's PNB_Origin_Ingame, which SetCharacter swaps in).
+	static GameObject HeroModel(string name)
+	{
+		return Engine.Asset(() => InGameModel(null, name).gameObject);
+	}
+
+	static player_type1_con InGameModel(Transform parent, string name)
+	{
+		player_type1_con model = AnimatedModel<player_type1_con>(parent, name);
+		model.ingame_player = true;
+		return model;
+	}
+
+	// The parts every enemy has: its body and effect callers (EnemyMG gives them their managers); tagged Enemy.
+	static T Enemy<T>(string name, int score) where T : EnemyBase
+	{
+		T enemy = new GameObject(name, typeof(BoxCollider)).AddComponent<T>();
+		enemy.tag = "Enemy";
+		enemy.resultScore = score;
+		enemy.maxHp = enemy.nowHp = 1;
+		enemy.attackDistance = 0.3f;
+		Transform body = Child<Transform>(enemy.transform, "body");
+		Set(enemy, "BodayTrans", body);
+		Set(enemy, "myMaterial", body.gameObject.AddComponent<MeshRenderer>());
+		Set(enemy, "D3newEff4charaBase", D3Effects(enemy.transform, null));
+		Set(enemy, "DnewEff4charaBase", DEffects(enemy.transform, null));
+		Set(enemy, "moveSize", 0.2f);
+		return enemy;
+	}
+
+	// A circle monster (bounces about the unclaimed field).
+	static Transform Monster(string name)
+	{
+		return Engine.Asset(() =>
+		{
+			CirclleMon_Base mon = Enemy<CirclleMon_Base>(name, 3);
+			Set(mon, "common_enemy_controller", AnimatedModel<common_enemy_con>(mon.transform, "model"));
+			Set(mon, "speed", 2f);
+			return mon.gameObject;
+		}).transform;
+	}
+
+	// The boss: wanders, then fires 360° rings through BulletMG and calls enemies back through EnemyMG.
+	static Transform BossPrefab(string name)
+	{
+		return Engine.Asset(() =>
+		{
+			Boss_Tree boss = Enemy<Boss_Tree>(name, 5);
+			boss.imBoss = true;
+			boss.maxHp = boss.nowHp = 3;
+			boss.attackDistance = 0.6f;
+			Set(boss, "MonsterAniplayer", AnimatedModel<boss_type1_con>(boss.transform, "model"));
+			Set(boss, "skillPattern", new[] { SkillPattern.bullet360, SkillPattern.reacllEnemy });
+			Set(boss, "speed", 1.5f);
+			Set(boss, "enemyRecallTime", 1f);
+			Set(boss, "enemyRecallNum", 1);
+			return boss.gameObject;
+		}).transform;
+	}
+
+	// A bomb the boss drops: counts down and clears the items and stars near it (or is claimed first).
+	static Transform Bomb(string name)
+	{
+		return Engine.Asset(() =>
+		{
+			Mon_BombBase bomb = Enemy<Mon_BombBase>(name, 2);
+			bomb.explosionItem = true;
+			bomb.attackDistance = 1f;
+			bomb.text = Child<tk2dTextMesh>(bomb.transform, "count");
+			Set(bomb, "explosionTime", 5f);
+			return bomb.gameObject;
+		}).transform;
+	}
+
+	// An enemy shot (BulletMG's pool).
+	static Transform Shot()
+	{
+		return Engine.Asset(() =>
+		{
+			BulletBase shot = new GameObject("Bullet", typeof(BoxCollider)).AddComponent<BulletBase>();
+			Set(shot, "d3new_eff", D3Effects(shot.transform, null));
+			Set(shot, "myMaterial", shot.gameObject.AddComponent<MeshRenderer>());
+			Set(shot, "speed", 0.1f);
+			Set(shot, "attack", 1);
+			Set(shot, "attack2", 1);
+			return shot.gameObject;
+		}).transform;
+	}
+
+	// Widgets of one kind named name0, name1, ...
+	static T[] Widgets<T>(Transform parent, string name, int count) where T : Component
+	{
+		T[] made = new T[count];
+		for (int i = 0; i < count; i++)
+			made[i] = Child<T>(parent, name + i);
+		return made;
+	}
+
+	static nui_tween3_exchanger[] Exchangers(Transform parent, string name, int count)
+	{
+		nui_tween3_exchanger[] made = new nui_tween3_exchanger[count];
+		for (int i = 0; i < count; i++)
+			made[i] = Exchanger(parent, name + i);
+		return made;
+	}
+
+	static Transform[] Transforms<T>(T[] widgets) where T : Component
+	{
+		return Array.ConvertAll(widgets, w => w.transform);
+	}
+
+	// A panel whose fade's end hands its nui_send_data to the bank, as the scene's popups do: the start popup sends
+	// "start_1" when it has faded in and "start_3" when it has faded out.
+	static nui_tween3_exchanger Popup(Transform parent, string name, nui_data_bank bank, string data1, out nui_send_data send)
+	{
+		nui_tween3_exchanger ex = Exchanger(parent, name);
+		ex.t_alpha.enabled = false;
+		send = ex.gameObject.AddComponent<nui_send_data>();
+		send.data_bank = bank;
+		send.data1 = data1;
+		ex.t_alpha.onFinished.Add(new EventDelegate(send, "send_data"));
+		return ex;
+	}
+
+	// new_ingame_ui with the widgets its paths use: HUD (hearts, timer, percent, score, stamina bar), start and clear
+	// popups, pause, game over and result panels, score pop-ups, the pad select and the ball effects.
+	static new_ingame_ui InGameUI(GameSystemMgr gsm, Camera cam)
+	{
+		new_ingame_ui ui = new GameObject("UI Root").AddComponent<new_ingame_ui>();
+		Transform root = ui.transform;
+		ui.gameSystemMgr = gsm;
+		ui.data_bank = Child<nui_data_bank>(root, "nui_data_bank");
+		nui_data_bank bank = ui.data_bank;
+		ui.clientLog = Child<ClientLog>(root, "ClientLog");
+		ui.clientLog.url = "http://game-api.example/bridge/api/mongo/saveCommonLog";
+		ui.ScreenSizeTrans = new GameObject("screen_size").transform;
+		ui.ScreenSizeTrans.parent = root;
+		ui.ScreenSizeTrans.localPosition = new Vector3(-240f, -427f, 0f);
+		ui.full_block = Child<TweenAlpha>(root, "full_block");
+		ui.full_block.gameObject.AddComponent<UISprite>();
+		ui.full_block.enabled = false;
+		ui.heart_img = Widgets<UISprite>(root, "heart", 5);
+		ui.score = Child<UILabel>(root, "score");
+		ui.game_time = Child<UILabel>(root, "game_time");
+		ui.check_bar = Child<UISlider>(root, "check_bar");
+		ui.now_bar = Child<UISlider>(root, "now_bar");
+		ui.now_bar_trans = ui.now_bar.transform;
+		ui.now_bar_label = Child<UILabel>(ui.now_bar_trans, "now_bar_label");
+		ui.now_bar_overlay = Child<UISprite>(ui.now_bar_trans, "now_bar_overlay");
+		ui.questSprite = Widgets<UISprite>(root, "quest", 3);
+		ui.questSprite_trans = Transforms(ui.questSprite);
+		ui.questLabel = Widgets<UILabel>(root, "quest_label", 3);
+		ui.questCheckSprite = Widgets<UISprite>(root, "quest_check", 3);
+		foreach (UISprite check in ui.questCheckSprite)
+			check.gameObject.SetActive(false);
+		ui.top_left = Exchanger(root, "top_left");
+		ui.top_right = Exchanger(root, "top_right");
+		ui.bottom = Exchanger(root, "bottom");
+		ui.bottom_left = Exchanger(root, "bottom_left");
+		ui.bottom_right = Exchanger(root, "bottom_right");
+		ui.right = Exchanger(root, "right");
+		ui.cook = Exchanger(root, "cook");
+		ui.black_block_ani = Exchanger(root, "black_block");
+		ui.boomExchanger = Exchanger(root, "boom");
+		ui.message_win_ex = Exchanger(root, "message_win");
+		ui.dpad_win_ex = Exchanger(root, "dpad_win");
+		ui.txt1_label = Widgets<UILabel>(root, "txt", 5);
+		ui.txt1 = Transforms(ui.txt1_label);
+		ui.txt1_ani = Array.ConvertAll(ui.txt1_label, l => Exchanger(l.transform, "ani"));
+		ui.control_select = Child<two_buttons_type1_con>(root, "control_select");
+		ui.control_select.button_box = new Collider[] { Sender(ui.control_select.transform, "touch_pad", "control_select", "0").GetComponent<Collider>(),
+			Sender(ui.control_select.transform, "joystick", "control_select", "1").GetComponent<Collider>() };
+
+		// The start popup: the mission and the start button.
+		ui.info_ani = Popup(root, "info_popup", bank, "info_popup", out ui.info_data);
+		ui.info_obj = ui.info_ani.gameObject;
+		ui.info_ani_sub = Exchanger(ui.info_obj.transform, "info_sub");
+		ui.info_button_ani = Exchanger(ui.info_obj.transform, "info_button");
+		ui.info_button_box = Sender(ui.info_obj.transform, "start_button", "info_popup", "start_2").GetComponent<BoxCollider>();
+		ui.info_icon = Widgets<UISprite>(ui.info_obj.transform, "info_icon", 3);
+		ui.info_icon_trans = Transforms(ui.info_icon);
+		ui.info_label1 = Child<UILabel>(ui.info_obj.transform, "info_label");
+		ui.info_obj.SetActive(false);
+		// The clear popup, then the result.
+		ui.clear_info_ani = Popup(root, "clear_popup", bank, "clear_info_popup", out ui.clear_info_data);
+		ui.clear_info_obj = ui.clear_info_ani.gameObject;
+		ui.clear_info_ani_sub = Exchanger(ui.clear_info_obj.transform, "clear_sub");
+		ui.clear_info_obj.SetActive(false);
+		ui.result_ani = Exchanger(root, "result");
+		ui.result_obj = ui.result_ani.gameObject;
+		ui.result_panel = ui.result_obj.GetComponent<UIPanel>();
+		ui.result_up_ani = Exchanger(root, "result_up");
+		ui.result_obj_up = ui.result_up_ani.gameObject;
+		ui.result_100_ani = Exchanger(ui.result_obj.transform, "result_100");
+		ui.result_star = Widgets<UISprite>(ui.result_obj.transform, "star", 3);
+		ui.result_star_cross = Array.ConvertAll(ui.result_star, s => s.gameObject.AddComponent<nui_tween3_cross>());
+		foreach (nui_tween3_cross cross in ui.result_star_cross)
+			cross.tween3 = new nui_tween3_exchanger[0];
+		ui.result_icons = Widgets<UISprite>(ui.result_obj.transform, "result_icon", 3);
+		ui.result_icons_trans = Transforms(ui.result_icons);
+		ui.result_x_icons = Widgets<UISprite>(ui.result_obj.transform, "result_x", 3);
+		ui.scoreLabel = Child<UILabel>(ui.result_obj.transform, "score");
+		ui.resultScoreImageFont = Widgets<UISprite>(ui.result_obj.transform, "digit", 7);
+		ui.resultScoreFontLabel = Child<UILabel>(ui.result_obj.transform, "score_font");
+		ui.resultListGridTrans = new GameObject("list").transform;
+		ui.resultListGridTrans.parent = ui.result_obj.transform;
+		ui.resultListItemTrans = Engine.Asset(() =>
+		{
+			ResultListItem item = new GameObject("ResultListItem").AddComponent<ResultListItem>();
+			item.icon = Child<UISprite>(item.transform, "icon");
+			item.count = Child<UILabel>(item.transform, "count");
+			item.score = Child<UILabel>(item.transform, "score");
+			item.totalScore = Child<UILabel>(item.transform, "total");
+			item.back = Child<UISprite>(item.transform, "back");
+			return item.gameObject;
+		}).transform;
+		ui.result_buttons_collider = ui.result_obj.AddComponent<nui_collider_changer>();
+		ui.result_buttons_collider.buttons = new Collider[] {
+			Sender(ui.result_obj.transform, "restart", "result", "restart").GetComponent<Collider>(),
+			Sender(ui.result_obj.transform, "next", "result", "next").GetComponent<Collider>(),
+			Sender(ui.result_obj.transform, "exit", "result", "exit").GetComponent<Collider>() };
+		ui.result_obj.SetActive(false);
+		ui.result_obj_up.SetActive(false);
+		// Game over.
+		ui.over_ani = Exchanger(root, "over");
+		ui.over_obj = ui.over_ani.gameObject;
+		ui.over_panel = ui.over_obj.GetComponent<UIPanel>();
+		ui.over_ani2 = Exchanger(root, "over2");
+		ui.over_obj2 = ui.over_ani2.gameObject;
+		ui.over_detail_ani = Exchanger(ui.over_obj.transform, "over_detail");
+		ui.over_icons = Widgets<UISprite>(ui.over_obj.transform, "over_icon", 4);
+		ui.over_icons_trans = Transforms(ui.over_icons);
+		ui.over_x_icons = Widgets<UISprite>(ui.over_obj.transform, "over_x", 3);
+		ui.over_data_label = Child<UILabel>(ui.over_obj.transform, "over_data");
+		ui.over_label = Child<UILabel>(ui.over_obj.transform, "over_score");
+		ui.over_box = ui.over_obj.AddComponent<nui_collider_changer>();
+		ui.over_box.buttons = new Collider[] {
+			Sender(ui.over_obj.transform, "restart", "over", "restart").GetComponent<Collider>(),
+			Sender(ui.over_obj.transform, "lobby", "over", "exit").GetComponent<Collider>() };
+		ui.over_box.buttons[1].GetComponent<nui_send_data>().data3 = "lobby";
+		ui.over_obj.SetActive(false);
+		ui.over_obj2.SetActive(false);
+		// Pause: the pause button, the panel with its options and buttons.
+		ui.pause_on = Sender(root, "pause_button", "pause", "on").GetComponent<BoxCollider>();
+		ui.pause_ani = Exchanger(root, "pause");
+		ui.pause_obj = ui.pause_ani.gameObject;
+		ui.pause_panel = ui.pause_obj.GetComponent<UIPanel>();
+		ui.pause_stage_info = Child<UILabel>(ui.pause_obj.transform, "stage_info");
+		ui.pause_stage_name = Child<UILabel>(ui.pause_obj.transform, "stage_name");
+		ui.pnb_option_script = OptionPanel(ui.pause_obj.transform);
+		ui.pause_collider_changer = ui.pause_obj.AddComponent<nui_collider_changer>();
+		ui.pause_collider_changer.buttons = new Collider[] {
+			Sender(ui.pause_obj.transform, "resume", "pause", "off").GetComponent<Collider>(),
+			Sender(ui.pause_obj.transform, "restart", "pause", "restart").GetComponent<Collider>(),
+			Sender(ui.pause_obj.transform, "exit", "pause", "exit").GetComponent<Collider>() };
+		ui.pause_obj.SetActive(false);
+		// The Alice at the side that brings the hero in, and the flying balls.
+		ui.alice_ingame = Child<hero_01_ani_con>(root, "alice");
+		ui.alice_ingame.my_ani = ui.alice_ingame.gameObject.AddComponent<Animator>();
+		ui.alice_ingame.new_ingame_ui = ui;
+		ui.under_ball_con = BallControl(root);
+		ui.under_ball_con.new_ingame_ui = ui;
+		return ui;
+	}
+}

@@ -1,0 +1,261 @@
+// The scenery: the weather hub and what follows it (tints and the sun's dip), the cloud pools, the lobby sky, planets,
+// candle, arrows, beam, random speeds, face swaps, fog meshes and the uv scroll, run over the frames.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class SceneryTests : GameTest
+{
+	public SceneryTests()
+	{
+		Load("empty");
+		Random.seed = 7;
+	}
+
+	static void Near(Color expected, Color actual)
+	{
+		Assert.True(Vector4.Distance(expected, actual) < 0.01f, expected + " is not " + actual);
+	}
+
+	[Fact]
+	public void TheHubSwitchesTheWeatherAndAlwaysInitsToSunny()
+	{
+		graphic_event_controller hub = Scenes.WeatherHub();
+		hub.weather = "night";
+		hub.ok_number = hub.no_number = 3;
+		Engine.Run(1);
+		Assert.Equal("sunny", hub.weather);
+		Assert.Equal(0, hub.ok_number);
+		Assert.Equal(3, hub.no_number);
+		hub.Update_Weather();
+		Assert.Equal("night", hub.weather);
+		hub.Update_Weather();
+		Assert.Equal("sunny", hub.weather);
+		hub.weather = "rain";
+		hub.Init_Weather();
+		Assert.Equal("sunny", hub.weather);
+	}
+
+	[Theory]
+	[InlineData("night", true)]
+	[InlineData("sunny", false)]
+	[InlineData("rain", false)]
+	public void TheFollowersEaseTheirTintsToTheHubsWeather(string weather, bool night)
+	{
+		graphic_event_controller hub = Scenes.WeatherHub();
+		graphic_colors p = hub.graphic_colors;
+		sky_changer sky = Scenes.Sky(null);
+		star_mover stars = Scenes.Stars(null);
+		sun_mover sun = Scenes.Sun(null);
+		cloud_mover cloud = ((GameObject)Object.Instantiate(Scenes.CloudPrefab("cloud"))).GetComponent<cloud_mover>();
+		Engine.Run(2);
+		hub.weather = "night";
+		Engine.Run(10);
+		float early = stars.my_mesh_filter.mesh.colors[0].a;
+		Assert.True(early > 0.2f && early < 0.8f);
+		Engine.Run(90);
+		hub.weather = weather;
+		Engine.Run(100);
+		Color[] skyColors = sky.my_mesh_filter.mesh.colors;
+		Near(night || weather == "rain" ? p.sky_night_down : p.sky_sunny_down, skyColors[3]);
+		Near(night || weather == "rain" ? p.sky_night_top : p.sky_sunny_top, skyColors[4]);
+		Near(weather == "sunny" ? new Color(0, 0, 0, 0) : stars.night_color, stars.my_mesh_filter.mesh.colors[0]);
+		Near(weather == "sunny" ? p.sun_sunny : p.sun_night, sun.my_mesh_filter.sharedMesh.colors[0]);
+		Near(weather == "sunny" ? p.cl_sunny : p.cl_night, cloud.my_mesh_filter.sharedMesh.colors[0]);
+	}
+
+	[Fact]
+	public void TheSunDipsAndRisesOnEachChange()
+	{
+		graphic_event_controller hub = Scenes.WeatherHub();
+		sun_mover sun = Scenes.Sun(null);
+		Engine.Run(2);
+		Assert.Equal(new Vector3(0f, 7.5f, 0f), sun.transform.localPosition);
+		hub.weather = "night";
+		Assert.True(Engine.RunUntil(() => sun.transform.localPosition.y == -10f, 40));
+		Assert.True(Engine.RunUntil(() => !sun.sun_move_start, 60));
+		Assert.Equal(new Vector3(0f, 7.5f, 0f), sun.transform.localPosition);
+	}
+
+	[Theory]
+	[InlineData("sunny", true)]
+	[InlineData("night", true)]
+	[InlineData("sunny", false)]
+	public void WorkingPoolsLaunchIdleCloudsThatDriftToTheirEnd(string weather, bool work)
+	{
+		graphic_event_controller hub = Scenes.WeatherHub();
+		cloud_controller pool = Scenes.CloudPool(null);
+		lobby_cloud_con lobby = Scenes.LobbyClouds(null);
+		Engine.Run(2);
+		Assert.Equal(12, pool.transform.childCount);
+		Assert.Equal(new[] { "cloud_1(Clone)", "cloud_2(Clone)" }, pool.my_cloud.Take(2).Select(c => c.name));
+		hub.weather = weather;
+		pool.work = lobby.work = work;
+		Engine.Run(1000);
+		int flying = pool.my_cloud_mover.Count(c => c.cloud_work), lobbyFlying = lobby.my_cloud_mover.Count(c => c.cloud_work);
+		Assert.Equal(work, flying > 0 && lobbyFlying > 0);
+		if (work)
+		{
+			Assert.Contains(pool.my_cloud, c => c.position.x > -22f && c.position.x < 23f);
+			Assert.Contains(lobby.my_cloud, c => c.localPosition.x > -22f && c.localPosition.x < 23f);
+		}
+		// A cloud past its end is idle again, where it stopped.
+		cloud_mover first = pool.my_cloud_mover[0];
+		first.transform.position = new Vector3(24f, 5f, 0f);
+		Engine.Run(1);
+		Assert.False(first.cloud_work);
+	}
+
+	[Fact]
+	public void TheLobbySkyFadesOrSnapsToANamedPalette()
+	{
+		lobby_sky_color sky = Scenes.LobbySky(null);
+		Mesh mesh = sky.my_mesh_filter.mesh;
+		Assert.Equal(sky.area_color[1], mesh.colors[5]);
+		sky.sky_color_order("stage_color");
+		Engine.Run(5);
+		Assert.NotEqual(sky.stage_color[0], mesh.colors[0]);
+		Engine.Run(80);
+		Assert.Equal(new[] { sky.stage_color[0], sky.stage_color[1], sky.stage_color[2] }, new[] { mesh.colors[8], mesh.colors[3], mesh.colors[13] });
+		sky.sky_color_order_now("area_02_color");
+		Assert.Equal(sky.area_02_color[2], mesh.colors[12]);
+		sky.sky_color_order("sunset");
+		Engine.Run(5);
+		Assert.Equal(sky.area_02_color[0], mesh.colors[0]);
+	}
+
+	[Theory]
+	[InlineData(0, "back", 1, "back_1")]
+	[InlineData(0, "front", -1, "front_-1")]
+	[InlineData(2, "back", 2, null)]
+	public void PlanetsTakeTheirSlotAndMoveOneAlongWithinTheLimits(int slot, string move, int after, string clip)
+	{
+		planet_mover planet = Scenes.Planet(null, slot);
+		Engine.Run(1);
+		Assert.Equal(slot == 0 ? new Vector3(0f, 0f, -6f) : new Vector3(-14f, 4f, -6f), planet.transform.localPosition);
+		Assert.Equal(slot == 0 ? 0.5f : 0f, planet.planet_mesh_filter.mesh.colors[0].a);
+		planet.planet_move(move);
+		Assert.Equal(after, planet.mypos);
+		Assert.Equal(clip != null, planet.my_ani.isPlaying);
+		if (clip != null)
+			Assert.True(planet.my_ani.IsPlaying(clip));
+	}
+
+	[Fact]
+	public void TheCandleShowsItsFirstTextureAndPlaysTheOrderedClip()
+	{
+		candle_con candle = Scenes.Candle(null);
+		candle.change_show(0);
+		Engine.Run(1);
+		Assert.True(candle.my_mesh.enabled && candle.fire_mesh.enabled && candle.shadow_mesh.enabled);
+		Assert.Equal("candle_red", candle.fire_mesh.material.GetTexture("_MainTex").name);
+		candle.change_col(1);
+		candle.candle_order("turn");
+		Assert.True(candle.my_ani.IsPlaying("candle_turn"));
+		Assert.Equal("candle_red", candle.my_mesh.material.GetTexture("_MainTex").name);
+		candle.candle_order("alive");
+		Assert.True(candle.my_ani.IsPlaying("candle_idle"));
+	}
+
+	[Theory]
+	[InlineData(1, "arrow_ani_01", 0f)]
+	[InlineData(2, "arrow_ani_02", 1f)]
+	public void ArrowsPlayInTurnEachHandingOnAtItsEnd(int mode, string clip, float alpha)
+	{
+		auto_arrow_con arrows = Scenes.Arrows(null, 3, mode);
+		Engine.Run(1);
+		auto_arrow_sub[] all = arrows.auto_arrow;
+		Assert.Equal(alpha, all[1].my_mesh_filter.mesh.colors[0].a);
+		Assert.True(all[0].my_ani.IsPlaying(clip) && !all[1].my_ani.isPlaying);
+		all[0].check_end();
+		all[1].check_end();
+		all[2].check_end();
+		Assert.True(all[1].my_ani.IsPlaying(clip) && all[2].my_ani.IsPlaying(clip));
+		all[1].total_alpha(30);
+		all[1].total_alpha(55);
+		Assert.Equal(0.3f, all[1].my_mesh_filter.mesh.colors[2].a);
+	}
+
+	[Fact]
+	public void TheBeamPlaysTheOrderedClipsAndKeepsItsFlameAtTheTip()
+	{
+		beam_control beam = Scenes.Beam(null);
+		beam.beam.localScale = new Vector3(1f, 2f, 1f);
+		Engine.Run(1);
+		Assert.Equal(new Vector3(0f, 2.15f, 0f), beam.fire_up.localPosition);
+		beam.order("alive");
+		Assert.True(beam.beam_ani.IsPlaying("beam_live") && beam.fire_up_ani.IsPlaying("live") && beam.fire_down_ani.IsPlaying("live"));
+		beam.beam_ani.gameObject.SendMessage("idle");
+		Assert.True(beam.beam_ani.IsPlaying("Default Take") && beam.fire_down_ani.IsPlaying("Default Take"));
+		beam.order("fly");
+		Assert.True(beam.fire_up_ani.IsPlaying("Default Take"));
+	}
+
+	[Fact]
+	public void RandomSpeedRerollsTheClipSpeedWithinItsRange()
+	{
+		obj_random_speed prop = Scenes.RandomSpeed(null);
+		prop.low_speed = 2f;
+		prop.fast_speed = 3f;
+		Engine.Run(2);
+		float first = prop.my_ani["action_1"].speed;
+		Assert.InRange(first, 2f, 3f);
+		Engine.Run(40);
+		Assert.Equal(first, prop.my_ani["action_1"].speed);
+		Engine.Run(20);
+		Assert.InRange(prop.my_ani["action_1"].speed, 2f, 3f);
+		Assert.NotEqual(first, prop.my_ani["action_1"].speed);
+	}
+
+	[Fact]
+	public void AnimationEventsSwapFacesOnTheirOwnLayer()
+	{
+		flower_face_con flower = Scenes.Flower(null);
+		tinman_bird_mouth_con bird = Scenes.TinmanBird(null);
+		peterpan_bg_robot_con robot = Scenes.Robot(null);
+		Engine.Run(1);
+		foreach (AnimationState s in new[] { flower.my_ani["face2"], bird.my_ani["mouth_1"], robot.my_ani["face_6"] })
+			Assert.True(s.layer == 30 && s.wrapMode == WrapMode.Loop && s.blendMode == AnimationBlendMode.Blend);
+		flower.gameObject.SendMessage("change_eye", 1);
+		bird.gameObject.SendMessage("change_mouth", 7);
+		robot.gameObject.SendMessage("change_face", 4);
+		Assert.True(flower.my_ani.IsPlaying("face1") && bird.my_ani.IsPlaying("mouth_2") && robot.my_ani.IsPlaying("face_4"));
+		bird.gameObject.SendMessage("change_mouth", 1);
+		Assert.True(bird.my_ani.IsPlaying("mouth_1") && !bird.my_ani.IsPlaying("mouth_2"));
+	}
+
+	[Fact]
+	public void FogMeshesAreBuiltAndClearedCellByCell()
+	{
+		FogMashCreater quad = Scenes.FogQuad(null, new Vector3(2f, 3f, 0f));
+		fog_test fog = Scenes.Fog(null, 3, 4);
+		Engine.Run(1);
+		Mesh made = quad.GetComponent<MeshFilter>().mesh;
+		Assert.Equal(new[] { new Vector3(2f, 3f, 0f), new Vector3(3f, 3f, 0f), new Vector3(3f, 2f, 0f), new Vector3(2f, 2f, 0f) }, made.vertices);
+		Assert.Equal(new[] { 0, 1, 3, 1, 2, 3 }, made.triangles);
+		Assert.Equal(3, fog.width);
+		Assert.Equal(4, fog.height);
+		// Row 0 is the farthest z; column 0 the smallest x: vertex 8 (z 2, x 3) is row 0, column 3.
+		fog.SetAlpha(3, 0);
+		Assert.Equal(1f, fog.filter.mesh.colors[8].a);
+		fog.Flush();
+		Color[] colors = fog.filter.mesh.colors;
+		Assert.Equal(0f, colors[8].a);
+		Assert.Equal(11, colors.Count(c => c.a == 1f));
+	}
+
+	[Fact]
+	public void TheUvScrollMovesWhileShownAndCatchesUpAfter()
+	{
+		test_uv_ani scroll = Scenes.UvScroll(null);
+		Renderer renderer = scroll.GetComponent<Renderer>();
+		Engine.Run(50);
+		Assert.Equal(0.01f, renderer.materials[0].GetTextureOffset("_MainTex").y, 4);
+		renderer.enabled = false;
+		Engine.Run(50);
+		Assert.Equal(0.01f, renderer.materials[0].GetTextureOffset("_MainTex").y, 4);
+		renderer.enabled = true;
+		Engine.Run(1);
+		Assert.Equal(0.0202f, renderer.materials[0].GetTextureOffset("_MainTex").y, 4);
+	}
+}
