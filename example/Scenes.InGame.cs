@@ -275,7 +275,10 @@ public static partial class Scenes
 			boss.imBoss = true;
 			boss.maxHp = boss.nowHp = 3;
 			boss.attackDistance = 0.6f;
-			Set(boss, "MonsterAniplayer", AnimatedModel<boss_type1_con>(boss.transform, "model"));
+			boss_type1_con model = AnimatedModel<boss_type1_con>(boss.transform, "model");
+			// Its colours: normal and the skill warning's blink (change_col 0 and 3).
+			model.my_tex = new Texture[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+			Set(boss, "MonsterAniplayer", model);
 			Set(boss, "skillPattern", new[] { SkillPattern.bullet360, SkillPattern.reacllEnemy });
 			Set(boss, "speed", 1.5f);
 			Set(boss, "enemyRecallTime", 1f);

@@ -15,12 +15,14 @@ public class NovelTest : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Polls each frame until the script stops, then logs.
+    /// Polls each frame until the script stops, then marks the story seen and goes on to the loading.
     /// </summary>
     IEnumerator WaitForEnd()
     {
         while (interpreter.Running)
             yield return new WaitForEndOfFrame();
         Debug.Log("끝!");
+        ES2.Save<bool>(true, "storyView");
+        Application.LoadLevel("LoadingScene");
     }
 }

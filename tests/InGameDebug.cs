@@ -9,11 +9,17 @@ public class InGameDebug : GameTest
 	public void Dbg()
 	{
 		Load("InGame");
+		GlobalData2.currentStageNumber = 9;
+		Object.Destroy(GameObject.Find("SystemObjs"));
+		Load("InGame");
 		GameSystemMgr g = Object.FindObjectOfType<GameSystemMgr>();
+		BulletMG b = Object.FindObjectOfType<BulletMG>();
 		for (int i = 0; i < 30; i++)
 		{
 			Scenes.Play(25);
-			o.WriteLine(i + ": bank " + g.ingameUI_Mgr.data_bank.data1 + "/" + g.ingameUI_Mgr.data_bank.data2 + " info " + g.ingameUI_Mgr.info_obj.activeSelf + " pos " + g.playerPosition.position + " in " + PlayerInput._inputData.up + PlayerInput._inputData.right + " lock " + PlayerInput.unlockInput + " cc " + PlayerPrefs.GetInt("control_check") + " break " + PlayerPrefs.GetInt("break") + " pct " + g.map_percent + " hp " + g.playerBase.GetNowHP() + " en " + string.Join(";", System.Array.ConvertAll(g.tileController.enemyMG.EnemyTrans, t => t.position.ToString())) + " t " + g.ingameUI_Mgr.game_time.text);
+			EnemyMG m = g.tileController.enemyMG;
+			int active = 0; foreach (BulletBase x in Object.FindObjectsOfType(typeof(BulletBase))) if (x.Active()) active++;
+			o.WriteLine(i + ": pos " + g.playerPosition.position + " pct " + g.map_percent + " hp " + g.playerBase.GetNowHP() + " boss " + m.EnemyTrans.Length + " " + (m.EnemyTrans.Length > 0 ? m.EnemyTrans[0].position + " " + m.EnemyBase[0].ImAlive() : "") + " g " + m.GEnemyBases.Count + " shots " + active);
 		}
 		foreach (var e in Engine.errors) o.WriteLine(e.ToString());
 	}

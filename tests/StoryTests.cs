@@ -61,6 +61,12 @@ public class StoryTests : GameTest
 		Assert.True(Engine.RunUntil(() => !story.Running, 200));
 		Assert.False(box.activeSelf || character.activeSelf);
 		Assert.Empty(Engine.errors);
+		// The story's own scene marks it seen and goes on to the loading.
+		if (script == null)
+		{
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "LoadingScene", 10));
+			Assert.True(ES2.Load<bool>("storyView"));
+		}
 	}
 
 	[Fact]
