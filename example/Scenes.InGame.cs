@@ -14,7 +14,7 @@ public static partial class Scenes
 
 	// The pad's centre in PlayerInput's 480x854 touch space, and a touch 60 units off it in each direction.
 	static readonly Vector3 padCentre = new Vector3(240f, 85.4f, 0f);
-	public static readonly Dictionary<string, Vector3> Touch = new Dictionary<string, Vector3> {
+	static readonly Dictionary<string, Vector3> Touch = new Dictionary<string, Vector3> {
 		{ "up", padCentre + new Vector3(0f, 60f, 0f) }, { "down", padCentre + new Vector3(0f, -60f, 0f) },
 		{ "left", padCentre + new Vector3(-60f, 0f, 0f) }, { "right", padCentre + new Vector3(60f, 0f, 0f) } };
 
@@ -60,12 +60,12 @@ public static partial class Scenes
 		tiles.gainDistance = 1f;
 		gsm.tileController = tiles;
 
-		new_ingame_ui ui = InGameUI(gsm, cam);
+		new_ingame_ui ui = InGameUI(gsm);
 		gsm.ingameUI_Mgr = ui;
 
 		ItemMG itemMg = Child<ItemMG>(sys, "ItemMG");
-		itemMg.ItemData = new[] { Prefab("GoldItem", typeof(ItemBase), typeof(MeshRenderer), typeof(BoxCollider)).transform };
-		Set(itemMg.ItemData[0].GetComponent<ItemBase>(), "myMeshRenderer", itemMg.ItemData[0].GetComponent<MeshRenderer>());
+		// The stage's monsters carry no gold, so the drop pool stays empty.
+		itemMg.ItemData = new Transform[0];
 		EnemyMG enemyMg = Child<EnemyMG>(sys, "EnemyMG");
 		enemyMg.gameSystemMgr = gsm;
 		enemyMg.ItemMg = itemMg;
@@ -140,8 +140,8 @@ public static partial class Scenes
 		Walk(ui.gameSystemMgr, 100, new Vector2(10, 23), new Vector2(5, 23), new Vector2(5, 0), new Vector2(5, 11), new Vector2(10, 11));
 	}
 
-	// From the given frame, holds the touch pad towards each corner in turn (the hero stands on the first's line), and
-	// turns when the hero is under a cell from the corner, as a player would; lets go after the last.
+	// From the given frame (or the next), holds the touch pad towards each corner in turn (the hero stands on the first's
+	// line), and turns when the hero is under a cell from the corner, as a player would; lets go after the last.
 	public static void Walk(GameSystemMgr gsm, int frame, params Vector2[] corners)
 	{
 		Queue<Vector2> path = new Queue<Vector2>(corners);
@@ -160,7 +160,7 @@ public static partial class Scenes
 			Input.SetMousePosition(Touch[Mathf.Abs(way.x) > Mathf.Abs(way.y) ? (way.x > 0 ? "right" : "left") : (way.y > 0 ? "up" : "down")]);
 			script.Add(new KeyValuePair<int, Action>(sceneFrame + 1, step));
 		};
-		script.Add(new KeyValuePair<int, Action>(frame, step));
+		script.Add(new KeyValuePair<int, Action>(Math.Max(frame, sceneFrame), step));
 	}
 
 	// Each frame: prints what the HUD shows when the claim, the hearts or the result change; and the alive animation's
@@ -287,7 +287,7 @@ public static partial class Scenes
 		}).transform;
 	}
 
-	// A bomb the boss drops: counts down and clears the items and stars near it (or is claimed first).
+	// The bomb a boss drops (its countdown clears the items near it); claimed, it counts as a bomb.
 	static Transform Bomb(string name)
 	{
 		return Engine.Asset(() =>
@@ -325,14 +325,6 @@ public static partial class Scenes
 		return made;
 	}
 
-	static nui_tween3_exchanger[] Exchangers(Transform parent, string name, int count)
-	{
-		nui_tween3_exchanger[] made = new nui_tween3_exchanger[count];
-		for (int i = 0; i < count; i++)
-			made[i] = Exchanger(parent, name + i);
-		return made;
-	}
-
 	static Transform[] Transforms<T>(T[] widgets) where T : Component
 	{
 		return Array.ConvertAll(widgets, w => w.transform);
@@ -340,12 +332,11 @@ public static partial class Scenes
 
 	// A panel whose fade's end hands its nui_send_data to the bank, as the scene's popups do: the start popup sends
 	// "start_1" when it has faded in and "start_3" when it has faded out.
-	static nui_tween3_exchanger Popup(Transform parent, string name, nui_data_bank bank, string data1, out nui_send_data send)
+	static nui_tween3_exchanger Popup(Transform parent, string name, string data1, out nui_send_data send)
 	{
 		nui_tween3_exchanger ex = Exchanger(parent, name);
 		ex.t_alpha.enabled = false;
 		send = ex.gameObject.AddComponent<nui_send_data>();
-		send.data_bank = bank;
 		send.data1 = data1;
 		ex.t_alpha.onFinished.Add(new EventDelegate(send, "send_data"));
 		return ex;
@@ -353,7 +344,7 @@ public static partial class Scenes
 
 	// new_ingame_ui with the widgets its paths use: HUD (hearts, timer, percent, score, stamina bar), start and clear
 	// popups, pause, game over and result panels, score pop-ups, the pad select and the ball effects.
-	static new_ingame_ui InGameUI(GameSystemMgr gsm, Camera cam)
+	static new_ingame_ui InGameUI(GameSystemMgr gsm)
 	{
 		new_ingame_ui ui = new GameObject("UI Root").AddComponent<new_ingame_ui>();
 		Transform root = ui.transform;
@@ -390,7 +381,6 @@ public static partial class Scenes
 		ui.right = Exchanger(root, "right");
 		ui.cook = Exchanger(root, "cook");
 		ui.black_block_ani = Exchanger(root, "black_block");
-		ui.boomExchanger = Exchanger(root, "boom");
 		ui.message_win_ex = Exchanger(root, "message_win");
 		ui.dpad_win_ex = Exchanger(root, "dpad_win");
 		ui.txt1_label = Widgets<UILabel>(root, "txt", 5);
@@ -401,17 +391,16 @@ public static partial class Scenes
 			Sender(ui.control_select.transform, "joystick", "control_select", "1").GetComponent<Collider>() };
 
 		// The start popup: the mission and the start button.
-		ui.info_ani = Popup(root, "info_popup", bank, "info_popup", out ui.info_data);
+		ui.info_ani = Popup(root, "info_popup", "info_popup", out ui.info_data);
 		ui.info_obj = ui.info_ani.gameObject;
 		ui.info_ani_sub = Exchanger(ui.info_obj.transform, "info_sub");
 		ui.info_button_ani = Exchanger(ui.info_obj.transform, "info_button");
 		ui.info_button_box = Sender(ui.info_obj.transform, "start_button", "info_popup", "start_2").GetComponent<BoxCollider>();
 		ui.info_icon = Widgets<UISprite>(ui.info_obj.transform, "info_icon", 3);
 		ui.info_icon_trans = Transforms(ui.info_icon);
-		ui.info_label1 = Child<UILabel>(ui.info_obj.transform, "info_label");
 		ui.info_obj.SetActive(false);
 		// The clear popup, then the result.
-		ui.clear_info_ani = Popup(root, "clear_popup", bank, "clear_info_popup", out ui.clear_info_data);
+		ui.clear_info_ani = Popup(root, "clear_popup", "clear_info_popup", out ui.clear_info_data);
 		ui.clear_info_obj = ui.clear_info_ani.gameObject;
 		ui.clear_info_ani_sub = Exchanger(ui.clear_info_obj.transform, "clear_sub");
 		ui.clear_info_obj.SetActive(false);
@@ -457,7 +446,7 @@ public static partial class Scenes
 		ui.over_ani2 = Exchanger(root, "over2");
 		ui.over_obj2 = ui.over_ani2.gameObject;
 		ui.over_detail_ani = Exchanger(ui.over_obj.transform, "over_detail");
-		ui.over_icons = Widgets<UISprite>(ui.over_obj.transform, "over_icon", 4);
+		ui.over_icons = Widgets<UISprite>(ui.over_obj.transform, "over_icon", 3);
 		ui.over_icons_trans = Transforms(ui.over_icons);
 		ui.over_x_icons = Widgets<UISprite>(ui.over_obj.transform, "over_x", 3);
 		ui.over_data_label = Child<UILabel>(ui.over_obj.transform, "over_data");
@@ -489,6 +478,9 @@ public static partial class Scenes
 		ui.alice_ingame.new_ingame_ui = ui;
 		ui.under_ball_con = BallControl(root);
 		ui.under_ball_con.new_ingame_ui = ui;
+		// The buttons and popups post to the scene's bank.
+		foreach (nui_send_data send in ui.gameObject.GetComponentsInChildren<nui_send_data>(true))
+			send.data_bank = bank;
 		return ui;
 	}
 }
