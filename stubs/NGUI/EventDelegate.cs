@@ -41,11 +41,6 @@ public class EventDelegate
 		set { mMethodName = value; }
 	}
 
-	public bool isValid
-	{
-		get { return mCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); }
-	}
-
 	// Calls the callback, or the target's method of that name (public or not, no parameters); tells whether something ran.
 	public bool Execute()
 	{

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIBasicSprite (NGUI is not available here): the base of sprites and textures; keeps its draw type, flip and fill amount.
+// Stand-in for NGUI's UIBasicSprite (NGUI is not available here): the base of sprites and textures; keeps its draw type and flip.
 using UnityEngine;
 
 public abstract class UIBasicSprite : UIWidget
@@ -22,7 +22,6 @@ public abstract class UIBasicSprite : UIWidget
 
 	[SerializeField] protected Type mType = Type.Simple;
 	[SerializeField] protected Flip mFlip = Flip.Nothing;
-	[SerializeField] protected float mFillAmount = 1f;
 
 	public virtual Type type
 	{
@@ -34,12 +33,5 @@ public abstract class UIBasicSprite : UIWidget
 	{
 		get { return mFlip; }
 		set { mFlip = value; }
-	}
-
-	// How much of a filled sprite shows, 0 to 1.
-	public float fillAmount
-	{
-		get { return mFillAmount; }
-		set { mFillAmount = Mathf.Clamp01(value); }
 	}
 }

@@ -40,13 +40,6 @@ public abstract class UITweener : MonoBehaviour
 		}
 	}
 
-	// How far the tween has run, 0 (from) to 1 (to).
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
-
 	void Update()
 	{
 		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;

@@ -39,11 +39,6 @@ public class UIWidget : UIRect
 		set { mHeight = value; }
 	}
 
-	// Nothing is drawn here, so there is nothing to rebuild.
-	public virtual void MarkAsChanged()
-	{
-	}
-
 	// The size would come from the sprite or texture art, which is not loaded; the size stays as it is.
 	public virtual void MakePixelPerfect()
 	{

@@ -24,12 +24,6 @@ namespace UnityEngine
 				registry[className] = implementation;
 		}
 
-		// Not Unity API: takes the class name out of the registry.
-		public static void Unregister(string className)
-		{
-			registry.Remove(className);
-		}
-
 		internal static object Lookup(string className)
 		{
 			object implementation;

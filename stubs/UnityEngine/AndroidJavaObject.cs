@@ -51,12 +51,6 @@ namespace UnityEngine
 			javaClassName = type.FullName;
 		}
 
-		// Not Unity API: the .NET object that stands for the Java object (null for a class registered as a Type).
-		public object Implementation
-		{
-			get { return target; }
-		}
-
 		public void Call(string methodName, params object[] args)
 		{
 			Invoke(methodName, args);

@@ -31,8 +31,6 @@ namespace UnityEngine
 		// The default clip, played by Play().
 		public AnimationClip clip { get; set; }
 
-		public bool playAutomatically { get; set; } = true;
-
 		public WrapMode wrapMode { get; set; }
 
 		List<AnimationState> States
@@ -105,17 +103,6 @@ namespace UnityEngine
 		public void RemoveClip(string clipName)
 		{
 			States.RemoveAll(s => s.name == clipName);
-		}
-
-		public AnimationClip GetClip(string name)
-		{
-			AnimationState s = Find(name);
-			return s == null ? null : s.clip;
-		}
-
-		public int GetClipCount()
-		{
-			return States.Count;
 		}
 
 		// Plays the default clip.

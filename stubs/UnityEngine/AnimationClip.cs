@@ -10,8 +10,6 @@ namespace UnityEngine
 		// In seconds; 0 for the placeholder clips of this stand-in.
 		public float length { get; set; }
 
-		public float frameRate { get; set; } = 60f;
-
 		public WrapMode wrapMode { get; set; }
 	}
 }

@@ -69,10 +69,5 @@ namespace UnityEngine
 			if (!mixingTransforms.Contains(mix))
 				mixingTransforms.Add(mix);
 		}
-
-		public void RemoveMixingTransform(Transform mix)
-		{
-			mixingTransforms.Remove(mix);
-		}
 	}
 }

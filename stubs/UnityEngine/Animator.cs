@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Animator (Unity is not available here): keeps the state asked to play on each layer, the layer weights, the parameters and the speed so they read back; there is no state machine and nothing is sampled.
+// Stand-in for UnityEngine.Animator (Unity is not available here): keeps the state asked to play on each layer, the layer weights, the float parameters and the speed so they read back; there is no state machine and nothing is sampled.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,10 +11,7 @@ namespace UnityEngine
 			internal int owner;
 			internal Dictionary<int, string> states = new Dictionary<int, string>();
 			internal Dictionary<int, float> weights = new Dictionary<int, float>();
-			internal Dictionary<string, bool> bools = new Dictionary<string, bool>();
-			internal Dictionary<string, int> ints = new Dictionary<string, int>();
 			internal Dictionary<string, float> floats = new Dictionary<string, float>();
-			internal HashSet<string> triggers = new HashSet<string>();
 
 			internal Record Copy(int newOwner)
 			{
@@ -22,10 +19,7 @@ namespace UnityEngine
 				copy.owner = newOwner;
 				copy.states = new Dictionary<int, string>(states);
 				copy.weights = new Dictionary<int, float>(weights);
-				copy.bools = new Dictionary<string, bool>(bools);
-				copy.ints = new Dictionary<string, int>(ints);
 				copy.floats = new Dictionary<string, float>(floats);
-				copy.triggers = new HashSet<string>(triggers);
 				return copy;
 			}
 		}
@@ -89,41 +83,6 @@ namespace UnityEngine
 				return 1f;
 			float weight;
 			return Kept.weights.TryGetValue(layerIndex, out weight) ? weight : 0f;
-		}
-
-		public void SetTrigger(string name)
-		{
-			Kept.triggers.Add(name);
-		}
-
-		public void ResetTrigger(string name)
-		{
-			Kept.triggers.Remove(name);
-		}
-
-		public void SetBool(string name, bool value)
-		{
-			Kept.bools[name] = value;
-		}
-
-		// A set trigger reads as true until it is reset.
-		public bool GetBool(string name)
-		{
-			bool value;
-			if (Kept.bools.TryGetValue(name, out value))
-				return value;
-			return Kept.triggers.Contains(name);
-		}
-
-		public void SetInteger(string name, int value)
-		{
-			Kept.ints[name] = value;
-		}
-
-		public int GetInteger(string name)
-		{
-			int value;
-			return Kept.ints.TryGetValue(name, out value) ? value : 0;
 		}
 
 		public void SetFloat(string name, float value)

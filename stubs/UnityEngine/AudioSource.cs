@@ -15,8 +15,6 @@ namespace UnityEngine
 
 		public bool loop { get; set; }
 
-		public bool mute { get; set; }
-
 		public float pitch { get; set; } = 1f;
 
 		// Kept within 0 to 1, as Unity does.

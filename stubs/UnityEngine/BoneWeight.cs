@@ -1,15 +1,7 @@
-// Stand-in for UnityEngine.BoneWeight (Unity is not available here): how much up to four bones move one vertex of a skinned mesh; kept only, nothing is skinned.
+// Stand-in for UnityEngine.BoneWeight (Unity is not available here): only the type, which the game names; it holds no bones or weights and nothing is skinned.
 namespace UnityEngine
 {
 	public struct BoneWeight
 	{
-		public int boneIndex0 { get; set; }
-		public int boneIndex1 { get; set; }
-		public int boneIndex2 { get; set; }
-		public int boneIndex3 { get; set; }
-		public float weight0 { get; set; }
-		public float weight1 { get; set; }
-		public float weight2 { get; set; }
-		public float weight3 { get; set; }
 	}
 }

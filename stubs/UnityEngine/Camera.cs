@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Camera (Unity is not available here): keeps its view settings and does the arithmetic between world, viewport and screen points (orthographic or perspective, from the camera's position and rotation; it looks along its +z); nothing is drawn.
+// Stand-in for UnityEngine.Camera (Unity is not available here): keeps its view settings and does the arithmetic from world points to viewport and screen points (orthographic or perspective, from the camera's position and rotation; it looks along its +z); nothing is drawn.
 using System;
 
 namespace UnityEngine
@@ -20,18 +20,10 @@ namespace UnityEngine
 		// The vertical view angle in degrees, for a perspective camera.
 		public float fieldOfView { get; set; } = 60f;
 
-		public float nearClipPlane { get; set; } = 0.3f;
-
-		public float farClipPlane { get; set; } = 1000f;
-
 		// The part of the screen drawn to, as fractions of it.
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
 		public float depth { get; set; }
-
-		public Color backgroundColor { get; set; } = new Color(49f / 255f, 77f / 255f, 121f / 255f, 0f);
-
-		public int cullingMask { get; set; } = -1;
 
 		public int pixelWidth
 		{
@@ -65,11 +57,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void ResetAspect()
-		{
-			aspectSet = false;
-		}
-
 		// The first enabled camera of an active object tagged "MainCamera", or null.
 		public static Camera main
 		{
@@ -91,11 +78,6 @@ namespace UnityEngine
 			return Quaternion.Inverse(transform.rotation) * (world - transform.position);
 		}
 
-		Vector3 ToWorld(Vector3 local)
-		{
-			return transform.position + transform.rotation * local;
-		}
-
 		// Half the width and height of the view at the given distance in front of the camera.
 		void HalfSize(float distance, out float halfWidth, out float halfHeight)
 		{
@@ -115,36 +97,16 @@ namespace UnityEngine
 			return new Vector3(0.5f + local.x / (2f * halfWidth), 0.5f + local.y / (2f * halfHeight), local.z);
 		}
 
-		public Vector3 ViewportToWorldPoint(Vector3 position)
-		{
-			float halfWidth, halfHeight;
-			HalfSize(position.z, out halfWidth, out halfHeight);
-			Vector3 local = new Vector3((position.x - 0.5f) * 2f * halfWidth, (position.y - 0.5f) * 2f * halfHeight, position.z);
-			return ToWorld(local);
-		}
-
 		public Vector3 ViewportToScreenPoint(Vector3 position)
 		{
 			Rect pixels = pixelRect;
 			return new Vector3(pixels.x + position.x * pixels.width, pixels.y + position.y * pixels.height, position.z);
 		}
 
-		public Vector3 ScreenToViewportPoint(Vector3 position)
-		{
-			Rect pixels = pixelRect;
-			return new Vector3((position.x - pixels.x) / pixels.width, (position.y - pixels.y) / pixels.height, position.z);
-		}
-
 		// x and y in pixels from the screen's bottom left; z the distance in front of the camera in world units.
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			return ViewportToScreenPoint(WorldToViewportPoint(position));
-		}
-
-		// z is the distance in front of the camera in world units.
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			return ViewportToWorldPoint(ScreenToViewportPoint(position));
 		}
 	}
 }

@@ -162,19 +162,6 @@ namespace UnityEngine
 			}
 		}
 
-		// Transforms a point with the full matrix, dividing by the resulting w.
-		public Vector3 MultiplyPoint(Vector3 point)
-		{
-			float px = m00 * point.x + m01 * point.y + m02 * point.z + m03;
-			float py = m10 * point.x + m11 * point.y + m12 * point.z + m13;
-			float pz = m20 * point.x + m21 * point.y + m22 * point.z + m23;
-			float pw = m30 * point.x + m31 * point.y + m32 * point.z + m33;
-			if (pw == 0f)
-				return new Vector3(px, py, pz);
-			float inv = 1f / pw;
-			return new Vector3(px * inv, py * inv, pz * inv);
-		}
-
 		// Transforms a point by an affine matrix (ignores the bottom row).
 		public Vector3 MultiplyPoint3x4(Vector3 point)
 		{
@@ -182,15 +169,6 @@ namespace UnityEngine
 				m00 * point.x + m01 * point.y + m02 * point.z + m03,
 				m10 * point.x + m11 * point.y + m12 * point.z + m13,
 				m20 * point.x + m21 * point.y + m22 * point.z + m23);
-		}
-
-		// Transforms a direction (no translation).
-		public Vector3 MultiplyVector(Vector3 vector)
-		{
-			return new Vector3(
-				m00 * vector.x + m01 * vector.y + m02 * vector.z,
-				m10 * vector.x + m11 * vector.y + m12 * vector.z,
-				m20 * vector.x + m21 * vector.y + m22 * vector.z);
 		}
 
 		public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs)

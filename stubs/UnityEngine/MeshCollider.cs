@@ -8,7 +8,5 @@ namespace UnityEngine
 		}
 
 		public Mesh sharedMesh { get; set; }
-
-		public bool convex { get; set; }
 	}
 }

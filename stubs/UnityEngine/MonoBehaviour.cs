@@ -11,8 +11,6 @@ namespace UnityEngine
 		internal bool started;
 		internal List<Coroutine> coroutines = new List<Coroutine>();
 
-		public bool useGUILayout { get; set; }
-
 		public static void print(object message)
 		{
 			Debug.Log(message);

@@ -15,16 +15,6 @@ namespace UnityEngine
 			get { return playing && !paused; }
 		}
 
-		public bool isPaused
-		{
-			get { return paused; }
-		}
-
-		public bool isStopped
-		{
-			get { return !playing && !paused; }
-		}
-
 		public void Play()
 		{
 			Play(true);

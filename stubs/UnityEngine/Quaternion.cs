@@ -83,16 +83,6 @@ namespace UnityEngine
 			return Euler(euler.x, euler.y, euler.z);
 		}
 
-		// Rotation of angle degrees about axis (the axis need not be unit length).
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
-		{
-			double ax = axis.x, ay = axis.y, az = axis.z;
-			double length = Math.Sqrt(ax * ax + ay * ay + az * az);
-			if (length < 1e-12)
-				return identity;
-			return AngleAxisUnit(angle, ax / length, ay / length, az / length);
-		}
-
 		public static Quaternion LookRotation(Vector3 forward)
 		{
 			return LookRotation(forward, Vector3.up);

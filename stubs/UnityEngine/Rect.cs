@@ -25,31 +25,6 @@ namespace UnityEngine
 			set { x = value.x - width * 0.5f; y = value.y - height * 0.5f; }
 		}
 
-		// Setting a min edge keeps the opposite edge where it was.
-		public float xMin
-		{
-			get { return x; }
-			set { float oldMax = x + width; x = value; width = oldMax - value; }
-		}
-
-		public float yMin
-		{
-			get { return y; }
-			set { float oldMax = y + height; y = value; height = oldMax - value; }
-		}
-
-		public float xMax
-		{
-			get { return x + width; }
-			set { width = value - x; }
-		}
-
-		public float yMax
-		{
-			get { return y + height; }
-			set { height = value - y; }
-		}
-
 		// Min edges inclusive, max edges exclusive; works for negative width or height too.
 		public bool Contains(Vector2 point)
 		{

@@ -13,8 +13,6 @@ namespace UnityEngine
 
 		public int sortingOrder { get; set; }
 
-		public string sortingLayerName { get; set; } = "Default";
-
 		// The first material as assigned, shared with whatever else uses it.
 		public Material sharedMaterial
 		{

@@ -11,8 +11,6 @@ namespace UnityEngine
 
 		public Vector3 angularVelocity { get; set; }
 
-		public bool useGravity { get; set; } = true;
-
 		public bool isKinematic { get; set; }
 	}
 }
