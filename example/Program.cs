@@ -8,7 +8,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		string first = args.Length > 0 ? args[0] : "logo";
-		int frames = args.Length > 1 ? int.Parse(args[1]) : 600;
+		int frames = args.Length > 1 ? int.Parse(args[1]) : 3000;
 		Scenes.Register();
 		GameServer.Server server = null;
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER")))
