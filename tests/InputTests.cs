@@ -210,17 +210,17 @@ public class InputTests : GameTest
 		foreach (ButtonEvent button in Scenes.DirectionButtons(null))
 			button.gameObject.SendMessage("OnPress", pressed.Contains(button.buttonType.ToString()));
 		Engine.Run(2);
-		Assert.Equal(99, heading.direction);
+		Assert.Equal(99, heading.given);
 		input.Update_PlayerInfo(heading);
 		Engine.Run(1);
-		Assert.Equal(direction, heading.direction);
+		Assert.Equal(direction, heading.given);
 	}
 
 	// The hero, as far as the input reaches it: the direction it was last given.
 	class Heading : CharacterBase
 	{
-		public int direction = 99;
-		public override void Update_Direction(int _direct) { direction = _direct; }
+		public int given = 99;
+		public override void Update_Direction(int _direct) { given = _direct; }
 	}
 
 	class VectorNear : System.Collections.Generic.IEqualityComparer<Vector3>
