@@ -121,7 +121,7 @@ public class InGameUIMg : MonoBehaviour
 		}
 
 		// Stored value 2 shows mode 2. Any value other than 0, 1 or 2 shows "3".
-		// Mended: each 0 branch below also sets its field to 1 (the field kept 0, so the first tap toggled nothing).
+		// On a first run each option below is stored and taken as 1.
 		if (control_check == 0)
 		{
 			//0이 2,1이 1. 최초에는 1. 그래서 0인경우가 없을것이지만 이에 대비.
