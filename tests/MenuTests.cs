@@ -43,30 +43,19 @@ public class MenuTests : GameTest
 		Assert.True(menu.BgColor.alpha > 0.5f);
 	}
 
-	[Fact]
-	public void TestSceneMenuLoadsTheChosenMapWhenTheFadeEnds()
+	[Theory]
+	[InlineData("Click_Start_map2", "TestScene_Size13_5")]
+	[InlineData("Click_StartButton", "TestScene")]
+	public void TestSceneMenuLoadsTheChosenSceneWhenTheFadeEnds(string button, string scene)
 	{
 		Load("empty");
 		MainUI main = Scenes.TestSceneMenu();
-		Engine.Run(1);
-		Engine.Run(30);
-		main.Click_Start_map2();
+		Engine.Run(31);
+		typeof(MainUI).GetMethod(button).Invoke(main, null);
 		Engine.Run(10);
 		Assert.Equal("empty", Application.loadedLevelName);
 		Engine.Run(30);
-		Assert.Equal("TestScene_Size13_5", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void TestSceneMenuStartButtonLoadsTheDefaultScene()
-	{
-		Load("empty");
-		MainUI main = Scenes.TestSceneMenu();
-		Engine.Run(1);
-		Engine.Run(30);
-		main.Click_StartButton();
-		Engine.Run(40);
-		Assert.Equal("TestScene", Application.loadedLevelName);
+		Assert.Equal(scene, Application.loadedLevelName);
 	}
 
 	[Fact]
