@@ -287,7 +287,8 @@ public static partial class Scenes
 		}).transform;
 	}
 
-	// The bomb a boss drops (its countdown clears the items near it); claimed, it counts as a bomb.
+	// The bomb a boss drops (its one-second countdown, the fuse Mon_BombBase runs out, clears the items near it); claimed,
+	// it counts as a bomb.
 	static Transform Bomb(string name)
 	{
 		return Engine.Asset(() =>
@@ -296,7 +297,7 @@ public static partial class Scenes
 			bomb.explosionItem = true;
 			bomb.attackDistance = 1f;
 			bomb.text = Child<tk2dTextMesh>(bomb.transform, "count");
-			Set(bomb, "explosionTime", 5f);
+			Set(bomb, "explosionTime", 1f);
 			return bomb.gameObject;
 		}).transform;
 	}

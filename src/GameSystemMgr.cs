@@ -402,6 +402,15 @@ public class GameSystemMgr : MonoBehaviour {
 			ingameUI_Mgr.ui_order("questLabel", "main", (int)map_percent + "/" + questValue + "%");
 		else
 			ingameUI_Mgr.ui_order("questLabel", "main", (int)QuestCount() + "/" + questValue);
+		// The sub quests: "keep the lives" counts the hearts left; each check shows whether its goal is met now.
+		for(int i = 0; i < 2; i++) {
+			if(!hasSubQuest[i])
+				continue;
+			string sub = i == 0 ? "sub01" : "sub02";
+			if(subQuest[i] == SubQuest.SLF)
+				ingameUI_Mgr.ui_order("questLabel", sub, (int)playerBase.GetNowHP() + "/" + subQuestValue[i]);
+			ingameUI_Mgr.ui_order(SubQuestMet(i) ? "questCheckSprite" : "failedCheckSprite", sub);
+		}
 	}
 
 	/// <summary>
@@ -626,8 +635,10 @@ public class GameSystemMgr : MonoBehaviour {
 	/// of that condition apply.
 	/// </summary>
 	public void checkSkill (HEROSKILLCONDITION condition) {
-		if(condition == HEROSKILLCONDITION.HERODEAD)
+		if(condition == HEROSKILLCONDITION.HERODEAD) {
 			LogLifeMiss();
+			ShowQuest();
+		}
 		List<int> found = checkHeroSkillCondition(condition, "100");
 		if(found == null)
 			return;

@@ -291,7 +291,7 @@ public class HttpWebHelper : MonoBehaviour {
         DateTime epochStart = new System.DateTime(1970, 1, 1, 8, 0, 0, System.DateTimeKind.Utc);
         double timestamp = (System.DateTime.UtcNow - epochStart).TotalSeconds;
 
-        string uniqueID = Application.systemLanguage + // Language
+        string uniqueID = PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key) : Application.systemLanguage + // Language
                       "-" + Application.platform +    // Device
                       "-" + String.Format("{0:X}", Convert.ToInt32(timestamp)) +
                       "-" + String.Format("{0:X}", Convert.ToInt32(Time.time * 1000000)) +

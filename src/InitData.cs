@@ -191,6 +191,7 @@ public class InitData : MonoBehaviour
 			GlobalData2.playerInfo.haveCharacters = new List<string>();
 			GlobalData2.playerInfo.currentCharacters = new List<string>();
 			GlobalData2.playerInfo.newCharacters = new List<string>();
+			GlobalData2.playerInfo.haveCharacters.Add("Area1_BlackCat_Normal");
 			// The lineup always has three slots, and on first launch all three hold the same
 			// starting character.
 			GlobalData2.playerInfo.currentCharacters.Add("Area1_BlackCat_Normal");
@@ -321,14 +322,18 @@ public class InitData : MonoBehaviour
 		if (GlobalData2.unlockArea <= GlobalData2.currentAreaNumber && GlobalData2.unlockStage <= GlobalData2.currentStageNumber )
 		{
 			GlobalData2.unlockStage++;
-			// At the end of an area, move to stage 0 of the next area. In the last area,
-			// unlockArea is clamped to the final index while unlockStage stays past the end.
+			// At the end of an area, move to stage 0 of the next area. After the last area's last
+			// stage the unlock stays on that stage, which keeps its stars.
 			if(GlobalData2.unlockStage >= GlobalData2.stageInfos[GlobalData2.currentAreaNumber].Count )
 			{
 				GlobalData2.unlockArea++;
 				GlobalData2.isFinalStoryView = true;
 				if(GlobalData2.unlockArea >= GlobalData2.stageInfos.Count )
+				{
 					GlobalData2.unlockArea = GlobalData2.stageInfos.Count-1 ;
+					GlobalData2.unlockStage--;
+					return;
+				}
 				else
 					GlobalData2.unlockStage = 0;
 			}

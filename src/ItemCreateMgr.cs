@@ -37,7 +37,8 @@ public class ItemCreateMgr : MonoBehaviour {
 			// Each grid cell is 0.32 world units, so this point is the middle of the map.
 			Vector3 rndCornerVector3 = new Vector3(((gameSystemMgr.tileController._grid.map.width*0.32f)/2), ((gameSystemMgr.tileController._grid.map.height*0.32f-0.5f)/2), 0);
 
-			while(true)
+			// A bounded search: the cells it can reach may all be claimed; only the cells found get a star.
+			for(int tries = 0; tries < 1000; tries++)
 			{
 				// The integer Range gives offsets from -10 to 9. These are then clamped to stay
 				// 0.5 units inside the map edges.
@@ -97,7 +98,7 @@ public class ItemCreateMgr : MonoBehaviour {
 					break;
 			}
 
-			for(int i=0; i<rndVector3.Length; i++)
+			for(int i=0; i<tmp_cnt; i++)
 			{
 				StartCoroutine(SpawnItem("Star",rndVector3[i]));
 			}

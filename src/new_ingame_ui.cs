@@ -415,6 +415,7 @@ public class new_ingame_ui : MonoBehaviour {
 					result_buttons_collider.buttons_on(false);
 					Time.timeScale		= 1;
 					full_block.PlayReverse();
+					GlobalData2.currentAreaNumber = GlobalData2.unlockArea;
 					GlobalData2.currentStageNumber = GlobalData2.unlockStage;
 					ES2.Save<int>(GlobalData2.currentAreaNumber, "currentAreaNumber");
 					ES2.Save<int>(GlobalData2.currentStageNumber, "currentStageNumber");
@@ -425,6 +426,7 @@ public class new_ingame_ui : MonoBehaviour {
 					result_buttons_collider.buttons_on(false);
 					Time.timeScale		= 1;
 					full_block.PlayReverse();
+					GlobalData2.currentAreaNumber = GlobalData2.unlockArea;
 					GlobalData2.currentStageNumber = GlobalData2.unlockStage;
 					ES2.Save(GlobalData2.currentAreaNumber, "currentAreaNumber");
 					ES2.Save(GlobalData2.currentStageNumber, "currentStageNumber");
@@ -436,6 +438,7 @@ public class new_ingame_ui : MonoBehaviour {
 					result_buttons_collider.buttons_on(false);
 					Time.timeScale		= 1;
 					full_block.PlayReverse();
+					GlobalData2.currentAreaNumber = GlobalData2.unlockArea;
 					GlobalData2.currentStageNumber = GlobalData2.unlockStage;
 					ES2.Save(GlobalData2.currentAreaNumber, "currentAreaNumber");
 					ES2.Save(GlobalData2.currentStageNumber, "currentStageNumber");
@@ -628,6 +631,7 @@ public class new_ingame_ui : MonoBehaviour {
 					Time.timeScale		= 1;
 					pause_collider_changer.buttons_on(false);
 					full_block.PlayReverse();
+					GlobalData2.currentAreaNumber = GlobalData2.unlockArea;
 					GlobalData2.currentStageNumber = GlobalData2.unlockStage;
 					ES2.Save(GlobalData2.currentAreaNumber, "currentAreaNumber");
 					ES2.Save(GlobalData2.currentStageNumber, "currentStageNumber");
@@ -638,6 +642,7 @@ public class new_ingame_ui : MonoBehaviour {
 					Time.timeScale		= 1;
 					pause_collider_changer.buttons_on(false);
 					full_block.PlayReverse();
+					GlobalData2.currentAreaNumber = GlobalData2.unlockArea;
 					GlobalData2.currentStageNumber = GlobalData2.unlockStage;
 					ES2.Save(GlobalData2.currentAreaNumber, "currentAreaNumber");
 					ES2.Save(GlobalData2.currentStageNumber, "currentStageNumber");

@@ -1,8 +1,9 @@
 // The in-game field: claiming, lives and game over, enemies, shots, items and stars, the boss, the clear and the HUD, as
 // the start plays them or a test steers the hero; then the rules they rest on (which side the fill takes, the percent,
-// the item and star branches, a claimed bomb, the stage unlock).
+// the item and star branches, a claimed or dropped bomb, the star spawner's reach, the sub quests, the stage unlock).
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -109,6 +110,10 @@ public class InGameTests : GameTest
 	public void LastLifeEndsInGameOverLoggedToTheServer()
 	{
 		GameServer.Server server = Server;
+		// the title keeps the device id; the game over comes 36 minutes later
+		Load("new_start");
+		Engine.Run(107400);
+		string id = PlayerPrefs.GetString("ID");
 		Ready();
 		Scenes.Set(gsm.playerBase, "nowHp", 1f);
 		MonsterOnTheLine();
@@ -117,6 +122,7 @@ public class InGameTests : GameTest
 		Assert.Equal(1f, ES2.Load<float>("gameoverCount"));
 		Assert.True(RunUntil(() => server.Received.Any(r => r.Path.EndsWith("/saveCommonLog") && r.Fields["collection"] == "gameover")));
 		Assert.Contains("0-0", server.Received.Last().Fields["log"]);
+		Assert.Contains("\"nid\":\"" + id + "\"", server.Received.Last().Fields["log"]);
 	}
 
 	[Fact]
@@ -189,6 +195,53 @@ public class InGameTests : GameTest
 		Assert.Equal(1, GlobalData2.unlockStage);
 		Assert.Equal(1, ES2.Load<int>("unlockStage"));
 		Assert.Equal(0, ES2.Load<int>("StageInfo_StarScore_0_1"));
+	}
+
+	// Area 3 stage 40, the game's last (a boss stage): the stunned boss shut in the top right corner, the rest claimed.
+	[Fact]
+	public void ClearingTheGamesLastStageShowsTheResultAndKeepsTheUnlockOnIt()
+	{
+		Load("InGame");
+		GlobalData2.currentAreaNumber = GlobalData2.unlockArea = 2;
+		GlobalData2.currentStageNumber = GlobalData2.unlockStage = 39;
+		Ready(39);
+		Calm();
+		Scenes.Walk(gsm, 0, new Vector2(10, 23), new Vector2(10, 19), new Vector2(19, 19));
+		Assert.True(PlayUntil(() => ui.result_obj.activeSelf, 1500));
+		Assert.True(gsm.map_percent >= 80f);
+		Assert.Empty(Engine.errors);
+		Assert.True(ES2.Load<int>("StageInfo_StarScore_2_39") >= 1);
+		Assert.Equal((2, 39), (GlobalData2.unlockArea, GlobalData2.unlockStage));
+	}
+
+	// A replay in area 1 with the unlock already in area 2: the result's buttons go on to the unlock's stage and area.
+	[Theory]
+	[InlineData("next", "InGame")]
+	[InlineData("exit", "lobby")]
+	public void ResultButtonsTakeTheUnlocksAreaAsWellAsItsStage(string button, string level)
+	{
+		Load("InGame");
+		GlobalData2.unlockArea = 1;
+		GlobalData2.unlockStage = 0;
+		Find();
+		Scenes.Play(470);
+		Scenes.Tap(ui.result_obj.transform.Find(button));
+		Scenes.Play(40);
+		Assert.Equal(level, Application.loadedLevelName);
+		Assert.Equal((1, 0), (GlobalData2.currentAreaNumber, GlobalData2.currentStageNumber));
+		Assert.Equal(1, ES2.Load<int>("currentAreaNumber"));
+	}
+
+	// A first launch's save, then a clear that brings the monster count to the puppy's 30.
+	[Fact]
+	public void StarterHeroStaysSavedAndAHeroWonByAnAchievementJoinsIt()
+	{
+		Load("InGame");
+		GlobalData2.achievementInfo.monsterCount = 28;
+		Find();
+		Scenes.Play(470);
+		Assert.True(gsm.isMissionClear);
+		Assert.Equal("Area1_BlackCat_Normal,Area2_Dog_Normal", ES2.Load<string>("haveCharacters"));
 	}
 
 	[Fact]
@@ -317,6 +370,50 @@ public class InGameTests : GameTest
 		Assert.Equal(monsters, gsm.currentMonsterState);
 		Assert.Equal(1, gsm.resultScoreListData["DeleteItemBomb"]);
 		Assert.Equal(1f, GlobalData2.achievementInfo.bombCount);
+	}
+
+	// A bomb dropped beside the health item: a second to land, a second's count with its warning, then the blast.
+	[Fact]
+	public void DroppedBombCountsDownWarnsAndClearsTheItemsNearIt()
+	{
+		Ready();
+		Enemies.Apper_BoobmEnemy(Scenes.Cell(3, 8, -0.3f));
+		EnemyBase bomb = Enemies.GEnemyBases.Single(e => e.name == "DeleteItemBomb");
+		Assert.True(PlayUntil(() => bomb.transform.position.y > 9999f, 200));
+		Assert.Equal(10000f, gsm.items.Single(i => i.name == "HealthItem").transform.position.y);
+		Assert.True(gsm.items.Single(i => i.name == "AddTimeItem").transform.position.y < 9999f);
+		Assert.Contains(gsm.soundMgr.targetAudios, a => a.clip != null && a.clip.name == "28_BombWarning");
+	}
+
+	// Cuts at y 16, 11, 4 and 8 leave rows 5-7 open (86%): no cell the spawner reaches is open; its waves still end.
+	[Fact]
+	public async Task StarWavesGoOnAfterAClearLeavesNoCellInTheSpawnersReach()
+	{
+		Ready();
+		Calm();
+		Scenes.Walk(gsm, 0, new Vector2(0, 0), new Vector2(0, 16), new Vector2(19, 16), new Vector2(19, 11), new Vector2(0, 11),
+			new Vector2(0, 4), new Vector2(19, 4), new Vector2(19, 8), new Vector2(0, 8));
+		Assert.True(PlayUntil(() => gsm.isMissionClear, 1500));
+		Assert.Equal(86.4f, gsm.map_percent, 1);
+		Object.FindObjectOfType<ItemCreateMgr>().SpawnTime = 0f;
+		int stars = gsm.stars.Count;
+		Task waves = Task.Run(() => Scenes.Play(300));
+		Assert.Same(waves, await Task.WhenAny(waves, Task.Delay(20000)));
+		Assert.Equal(stars, gsm.stars.Count);
+		Assert.True(ui.result_obj.activeSelf);
+	}
+
+	// Stage 3's first sub quest keeps the 3 lives: a lost heart shows on its label and takes its check.
+	[Fact]
+	public void LostHeartShowsOnTheKeepTheLivesSubQuest()
+	{
+		Ready(2);
+		Assert.Equal("3/3", ui.questLabel[1].text);
+		Assert.True(ui.questCheckSprite[1].gameObject.activeSelf);
+		MonsterOnTheLine();
+		Assert.True(PlayUntil(() => gsm.playerBase.GetNowHP() == 2));
+		Assert.Equal("2/3", ui.questLabel[1].text);
+		Assert.False(ui.questCheckSprite[1].gameObject.activeSelf);
 	}
 
 	// Clearing the stage at the unlock front moves the unlock on (to the next area after its last stage) and saves it;
