@@ -30,7 +30,7 @@ public static partial class Scenes
 		Deff_manager manager = Child<Deff_manager>(parent, "Deff_manager");
 		manager.effect_obj = EffectQuad<Deff_play>("Deff_play", play =>
 		{
-			play.ani_frame_data = new string[0];
+			play.ani_txt = new TextAsset("");
 			play.mat_alp = new Material { name = "eff_alpha" };
 			play.mat_add = new Material { name = "eff_add" };
 		});

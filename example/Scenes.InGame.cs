@@ -35,8 +35,14 @@ public static partial class Scenes
 		new GameObject("BG");
 
 		Transform systemObjs = new GameObject("SystemObjs").transform;
-		SoundMgr sound = ((GameObject)Object.Instantiate(Resources.Load("sound/SoundMgr"))).GetComponent<SoundMgr>();
-		sound.transform.parent = systemObjs;
+		// One SoundMgr, named as the options find it: the one the title or the lobby keeps, or the scene's own.
+		GameObject kept = GameObject.Find("SoundMgr");
+		SoundMgr sound = (kept ?? (GameObject)Object.Instantiate(Resources.Load("sound/SoundMgr"))).GetComponent<SoundMgr>();
+		if (kept == null)
+		{
+			sound.name = "SoundMgr";
+			sound.transform.parent = systemObjs;
+		}
 		ResourceMgr resources = Child<ResourceMgr>(systemObjs, "ResourceMgr");
 		resources.PNB_Characters = CharacterPrefabs();
 		resources.PNB_Origin_Ingame = resources.PNB_Characters.ConvertAll(hero => HeroModel(hero.name));
@@ -72,7 +78,9 @@ public static partial class Scenes
 		enemyMg.eff_Mgr = eff;
 		enemyMg.d3eff_Mgr = d3eff;
 		enemyMg.deff_Mgr = deff;
-		enemyMg.EnemyData = new[] { Monster("Mon_cat"), BossPrefab("Boss_Test") };
+		enemyMg.EnemyData = new[] { Monster("Mon_cat"), BossPrefab("Boss_Test", SkillPattern.bullet360, SkillPattern.reacllEnemy),
+			BossPrefab("Boss_Test2", SkillPattern.bullet8, SkillPattern.attackRush, SkillPattern.Bomb, SkillPattern.attackSlow,
+				SkillPattern.straightBeam, SkillPattern.speedUp, SkillPattern.sizeUp) };
 		enemyMg.RecallData = new[] { Monster("Mon_dog") };
 		enemyMg.BombData = new[] { Bomb("DeleteItemBomb") };
 		tiles.enemyMG = enemyMg;
@@ -81,15 +89,19 @@ public static partial class Scenes
 		bulletMg.d3eff_Mgr = d3eff;
 		bulletMg.bulletNum = 24;
 		bulletMg.BulletData = Shot();
+		bulletMg.GBulletData = Comet();
 		Set(bulletMg, "BulletTexture", new Texture2D[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) });
 		Child<ItemCreateMgr>(sys, "ItemCreateMgr").SpawnTime = 8f;
 
-		// The stage's spawn settings, as the scene's StageInit holds them: every tenth stage brings a boss.
+		// The stage's spawn settings, as the scene's StageInit holds them: every tenth stage brings a boss (the first the
+		// ring and recall one, the later ones the other skills), and from the third on a comet crosses the field every
+		// four seconds.
 		int stage = GlobalData2.currentStageNumber;
 		StageInit init = Child<StageInit>(sys, "StageInit");
 		bool boss = (stage + 1) % 10 == 0;
-		init.StageInfo = new[] { new StageDate { maxEnemyNum = boss ? 0 : 2, wisANum = boss ? 0 : 2, wisBNum = boss ? 1 : 0,
-			sasin = new SasinData(), gbullet = new GBulletsData() } };
+		init.StageInfo = new[] { new StageDate { maxEnemyNum = boss ? 0 : 2, wisANum = boss ? 0 : 2, wisBNum = boss && stage < 10 ? 1 : 0,
+			wisCNum = boss && stage >= 10 ? 1 : 0,
+			sasin = new SasinData(), gbullet = new GBulletsData { Num = stage >= 2 ? 1 : 0, AppearTime = 4f } } };
 		StageMG stageMg = Child<StageMG>(sys, "StageMG");
 		CharacterMG charMg = Child<CharacterMG>(sys, "CharacterMG");
 		// The three heroes the old "CharacterInfo" pick chooses from: the same hero, whose model SetCharacter swaps.
@@ -112,9 +124,9 @@ public static partial class Scenes
 		stageMg.InGameUIBase = ui;
 		Controls(sys);
 
-		// The hero enters at the middle of the bottom edge.
+		// The hero enters at the middle of the bottom edge, at the monsters' depth (CharacterMG puts it 0.8 before this).
 		GameObject playerObj = new GameObject("playerObj");
-		playerObj.transform.position = Cell(FieldWidth / 2, 0);
+		playerObj.transform.position = Cell(FieldWidth / 2, 0, 0.5f);
 		// The field's pick-ups, where the player's lines will claim them.
 		Transform items = new GameObject("Items").transform;
 		string[] itemNames = { "SpeedItem", "HealthItem", "AddTimeItem", "StunItem", "ProtectItem" };
@@ -125,18 +137,35 @@ public static partial class Scenes
 			item.transform.position = Cell(i == 0 ? 14 : 2, 4 + 4 * i, -0.1f);
 			gsm.items.Add(item);
 		}
+		// From the third stage on, a trap of each kind.
+		if (stage >= 2)
+			foreach (SlowObj_Base.TrapType type in Enum.GetValues(typeof(SlowObj_Base.TrapType)))
+				gsm.trapObject.Add(Trap(items, type, Cell(14 + (int)type, 16 - 4 * (int)type, -0.1f)));
 		InGameScript(ui);
 	}
 
-	// The player's part: the start button, then three lines (up the middle, down at x=5, across at y=11), steering the
-	// touch pad towards each corner; the hero comes back when the alive animation ends.
+	// The player's part: the start button, the touch pad on the control select, then three lines (up the middle, down at
+	// x=5, across at y=11), steering the touch pad towards each corner; the hero comes back when the alive animation ends.
 	static void InGameScript(new_ingame_ui ui)
 	{
 		reviveWait = 0;
 		lastShown = null;
 		script.Add(new KeyValuePair<int, Action>(40, () => Tap(ui.info_button_box)));
 		script.Add(new KeyValuePair<int, Action>(90, ui.player_alive));
+		script.Add(new KeyValuePair<int, Action>(92, () => Tap(ui.control_select.button_box[0])));
+		script.Add(new KeyValuePair<int, Action>(93, () => Console.WriteLine("frame 93: control_check " + PlayerPrefs.GetInt("control_check"))));
+		// The pause, the sound bar, resume; the back key pauses and resumes; the "s" test key shows a top message.
+		script.Add(new KeyValuePair<int, Action>(93, () => Tap(ui.pause_on)));
+		script.Add(new KeyValuePair<int, Action>(94, () => Tap(ui.pnb_option_script.button_bar_img[1])));
+		script.Add(new KeyValuePair<int, Action>(95, () => Tap(ui.pause_collider_changer.buttons[0])));
+		foreach (var key in new[] { (96, KeyCode.Escape), (98, KeyCode.Escape), (99, KeyCode.S) })
+		{
+			script.Add(new KeyValuePair<int, Action>(key.Item1, () => Input.SetKey(key.Item2, true)));
+			script.Add(new KeyValuePair<int, Action>(key.Item1 + 1, () => Input.SetKey(key.Item2, false)));
+		}
 		script.Add(new KeyValuePair<int, Action>(91, () => InGameWatch(ui)));
+		script.Add(new KeyValuePair<int, Action>(91, () => Array.ForEach(Object.FindObjectsOfType(typeof(GBulletBase)),
+			c => CometWatch((GBulletBase)c, null))));
 		Walk(ui.gameSystemMgr, 100, new Vector2(10, 23), new Vector2(5, 23), new Vector2(5, 0), new Vector2(5, 11), new Vector2(10, 11));
 	}
 
@@ -173,11 +202,28 @@ public static partial class Scenes
 		reviveWait = waiting ? reviveWait + 1 : 0;
 		if (reviveWait == 80)
 			ui.player_alive();
-		string shown = ui.questLabel[0].text + ", score " + ui.score.text + "00, lives " + gsm.playerBase.GetNowHP()
-			+ (ui.result_obj.activeSelf ? ", result " + ui.scoreLabel.text : "") + (ui.over_obj.activeSelf ? ", game over" : "");
+		string lost = new[] { "", GameLogMgr.life_miss_1, GameLogMgr.life_miss_2, GameLogMgr.life_miss_3, GameLogMgr.life_miss_4,
+			GameLogMgr.life_miss_5 }[Mathf.Min(GameLogMgr.life_miss_count, 5)];
+		string shown = ui.questLabel[0].text + ", score " + ui.score.text + "00, lives " + gsm.playerBase.GetNowHP() + (lost != "" ? " (" + lost + ")" : "")
+			+ (ui.result_obj.activeSelf ? ", result " + ui.scoreLabel.text : "") + (ui.over_obj.activeSelf ? ", game over" : "")
+			+ (ui.pause ? ", paused" : "") + (gsm.soundMgr.targetAudios[0].volume == 0f ? ", effects silent" : "")
+			+ (ui.top_message[0].my_label.enabled ? ", top message " + ui.top_message[0].my_label.text : "");
 		if (shown != lastShown)
 			Console.WriteLine("frame " + sceneFrame + ": " + ui.game_time.text + " s, map " + (lastShown = shown));
 		script.Add(new KeyValuePair<int, Action>(sceneFrame + 1, () => InGameWatch(ui)));
+	}
+
+	// Each frame: prints a comet's turn (standby, ready, fire) when it changes, with where it is and what it shows.
+	static void CometWatch(GBulletBase comet, string last)
+	{
+		string turn = typeof(GBulletBase).GetField("myGBulletState", System.Reflection.BindingFlags.Instance
+			| System.Reflection.BindingFlags.NonPublic).GetValue(comet).ToString();
+		commet_control shows = comet.GetComponentInChildren<commet_control>();
+		Vector3 at = comet.transform.position;
+		if (turn != last)
+			Console.WriteLine("frame " + sceneFrame + ": " + comet.name + " " + turn + " at " + at.x.ToString("F1") + ", " + at.y.ToString("F1")
+				+ (shows.arrow_side.work ? ", side arrow" : "") + (shows.arrow_down.work ? ", down arrow" : "") + (shows.comet_eff.work ? ", comet loop" : ""));
+		script.Add(new KeyValuePair<int, Action>(sceneFrame + 1, () => CometWatch(comet, turn)));
 	}
 
 	static int reviveWait;
@@ -266,8 +312,9 @@ public static partial class Scenes
 		}).transform;
 	}
 
-	// The boss: wanders, then fires 360° rings through BulletMG and calls enemies back through EnemyMG.
-	static Transform BossPrefab(string name)
+	// A boss: wanders, then uses its skills (rings and many-way shots through BulletMG, a call of enemies through
+	// EnemyMG, a rush, bombs, a slowing aura, a beam, speed and size).
+	static Transform BossPrefab(string name, params SkillPattern[] skills)
 	{
 		return Engine.Asset(() =>
 		{
@@ -279,7 +326,7 @@ public static partial class Scenes
 			// Its colours: normal and the skill warning's blink (change_col 0 and 3).
 			model.my_tex = new Texture[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
 			Set(boss, "MonsterAniplayer", model);
-			Set(boss, "skillPattern", new[] { SkillPattern.bullet360, SkillPattern.reacllEnemy });
+			Set(boss, "skillPattern", skills);
 			Set(boss, "speed", 1.5f);
 			Set(boss, "enemyRecallTime", 1f);
 			Set(boss, "enemyRecallNum", 1);
@@ -313,6 +360,55 @@ public static partial class Scenes
 			Set(shot, "attack", 1);
 			Set(shot, "attack2", 1);
 			return shot.gameObject;
+		}).transform;
+	}
+
+	// A trap of the field: SlowObj_Base, whose aura pulses once its effect has played.
+	static GameObject Trap(Transform parent, SlowObj_Base.TrapType type, Vector3 at)
+	{
+		SlowObj_Base trap = Child<SlowObj_Base>(parent, "Trap_" + type);
+		trap.type = type;
+		trap.transform.position = at;
+		trap.auraTrans = Child<Transform>(trap.transform, "aura");
+		trap.speed = 0.01f;
+		trap.minScale = 0.8f;
+		trap.maxScale = 1.2f;
+		Set(trap, "D3newEff4charaBase", D3Effects(trap.transform, null));
+		return trap.gameObject;
+	}
+
+	// The comet (BulletMG's GBulletData): GBulletBase, which comes in from a side or the top of the field, and its
+	// commet_control with the comet loop, the side and down arrows and the three direction texts.
+	static Transform Comet()
+	{
+		return Engine.Asset(() =>
+		{
+			GBulletBase comet = new GameObject("GBullet").AddComponent<GBulletBase>();
+			Set(comet, "speed", 0.5f);
+			Set(comet, "attack", 1);
+			Set(comet, "posMinX", -1f);
+			Set(comet, "posMaxX", FieldWidth * 0.32f + 1f);
+			Set(comet, "range_PosY", 2f);
+			commet_control control = Child<commet_control>(comet.transform, "commet_control");
+			eff_play[] plays = Array.ConvertAll(new[] { "comet", "arrow_side", "arrow_down" }, name =>
+			{
+				eff_play play = EffectQuad<eff_play>(name, p => { }).GetComponent<eff_play>();
+				play.transform.parent = control.transform;
+				return play;
+			});
+			control.comet_eff = plays[0];
+			control.arrow_side = plays[1];
+			control.arrow_down = plays[2];
+			control.comet_trans = plays[0].transform;
+			control.arrow_side_trans = plays[1].transform;
+			control.arrow_down_trans = plays[2].transform;
+			string frames = "0.1,0,1,0,0,0.5,1,0.5,0,0,1,1,1,0,0,0,0,0,0,0,0\n0.1,0.5,1,0.5,0,1,1,1,0,0,1,1,1,0,0,0,0,0,0,0,0";
+			control.arrow_side.ani_frame_data = control.arrow_down.ani_frame_data = frames.Split('\n');
+			control.comet_right = new TextAsset(frames) { name = "comet_right" };
+			control.comet_left = new TextAsset(frames) { name = "comet_left" };
+			control.comet_down = new TextAsset(frames) { name = "comet_down" };
+			Set(comet, "commetControl", control);
+			return comet.gameObject;
 		}).transform;
 	}
 
@@ -386,6 +482,10 @@ public static partial class Scenes
 		ui.txt1_label = Widgets<UILabel>(root, "txt", 5);
 		ui.txt1 = Transforms(ui.txt1_label);
 		ui.txt1_ani = Array.ConvertAll(ui.txt1_label, l => Exchanger(l.transform, "ani"));
+		// The score and star messages at the top; the developers' test keys on (keyboard keys, which a phone has not).
+		ui.top_message = new[] { TopMessage(root, "top_message0"), TopMessage(root, "top_message1") };
+		ui.top_star_message = new[] { TopMessage(root, "top_star_message") };
+		ui.test_key = true;
 		ui.control_select = Child<two_buttons_type1_con>(root, "control_select");
 		ui.control_select.button_box = new Collider[] { Sender(ui.control_select.transform, "touch_pad", "control_select", "0").GetComponent<Collider>(),
 			Sender(ui.control_select.transform, "joystick", "control_select", "1").GetComponent<Collider>() };

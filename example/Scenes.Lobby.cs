@@ -451,6 +451,7 @@ public static partial class Scenes
 		nui_send_data send = Button(parent, name, null, "send_data").AddComponent<nui_send_data>();
 		send.data1 = data1;
 		send.data2 = data2;
+		send.data3 = "none";
 		return send;
 	}
 

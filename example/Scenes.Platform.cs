@@ -34,7 +34,7 @@ public static partial class Scenes
 		});
 	}
 
-	// The options panel: a bar, a knob and on/off labels for music, sound and vibration.
+	// The options panel: a bar (a tap calls its toggle), a knob and on/off labels for music, sound and vibration.
 	public static pnb_option OptionPanel(Transform parent)
 	{
 		pnb_option option = Child<pnb_option>(parent, "option");
@@ -49,6 +49,8 @@ public static partial class Scenes
 		{
 			option.button_bar_sprite[i] = Child<UISprite>(option.transform, names[i] + "_bar");
 			option.button_bar_img[i] = option.button_bar_sprite[i].gameObject.AddComponent<UIButton>();
+			option.button_bar_img[i].onClick.Add(new EventDelegate(option, names[i] + "_button"));
+			option.button_bar_sprite[i].gameObject.AddComponent<BoxCollider>();
 			option.button_cross[i] = option.button_bar_sprite[i].gameObject.AddComponent<nui_tween3_cross>();
 			option.button_cross[i].tween3 = new nui_tween3_exchanger[0];
 			option.button_trans[i] = Child<UISprite>(option.button_bar_sprite[i].transform, "knob").transform;

@@ -365,9 +365,9 @@ public class Deff_play : MonoBehaviour
 	public void set_effect(string command){
 		//base
 		if(command=="reset"){//変更して再生する時に必ずリセットしても問題ない用
-			// The frame text handed in by the manager becomes the frames, one line each; without
-			// one, ani_frame_data is kept. ani_total keeps this length until the next reset.
-			if(ani_txt!=null) ani_frame_data=ani_txt.text.Split('\n');
+			// The frame text handed in by the manager becomes the frames, one line each, and
+			// ani_total keeps this length until the next reset.
+			ani_frame_data=ani_txt.text.Split('\n');
 			ani_total=ani_frame_data.Length;
 		}
 		

@@ -41,7 +41,6 @@ public class GBulletBase : BulletBase {
     {
 
         myTrans = this.transform;
-        if (commetControl == null) commetControl = GetComponentInChildren<commet_control>();   // the comet effect under the bullet
 
         ApperTime = new DuTimeCheck();
         ApperTime.Set_timeCheck(0f);

@@ -237,9 +237,6 @@ public class new_ingame_ui : MonoBehaviour {
 		control_select.button_click_order(0);
 		message_win_ex.exchage_02();
 		dpad_win_ex.exchage_01();
-		// On a fresh save the touch pad shown here is also the control PlayerInput reads.
-		if(PlayerPrefs.GetInt("control_check") == 0)
-			PlayerPrefs.SetInt("control_check", 2);
 
 	}
 

@@ -19,8 +19,9 @@ public abstract class GameTest : IDisposable
 		Application.persistentDataPath = folder;
 		Engine.Reset();
 		// a new run of the game starts with its shared state as the program starts it
-		foreach (System.Reflection.FieldInfo f in typeof(GlobalData2).GetFields())
-			f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		foreach (Type t in new[] { typeof(GlobalData2), typeof(PlayerInput) })
+			foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		GlobalData2.language = string.Empty;
 		Scenes.Register();
 		Engine.SceneBuilder = name =>

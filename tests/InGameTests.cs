@@ -38,7 +38,7 @@ public class InGameTests : GameTest
 		{
 			Load("InGame");
 			GlobalData2.currentStageNumber = stage;
-			Object.Destroy(GameObject.Find("SystemObjs"));
+			Object.DestroyImmediate(GameObject.Find("SystemObjs"));
 		}
 		Load("InGame");
 		// a new run of the game: no heart lost yet
@@ -103,6 +103,21 @@ public class InGameTests : GameTest
 		Assert.Equal(gsm.forgImageNumber, Tile(10, 2));
 		Assert.Equal(Scenes.Cell(10, 0).y, gsm.playerPosition.position.y, 2);
 		Assert.Equal("line crash", GameLogMgr.life_miss_1);
+	}
+
+	[Fact]
+	public void MonsterWalkingIntoTheHeroCostsALife()
+	{
+		Ready();
+		foreach (Transform e in Enemies.EnemyTrans)
+			e.position = Scenes.Cell(16, 20, -0.3f);
+		Scenes.Walk(gsm, 0, new Vector2(10, 23));
+		PlayUntil(() => gsm.playerPosition.position.y > Scenes.Cell(10, 4).y);
+		// beside the hero at the monsters' depth, clear of the line behind it
+		Vector3 hero = gsm.playerBase.transform.position;
+		Enemies.EnemyTrans[0].position = new Vector3(hero.x + 0.2f, hero.y, -0.3f);
+		Assert.True(PlayUntil(() => gsm.playerBase.GetNowHP() == 2, 5));
+		Assert.Equal("mon crash", GameLogMgr.life_miss_1);
 	}
 
 	[Fact]
@@ -175,6 +190,26 @@ public class InGameTests : GameTest
 		Assert.True(PlayUntil(() => Enemies.GEnemyBases.Any(e => e.ImAlive() && e.name == "Mon_dog"), 1500));
 	}
 
+	// A comet stage: the comet sweeps across with its loop on; after its ten seconds it leaves the field, then readies
+	// again with an arrow at a side or the top and fires anew.
+	[Fact]
+	public void CometFiresAcrossLeavesAndReadiesAgainWithAnArrow()
+	{
+		Ready(2);
+		GBulletBase comet = Object.FindObjectOfType<GBulletBase>();
+		commet_control shows = comet.GetComponentInChildren<commet_control>();
+		Vector3 from = comet.transform.position;
+		Assert.True(PlayUntil(() => Vector3.Distance(from, comet.transform.position) > 1f, 200));
+		Assert.True(shows.comet_eff.work && shows.comet_eff.ani_roop);
+		Assert.True(PlayUntil(() => !shows.comet_eff.work));
+		Assert.Equal(10000f, comet.transform.position.y);
+		Assert.True(PlayUntil(() => shows.arrow_side.work || shows.arrow_down.work, 300));
+		Assert.True(shows.comet_eff.work);
+		from = comet.transform.position;
+		Assert.True(PlayUntil(() => Vector3.Distance(from, comet.transform.position) > 1f, 200));
+		Assert.Empty(Engine.errors);
+	}
+
 	[Fact]
 	public void ReachingTheGoalClearsSavesTheStageAndUnlocksTheNext()
 	{
@@ -207,6 +242,21 @@ public class InGameTests : GameTest
 		Assert.False(ui.pause);
 		Assert.Equal(0, PlayerPrefs.GetInt("break"));
 		Assert.NotEqual(at, gsm.playerPosition.position);
+	}
+
+	// The start's player turns the sound off in the pause: the options drive the scene's one SoundMgr, so the stage's
+	// effects go silent; a second tap on the bar brings them back.
+	[Fact]
+	public void SoundOffInThePauseSilencesTheStagesEffects()
+	{
+		Play(100);
+		Assert.Single(Object.FindObjectsOfType(typeof(SoundMgr)));
+		Assert.Same(gsm.soundMgr, ui.pnb_option_script.soundMgr);
+		Assert.All(gsm.soundMgr.targetAudios, a => Assert.Equal(0f, a.volume));
+		Scenes.Tap(ui.pause_on);
+		Scenes.Play(1);
+		Scenes.Tap(ui.pnb_option_script.button_bar_img[1]);
+		Assert.All(gsm.soundMgr.targetAudios, a => Assert.Equal(1f, a.volume));
 	}
 
 	[Theory]

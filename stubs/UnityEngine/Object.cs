@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Object (Unity is not available here): names, destroying (a destroyed object compares equal to null, as in Unity) and Instantiate as a deep copy of an object with its children, components and their field values.
+// Stand-in for UnityEngine.Object (Unity is not available here): names, destroying (a destroyed object compares equal to null, as in Unity) and Instantiate as a deep copy of an object with its children, components and their field values (serialized fields left empty get what Unity's serializer gives them).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -161,11 +161,26 @@ namespace UnityEngine
 						f.SetValue(copy, Activator.CreateInstance(f.FieldType, value));
 					else if (value != null && !(value is Object) && f.FieldType.IsClass && (f.FieldType.Attributes & TypeAttributes.Serializable) != 0 && f.FieldType != typeof(string) && !(value is Delegate))
 						f.SetValue(copy, typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null));
+					else if (value == null && copy is MonoBehaviour && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly)
+						f.SetValue(copy, Created(f.FieldType));
 				}
 			}
 			if (copy is MonoBehaviour)
 				((MonoBehaviour)copy).ResetState();
 			return copy;
+		}
+
+		// What Unity's serializer leaves in a script's serialized field that was empty: an empty array or list, a new
+		// instance of a serializable class of the game's (not abstract, not an Object); null for anything else.
+		static object Created(Type t)
+		{
+			if (t.IsArray && t.GetArrayRank() == 1)
+				return Array.CreateInstance(t.GetElementType(), 0);
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+				return Activator.CreateInstance(t);
+			if (t.IsClass && !t.IsAbstract && (t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && !t.FullName.StartsWith("System."))
+				return Activator.CreateInstance(t, true);
+			return null;
 		}
 
 		// Points the copy's references to objects of the copied tree at their copies, as Unity does.
