@@ -22,6 +22,8 @@ public static partial class Scenes
 	// "lobby": the mailboxes, the resources, the lobby controller with the ring, the road map and the lineup.
 	static void Lobby()
 	{
+		// The start's run repeats (Unity seeds at random): the clouds.
+		UnityEngine.Random.seed = 7;
 		new GameObject("nui_data_bank").AddComponent<nui_data_bank>();
 		new GameObject("nui_data_bank_char").AddComponent<nui_data_bank>();
 		ResourceMgr resources = Characters();
@@ -32,7 +34,11 @@ public static partial class Scenes
 		total.area_all_data = new int[1];
 		total.area_data_01 = new int[0];
 		total.lobby_total_manager = lobby;
+		total.lobby_sky_color = LobbySky(root);
+		LobbyClouds(root).work = true;
+		GameObject weather = Weather(root);
 		lobby.area_total_manager = total;
+		lobby.quit_popup = QuitDialog();
 		lobby.loding_exchanger = Panel(root, "loading");
 		lobby.full_block_exchanger = Panel(root, "full_block");
 		lobby.info_paid_exchanger = Panel(root, "info_paid", true);
@@ -47,16 +53,31 @@ public static partial class Scenes
 		setting.areaAreaMgr = total.area_area_manager = AreaRing(total);
 		setting.areaStageMgr = total.area_stage_manager = RoadMap(total);
 		lobby_character_manager lineup = Lineup(lobby, resources);
-		// The player enters the first area, taps its first stage and enters it.
+		// The player taps the ring's exit and cancels the quit dialog, turns the ring to the next area and back, switches
+		// the weather to night and back, then enters the first area, taps its first stage and enters it.
 		area_area_manager ring = total.area_area_manager;
 		area_stage_manager map = total.area_stage_manager;
+		Func<string> sky = () => "sky: " + ring.bottom_button_label.text + " " + total.lobby_sky_color.my_mesh_filter.mesh.colors[0];
 		script.Add(new KeyValuePair<int, Action>(20, () => Console.WriteLine("area: " + ring.bottom_button_label.text + ", stars " + ring.middle_txt_label1.text
-			+ ", lineup: " + string.Join(", ", Array.ConvertAll(lineup.lineup_slots, s => s.characterName.text)))));
-		script.Add(new KeyValuePair<int, Action>(30, () => Tap(ring.bottom_button_senddata)));
-		script.Add(new KeyValuePair<int, Action>(60, () => Tap(map.stage_point_manager[0])));
-		script.Add(new KeyValuePair<int, Action>(70, () => Console.WriteLine("stage menu: " + map.stage_menu_info_label.text + ", goal " + map.stage_menu_icon_no[0].text
-			+ ", " + map.stage_menu_data_label.text)));
-		script.Add(new KeyValuePair<int, Action>(90, () => Tap(map.stage_menu_enter_button.transform)));
+			+ ", lineup: " + string.Join(", ", Array.ConvertAll(lineup.lineup_slots, s => s.characterName.text))
+			+ ", list: " + string.Join(", ", Array.ConvertAll(lineup.list_items, i => i.name + " " + i.transform.localPosition)))));
+		script.Add(new KeyValuePair<int, Action>(30, () => Tap(ring.exit_button_senddata)));
+		script.Add(new KeyValuePair<int, Action>(35, () => Console.WriteLine("quit dialog: " + UnityEngine.Object.FindObjectOfType<QuitPopup>().name + ", break " + PlayerPrefs.GetInt("break"))));
+		script.Add(new KeyValuePair<int, Action>(40, () => Tap(UnityEngine.Object.FindObjectOfType<QuitPopup>().transform.Find("cancel"))));
+		script.Add(new KeyValuePair<int, Action>(45, () => Console.WriteLine("quit dialog closed: " + (UnityEngine.Object.FindObjectOfType<QuitPopup>() == null) + ", break " + PlayerPrefs.GetInt("break"))));
+		script.Add(new KeyValuePair<int, Action>(50, () => Tap(ring.area_right_senddata)));
+		script.Add(new KeyValuePair<int, Action>(150, () => Console.WriteLine(sky())));
+		script.Add(new KeyValuePair<int, Action>(160, () => Tap(weather.transform)));
+		script.Add(new KeyValuePair<int, Action>(260, () => Console.WriteLine(WeatherShown())));
+		script.Add(new KeyValuePair<int, Action>(270, () => Tap(weather.transform)));
+		script.Add(new KeyValuePair<int, Action>(370, () => Console.WriteLine(WeatherShown())));
+		script.Add(new KeyValuePair<int, Action>(380, () => Tap(ring.area_left_senddata)));
+		script.Add(new KeyValuePair<int, Action>(480, () => Console.WriteLine(sky() + ", lobby clouds flying: " + Array.FindAll(UnityEngine.Object.FindObjectOfType<lobby_cloud_con>().my_cloud_mover, c => c.cloud_work).Length)));
+		script.Add(new KeyValuePair<int, Action>(490, () => Tap(ring.bottom_button_senddata)));
+		script.Add(new KeyValuePair<int, Action>(520, () => Tap(map.stage_point_manager[0])));
+		script.Add(new KeyValuePair<int, Action>(530, () => Console.WriteLine("stage menu: " + map.stage_menu_info_label.text + ", goal " + map.stage_menu_icon_no[0].text
+			+ ", " + map.stage_menu_data_label.text + ", road scrolls down " + map.pnb_lobby_ScrollMap.maxPos_mY)));
+		script.Add(new KeyValuePair<int, Action>(550, () => Tap(map.stage_menu_enter_button.transform)));
 	}
 
 	// What the loading scene leaves when the lobby starts without it: InitData's own save (made on a first launch,
@@ -189,7 +210,6 @@ public static partial class Scenes
 		stage.inappItem = Child<InAppItem>(t, "InAppItem");
 		stage.map_total_trans = Child<Transform>(t, "map");
 		stage.pnb_lobby_ScrollMap = stage.map_total_trans.gameObject.AddComponent<pnb_lobby_ScrollMap>();
-		stage.pnb_lobby_ScrollMap.maxPos_mY = (lobbyStages[0] - 1) * 150f;
 		stage.stage_point_total = new stage_point_total[lobbyStages.Length];
 		for (int a = 0; a < lobbyStages.Length; a++)
 		{
@@ -255,12 +275,13 @@ public static partial class Scenes
 		}
 		UIScrollView view = Child<UIScrollView>(t, "Scroll View");
 		view.gameObject.AddComponent<UIPanel>();
-		UIWrapContent2 grid = Child<UIWrapContent2>(view.transform, "Grid");
+		UIWrapContent2 grid = chars.list_grid = Child<UIWrapContent2>(view.transform, "Grid");
 		grid.perLine = 3;
-		CharacterListItem row = Child<CharacterListItem>(grid.transform, "row_1");
-		row.parts = resources.PNB_Characters.ConvertAll(hero =>
+		grid.itemWidth = 160f;
+		grid.itemHeight = 200f;
+		chars.list_items = resources.PNB_Characters.ConvertAll(hero =>
 		{
-			CharacterListItemParts cell = Widgets(Child<CharacterListItemParts>(row.transform, hero.name));
+			CharacterListItemParts cell = Widgets(Child<CharacterListItemParts>(grid.transform, hero.name));
 			cell.id = hero.name;
 			cell.character.spriteName = "ui_" + hero.name;
 			cell.gradeMark.spriteName = "grade_" + hero.GetComponent<BasicHero>().grade;
@@ -268,14 +289,27 @@ public static partial class Scenes
 			cell.white_cover = Panel(cell.transform, "white_cover");
 			cell.gameObject.AddComponent<BoxCollider>();
 			cell.gameObject.AddComponent<CharacterListItemPartsClick>().parts = cell;
-			return cell;
+			CharacterListItem item = cell.gameObject.AddComponent<CharacterListItem>();
+			item.parts = new[] { cell };
+			return item;
 		}).ToArray();
-		chars.list_items = new[] { row };
 		chars.conditionDlg = Dialog<charConditionDlg>(t, "conditionDlg");
 		chars.normalCharInfoDlg = Dialog<normalCharacterInfoDlg>(t, "normalCharInfoDlg");
 		chars.greatCharInfoDlg = Dialog<greatCharacterInfoDlg>(t, "greatCharInfoDlg");
 		chars.lockDlg = Dialog<UISprite>(t, "lockDlg").gameObject;
 		return chars;
+	}
+
+	// The quit dialog's prefab: its Exit and Cancel buttons.
+	static GameObject QuitDialog()
+	{
+		return Engine.Asset(() =>
+		{
+			QuitPopup quit = new GameObject("QuitPopup").AddComponent<QuitPopup>();
+			Button(quit.transform, "exit", quit.gameObject, "OnClilckExitBtn");
+			Button(quit.transform, "cancel", quit.gameObject, "OnClilckCancleBtn");
+			return quit.gameObject;
+		});
 	}
 
 	// A dialog of the lineup, hidden, with its widgets and a close button that posts ("popup", "close").
@@ -296,7 +330,7 @@ public static partial class Scenes
 		pnb_ui_stage_select ui = new GameObject("UI Root").AddComponent<pnb_ui_stage_select>();
 		ui.data_bank = bank;
 		new GameObject("StageSelectMgr").AddComponent<StageSelectMgr>().stageSelectUI = ui;
-		ui.area_all_data_reset();
+		ui.test_key = true;
 		ui.food_atlas = new UIAtlas[10];
 		ui.food_obj = Child<Transform>(ui.transform, "food").gameObject;
 		ui.food_bg = Sprites(ui.food_obj.transform, "bg", 4);
@@ -322,6 +356,16 @@ public static partial class Scenes
 		ui.in_food_title_6 = Child<UILabel>(ui.in_food_bg[5].transform, "title");
 		ui.exit_back_button = Sender(ui.transform, "exit_back", "exit_back", "exit");
 		ui.exit_back_img = Of<UISprite>(ui.exit_back_button);
+		Sender(ui.transform, "page_left", "area_move", "left");
+		nui_send_data right = Sender(ui.transform, "page_right", "area_move", "right");
+		// The first page is drawn by the test key; then the player turns to the next page.
+		Action page = () => Console.WriteLine("stage select page " + ui.now_page + ": " + string.Join(", ", Array.ConvertAll(ui.food_img, f => f.spriteName))
+			+ ", area buttons " + string.Join(", ", Array.ConvertAll(ui.food_button, b => b.data2)));
+		script.Add(new KeyValuePair<int, Action>(10, () => Input.SetKey(KeyCode.Q, true)));
+		script.Add(new KeyValuePair<int, Action>(11, () => Input.SetKey(KeyCode.Q, false)));
+		script.Add(new KeyValuePair<int, Action>(20, page));
+		script.Add(new KeyValuePair<int, Action>(30, () => Tap(right)));
+		script.Add(new KeyValuePair<int, Action>(40, page));
 	}
 
 	static nui_collider_changer Changer(GameObject group, nui_send_data[] buttons)
@@ -348,22 +392,32 @@ public static partial class Scenes
 		Set(ui, "scrollViewUI", list);
 		Set(ui, "showTween", Child<TweenScale>(ui.transform, "show"));
 		Set(ui, "closeTween", Child<TweenScale>(ui.transform, "close"));
+		GameObject show = Button(null, "select_button", ui.gameObject, "Show");
+		script.Add(new KeyValuePair<int, Action>(10, () => Tap(show.transform)));
+		script.Add(new KeyValuePair<int, Action>(20, () => Console.WriteLine("slot list: " + string.Join(", ", Array.ConvertAll(grid.GetComponentsInChildren<SelectChracterSlot>(), s => s.name + " " + s.transform.localPosition)))));
 	}
 
 	// "02 Stage_select": the mission map of "01 start", a button a mission (tagged "Mission") and the player's flag.
 	static void MissionMap()
 	{
 		MissionSelectUIMg map = new GameObject("MissionSelectUIMg").AddComponent<MissionSelectUIMg>();
-		for (int a = 1; a <= 2; a++)
-			for (int m = 1; m <= 3; m++)
-			{
-				GameObject button = Button(map.transform, "Button_mission_" + a + "_" + m, map.gameObject, "UISendEvent");
-				button.tag = "Mission";
-				button.transform.localPosition = new Vector3(m * 200f, a * -300f, 0f);
-			}
 		map.playerFlag = Child<UISprite>(map.transform, "flag").transform;
 		map.full_block = Child<TweenAlpha>(map.transform, "full_block");
 		map.full_block.enabled = false;
+		// A mission button sends UISendEvent to its own MissionSelectUIMg, which holds the button's event.
+		for (int a = 1; a <= 2; a++)
+			for (int m = 1; m <= 3; m++)
+			{
+				GameObject button = Button(map.transform, "Button_mission_" + a + "_" + m, null, "UISendEvent");
+				button.tag = "Mission";
+				button.transform.localPosition = new Vector3(m * 200f, a * -300f, 0f);
+				MissionSelectUIMg send = button.AddComponent<MissionSelectUIMg>();
+				send.buttonEvent = "mission," + a + "," + m;
+				send.playerFlag = map.playerFlag;
+				send.full_block = map.full_block;
+			}
+		script.Add(new KeyValuePair<int, Action>(20, () => Console.WriteLine("mission map: flag at " + map.playerFlag.localPosition)));
+		script.Add(new KeyValuePair<int, Action>(30, () => Tap(map.transform.Find("Button_mission_1_2"))));
 	}
 
 	// The older character ring (AreaSelectUIMgr or new_start_ui, which have the same fields): bunny, cat and bear faces,

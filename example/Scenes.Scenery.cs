@@ -108,6 +108,36 @@ public static partial class Scenes
 		});
 	}
 
+	// The weather as the lobby holds it: the hub and what follows it (sky, stars, sun, the cloud pool at work, a tinted
+	// prop, the bird), and the button that switches the weather.
+	static GameObject Weather(Transform parent)
+	{
+		graphic_event_controller hub = WeatherHub();
+		Transform t = Child<Transform>(parent, "weather");
+		Sky(t);
+		Stars(t);
+		Sun(t);
+		CloudPool(t).work = true;
+		ani_n_color prop = Child<ani_n_color>(t, "prop");
+		prop.my_mesh_filter = prop.gameObject.AddComponent<MeshFilter>();
+		prop.my_mesh_filter.sharedMesh = SceneryMesh(4);
+		byung_ani_base bird = Child<byung_ani_base>(t, "byung");
+		bird.gameObject.AddComponent<Animation>();
+		bird.my_mesh_filter = bird.gameObject.AddComponent<SkinnedMeshRenderer>();
+		bird.my_mesh_filter.sharedMesh = SceneryMesh(4);
+		return Button(t, "weather_button", hub.gameObject, "Update_Weather");
+	}
+
+	// What the weather shows: the hub's weather, the sun's tint and height, the sky's top, the stars' alpha, the clouds'
+	// and the prop's tint.
+	static string WeatherShown()
+	{
+		sun_mover sun = UnityEngine.Object.FindObjectOfType<sun_mover>();
+		return "weather: " + UnityEngine.Object.FindObjectOfType<graphic_event_controller>().weather + ", sun " + sun.my_mesh_filter.sharedMesh.colors[0] + " at y " + sun.transform.localPosition.y
+			+ ", sky top " + UnityEngine.Object.FindObjectOfType<sky_changer>().my_mesh_filter.mesh.colors[4] + ", stars alpha " + UnityEngine.Object.FindObjectOfType<star_mover>().my_mesh_filter.mesh.colors[0].a.ToString("F2")
+			+ ", clouds " + UnityEngine.Object.FindObjectOfType<cloud_mover>().my_mesh_filter.sharedMesh.colors[0] + ", prop " + UnityEngine.Object.FindObjectOfType<ani_n_color>().my_mesh_filter.mesh.colors[0];
+	}
+
 	public static planet_mover Planet(Transform parent, int slot)
 	{
 		planet_mover planet = Child<planet_mover>(parent, "planet_" + slot);

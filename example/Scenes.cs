@@ -116,14 +116,19 @@ public static partial class Scenes
 		Transform root = ui.transform;
 		ui.clientLog = ui.client = Child<ClientLog>(root, "ClientLog");
 		ui.client.url = "http://game-api.example/bridge/api/mongo/saveCommonLog";
-		ui.my_particle = new[] { Prefab("title_particle_1").transform, Prefab("title_particle_2").transform };
+		ui.my_particle = new[] { Prefab("title_particle_1", typeof(ParticleSystem)).transform, Prefab("title_particle_2", typeof(ParticleSystem)).transform };
 		ui.eff_target = Child<Transform>(root, "eff_target");
 		ui.start_exchange = Exchanger(root, "start_window");
 		ui.exit_exchange = Exchanger(root, "exit_window");
 		ui.exit_obj = ui.exit_exchange.gameObject;
+		ui.exit_obj.SetActive(false);
+		Button(ui.exit_obj.transform, "exit_button", ui.gameObject, "game_exit");
 		ui.block_alpha = Child<TweenAlpha>(root, "block");
 		ui.block_alpha.gameObject.AddComponent<UISprite>();
 		ui.button_box = Child<BoxCollider>(ui.start_exchange.transform, "start_button");
+		UIButtonMessage startMessage = ui.button_box.gameObject.AddComponent<UIButtonMessage>();
+		startMessage.target = ui.gameObject;
+		startMessage.functionName = "start_game";
 		LocalizingLabel start = Child<UILabel>(ui.button_box.transform, "Label").gameObject.AddComponent<LocalizingLabel>();
 		start.kr = "시작";
 		start.en = "START";
@@ -144,14 +149,29 @@ public static partial class Scenes
 		ui.popup_scale.from = new Vector3(0.8f, 0.8f, 1f);
 		ui.popup_scale.enabled = false;
 		ui.popup_box = ui.popup_alpha.gameObject.AddComponent<BoxCollider>();
+		ui.popup_box.enabled = false;
+		GameObject close = Button(ui.popup_alpha.transform, "close", ui.gameObject, "popup_off");
 		ui.popup_label = Child<UILabel>(ui.popup_alpha.transform, "popup_label");
 		ui.id_pass_obj = new GameObject("id_pass");
 		ui.id_pass_obj.transform.parent = root;
 		ui.id_input = Child<UIInput>(ui.id_pass_obj.transform, "id");
 		ui.pass_input = Child<UIInput>(ui.id_pass_obj.transform, "pass");
-		// The title animation's end calls start_check; then the player taps start.
+		// The title animation calls start_effect and, at its end, start_check. A failed login's popup shows (the
+		// server here answers every login, so the start shows it in ClientLog's place); the player closes it and
+		// taps start.
+		script.Add(new KeyValuePair<int, Action>(20, () =>
+		{
+			ui.start_effect();
+			Console.WriteLine("title: particles " + string.Join(", ", Array.ConvertAll(ui.eff_target.GetComponentsInChildren<ParticleSystem>(), p => p.name)));
+		}));
+		Func<string> popup = () => "title popup: " + ui.popup_label.text + ", alpha " + ui.popup_alpha.GetComponent<UIPanel>().alpha.ToString("F1")
+			+ ", start button " + (ui.button_box.enabled ? "on" : "off");
 		script.Add(new KeyValuePair<int, Action>(30, ui.start_check));
-		script.Add(new KeyValuePair<int, Action>(60, ui.start_game));
+		script.Add(new KeyValuePair<int, Action>(40, () => ui.popup_on("서버 연결에 실패하였습니다.")));
+		script.Add(new KeyValuePair<int, Action>(100, () => Console.WriteLine(popup())));
+		script.Add(new KeyValuePair<int, Action>(101, () => Tap(close.transform)));
+		script.Add(new KeyValuePair<int, Action>(160, () => Console.WriteLine(popup())));
+		script.Add(new KeyValuePair<int, Action>(161, () => Tap(ui.button_box)));
 	}
 
 	// The logo scene: its animation ends by calling next_scene.

@@ -140,6 +140,9 @@ public class area_stage_manager : MonoBehaviour
 					//스테이지 포인트 매니저들을 사용한다.
 					stage_point_manager = stage_point_total[now_area].stage_point_manager;
 					stage_point_manager[stage_point_select].my_turn = true;
+					// The map scrolls between this road's first and last points.
+					pnb_lobby_ScrollMap.maxPosY = -stage_point_manager[0].my_transform.localPosition.y;
+					pnb_lobby_ScrollMap.maxPos_mY = stage_point_manager[stage_point_manager.Length - 1].my_transform.localPosition.y;
 					
 					//별의 개수를 센다.
 					star_count();

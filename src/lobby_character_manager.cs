@@ -24,9 +24,10 @@ public class lobby_character_manager : MonoBehaviour
 	public nui_tween3_exchanger		currentCharacterCover;		// shown while a slot waits for a character
 	public dogam_ui_eventer			dogam_event;
 
-	// The slots in slot order ("..._1" first), and the rows of the character list.
+	// The slots in slot order ("..._1" first), the rows of the character list and the grid that lays them out.
 	public CharacterLineUpItem[]	lineup_slots;
 	public CharacterListItem[]		list_items;
+	public UIWrapContent2			list_grid;
 
 	public charConditionDlg			conditionDlg;
 	public normalCharacterInfoDlg	normalCharInfoDlg;
@@ -46,6 +47,8 @@ public class lobby_character_manager : MonoBehaviour
 		{
 			lineup_slots[i].SetCharacter(GlobalData2.playerInfo.currentCharacters[i]);
 		}
+		// The list is filled: lay it out, as ScrollViewUI does its grid.
+		list_grid.Reposition();
 	}
 
 	void Update ()

@@ -4,7 +4,7 @@ using UnityEngine;
 /// The lobby's controller: reads the area and stage buttons from the "nui_data_bank" mailbox, drives
 /// area_area_manager and area_stage_manager, and shows the loading, full-block, paid and popup screens.
 /// Bank events: ("area_select", "left"|"right") turns the planet ring, ("area_select", "enter", area)
-/// opens that area's stage map, ("stage_select", "back") goes back to the ring.
+/// opens that area's stage map, ("stage_select", "back") goes back to the ring, ("exit", ...) opens the quit dialog.
 /// </summary>
 public class lobby_total_manager : MonoBehaviour
 {
@@ -20,6 +20,7 @@ public class lobby_total_manager : MonoBehaviour
 	public nui_tween3_exchanger		popup_exchanger;
 	public UILabel					popup_title_label;
 	public UILabel					popup_body_label;
+	public GameObject				quit_popup;					// the quit dialog's prefab, opened by the ring's exit
 
 	// "area" while the lobby shows the planets; sub_scene "area", "stage" or "stage_menu".
 	public string					main_scene					= "area";
@@ -84,6 +85,8 @@ public class lobby_total_manager : MonoBehaviour
 				if(data_bank.data2 == "left" || data_bank.data2 == "right")
 				{
 					area_total_manager.area_area_manager.planet_move_order(data_bank.data2);
+					// The sky takes the colours of the area now at the front.
+					area_total_manager.lobby_sky_color.sky_color_order("area_0" + (int.Parse(area_total_manager.area_area_manager.area_select_senddata.data3) + 1) + "_color");
 					soundMgr.PlaySound("3_Button");
 				}
 				else if(data_bank.data2 == "enter")
@@ -104,6 +107,12 @@ public class lobby_total_manager : MonoBehaviour
 				area_total_manager.area_stage_manager.exchanger_order("play", "stage_select", "off");
 				area_total_manager.area_area_manager.exchanger_order("play", "stage_select", "off");
 				sub_scene = "area";
+			}
+			else if(data_bank.data1 == "exit")
+			{
+				// The quit dialog pauses with "break" until its Cancel clears it.
+				PlayerPrefs.SetInt("break", 1);
+				Instantiate(quit_popup);
 			}
 		}
 	}

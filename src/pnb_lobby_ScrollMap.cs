@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The stage road map, scrolled up and down as ScrollMap scrolls: the pointer drags the target, which
 /// may pass the bounds by up to "rebound" while held and is put back on release; the map eases toward
-/// the target. The bounds are maxPosY up and maxPos_mY down; area_stage_manager sets the target to the
-/// selected stage.
+/// the target. The bounds are maxPosY up and maxPos_mY down; area_stage_manager sets them to the open
+/// road's ends and the target to the selected stage.
 /// </summary>
 public class pnb_lobby_ScrollMap : MonoBehaviour {
 

@@ -66,6 +66,32 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
+	public void TheSkyFadesToTheColoursOfTheAreaTheRingTurnsTo()
+	{
+		area_total_manager total = Lobby();
+		lobby_sky_color sky = total.lobby_sky_color;
+		Tap(total.area_area_manager.area_right_senddata, 100);
+		Assert.Equal(sky.area_02_color[0], sky.my_mesh_filter.mesh.colors[0]);
+		Tap(total.area_area_manager.area_left_senddata, 100);
+		Assert.Equal(sky.area_01_color[1], sky.my_mesh_filter.mesh.colors[3]);
+	}
+
+	[Fact]
+	public void TheRingsExitOpensTheQuitDialogWhoseCancelResumes()
+	{
+		area_total_manager total = Lobby();
+		Tap(total.area_area_manager.exit_button_senddata);
+		QuitPopup quit = Object.FindObjectOfType<QuitPopup>();
+		Assert.Equal(1, PlayerPrefs.GetInt("break"));
+		Tap(quit.transform.Find("cancel"));
+		Assert.True(quit == null);
+		Assert.Equal(0, PlayerPrefs.GetInt("break"));
+		Tap(total.area_area_manager.exit_button_senddata);
+		Tap(Object.FindObjectOfType<QuitPopup>().transform.Find("exit"));
+		Assert.True(Application.quitRequested);
+	}
+
+	[Fact]
 	public void ALockedAreaStaysLocked()
 	{
 		area_total_manager total = Lobby();
@@ -104,6 +130,7 @@ public class LobbyTests : GameTest
 	public void AnOpenStageShowsItsMissionAndEnteringItLoadsInGame(int area, string info)
 	{
 		area_stage_manager map = EnterArea(Lobby(("unlockArea", 1)), area);
+		Assert.Equal((Scenes.lobbyStages[area] - 1) * 150f, map.pnb_lobby_ScrollMap.maxPos_mY);
 		Tap(map.stage_point_manager[0]);
 		Assert.Equal(info, map.stage_menu_info_label.text);
 		Assert.Equal(new[] { "80%", "5000", "5" }, map.stage_menu_icon_no.Select(l => l.text));
@@ -159,6 +186,14 @@ public class LobbyTests : GameTest
 		Engine.Run(5);
 		Assert.Equal(999, GlobalData2.stageInfos[0][30].starScore);
 		Assert.False(GlobalData2.inapp_unlockStage || ES2.Load<bool>("inapp_unlockStage"));
+	}
+
+	[Fact]
+	public void TheCharacterListIsLaidOutWhenTheLobbyOpens()
+	{
+		Lobby();
+		Assert.Equal(new[] { new Vector3(0f, 0f, 0f), new Vector3(160f, 0f, 0f), new Vector3(320f, 0f, 0f) },
+			GameObject.Find("Grid").transform.Cast<Transform>().Select(t => t.localPosition));
 	}
 
 	[Fact]
@@ -258,9 +293,13 @@ public class LobbyTests : GameTest
 		Load("stage_select");
 		pnb_ui_stage_select ui = Object.FindObjectOfType<pnb_ui_stage_select>();
 		nui_send_data exit = ui.exit_back_button;
-		Post(exit, "area_move", "left");
+		Input.SetKey(KeyCode.Q, true);
+		Engine.Run(1);
+		Input.SetKey(KeyCode.Q, false);
+		Assert.Equal("0", ui.food_button[0].data2);
+		Tap(ui.transform.Find("page_left"));
 		Assert.Equal(1, ui.now_page);
-		Post(exit, "area_move", "right");
+		Tap(ui.transform.Find("page_right"));
 		Assert.Equal(2, ui.now_page);
 		Assert.Equal("st_img_5_5", ui.food_img[0].spriteName);
 		Assert.Equal("none", ui.food_button[0].data2);
@@ -304,10 +343,9 @@ public class LobbyTests : GameTest
 		MissionSelectUIMg map = Object.FindObjectOfType<MissionSelectUIMg>();
 		Engine.Run(20);
 		Assert.True(map.playerFlag.localPosition.x > 0f);
-		map.buttonEvent = "shop,1,1";
+		map.missions["Button_mission_1_1"].GetComponent<MissionSelectUIMg>().buttonEvent = "shop,1,1";
 		Tap(map.missions["Button_mission_1_1"], 40);
 		Assert.Equal("02 Stage_select", Application.loadedLevelName);
-		map.buttonEvent = "mission,2,3";
 		Tap(map.missions["Button_mission_2_3"], 40);
 		Assert.Equal("Mission2_3", Application.loadedLevelName);
 	}

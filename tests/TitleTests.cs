@@ -38,7 +38,7 @@ public class TitleTests : GameTest
 	{
 		pnb_new_start_ui ui = Title();
 		Engine.Run(2);
-		ui.start_game();
+		Scenes.Tap(ui.button_box);
 		Assert.False(ui.button_box.enabled);
 		Engine.Run(40);
 		Assert.Equal("Intro", Application.loadedLevelName);
@@ -56,13 +56,14 @@ public class TitleTests : GameTest
 	{
 		pnb_new_start_ui ui = Title();
 		Engine.Run(2);
+		Assert.False(ui.popup_box.enabled);
 		ui.popup_on("server is busy");
 		Engine.Run(60);
 		Assert.Equal("server is busy", ui.popup_label.text);
 		Assert.Equal(1f, ui.popup_alpha.GetComponent<UIPanel>().alpha, 2);
 		Assert.True(ui.popup_box.enabled);
 		Assert.False(ui.button_box.enabled || ui.id_input.enabled);
-		ui.popup_off();
+		Scenes.Tap(ui.popup_alpha.transform.Find("close"));
 		Engine.Run(60);
 		Assert.Equal(0f, ui.popup_alpha.GetComponent<UIPanel>().alpha, 2);
 		Assert.True(ui.button_box.enabled && ui.id_input.enabled && ui.pass_input.enabled);
@@ -142,7 +143,7 @@ public class TitleTests : GameTest
 		Engine.Run(2);
 		Server.Dispose();
 		ui.client.StartCoroutine(ui.client.UserLogin("marie"));
-		Assert.True(RunUntil(() => ui.popup_box.enabled));
+		Assert.True(RunUntil(() => ui.popup_label.text == "서버 연결에 실패하였습니다."));
 		Assert.False(GlobalData2.userLogin);
 		Assert.Equal("new_start", Application.loadedLevelName);
 	}
