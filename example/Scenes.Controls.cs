@@ -1,6 +1,10 @@
-// The start's builders for the legacy in-game pieces: InGameUIMg with its panels, labels and the managers it drives,
-// the following camera, and the input (PlayerInput with its joystick and pad highlight, swipes, direction buttons).
+// The start's builders for the legacy in-game pieces: the older stages (the field with InGameUIMg as the HUD), InGameUIMg
+// with its panels, labels and the managers it drives, the following camera, and the input (PlayerInput with its joystick
+// and pad highlight, swipes, direction buttons).
+using System;
+using System.Collections.Generic;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 public static partial class Scenes
 {
@@ -15,25 +19,69 @@ public static partial class Scenes
 		return follow;
 	}
 
-	// The legacy in-game UI: a fade panel that opens the round, the HUD (message, hp and percent bars, stars, speed),
-	// the option panel shown in a pause and the result panel; with the camera and the rule, enemy and shot managers.
-	public static InGameUIMg LegacyInGameUI()
+	// "Mission<a>_<n>" and the "TestScene*" stages: the in-game field with the legacy HUD and the direction buttons in
+	// place of new_ingame_ui, which stays in the scene hidden, as the hero, the fill and the enemies report to it. The
+	// player waits for Ready and Start, walks the three lines with the buttons and leaves the result by its exit.
+	static void OlderStage()
+	{
+		InGame();
+		script.Clear();
+		GameSystemMgr gsm = Object.FindObjectOfType<GameSystemMgr>();
+		gsm.ingameUI_Mgr.gameObject.SetActive(false);
+		InGameUIMg ui = gsm.inGameUIMg = LegacyInGameUI(gsm);
+		ButtonEvent[] buttons = DirectionButtons(ui.transform);
+		string held = null;
+		Action<string> press = way =>
+		{
+			if (way != held)
+				foreach (ButtonEvent button in buttons)
+					button.gameObject.SendMessage("OnPress", button.buttonType.ToString() == (way ?? "").ToUpper());
+			held = way;
+		};
+		legacyShown = null;
+		reviveWait = resultWait = 0;
+		script.Add(new KeyValuePair<int, Action>(1, () => LegacyWatch(ui)));
+		Walk(gsm, 150, press, new Vector2(10, 23), new Vector2(5, 23), new Vector2(5, 0), new Vector2(5, 11), new Vector2(10, 11));
+	}
+
+	static string legacyShown;
+	static int resultWait;
+
+	// Each frame: prints what the legacy HUD shows when it changes; brings the hero back after a lost heart as the
+	// alive animation's end does; taps the result's exit a second after the result shows.
+	static void LegacyWatch(InGameUIMg ui)
+	{
+		GameSystemMgr gsm = ui.SystemMgr;
+		UILabel result = ui.transform.Find("ResultPanel/result").GetComponent<UILabel>();
+		bool ended = result.gameObject.activeInHierarchy;
+		reviveWait = gsm.playerBase != null && gsm.playerBase.GetNowHP() > 0 && PlayerPrefs.GetInt("break") == 1 ? reviveWait + 1 : 0;
+		if (reviveWait == 80)
+			gsm.ingameUI_Mgr.player_alive();
+		resultWait = ended ? resultWait + 1 : 0;
+		if (resultWait == 50)
+			Tap(ui.transform.Find("ResultPanel/exit"));
+		string shown = "\"" + ui.transform.Find("InGameUIPanel/message").GetComponent<UILabel>().text + "\", hp " + ui.hp_real.ToString("F0") + "%"
+			+ ", map " + ui.percent_ui_01.text + (ended ? ", result " + result.text : "");
+		if (shown != legacyShown)
+			Console.WriteLine("frame " + sceneFrame + ": legacy HUD " + (legacyShown = shown));
+		script.Add(new KeyValuePair<int, Action>(sceneFrame + 1, () => LegacyWatch(ui)));
+	}
+
+	// The legacy in-game UI over the scene's rules, enemies and shots: a fade panel that opens the round, the HUD
+	// (message, hp and percent bars, stars, speed, pause button), the option panel shown in a pause with its toggles and
+	// the result panel with replay and exit; with the following camera.
+	public static InGameUIMg LegacyInGameUI(GameSystemMgr system)
 	{
 		FollowCamera(0f, 10f);
-		GameSystemMgr system = new GameObject("SystemMgr").AddComponent<GameSystemMgr>();
-		// No grid in the old scene: the rules keep an empty map.
-		system.gridMap = new int[0, 0];
-		EnemyMG enemies = new GameObject("EnemyMG").AddComponent<EnemyMG>();
-		BulletMG shots = WiredPiece<BulletMG>(null, "BulletMG", b =>
-		{
-			Set(b, "BulletTrans", new Transform[0]);
-			Set(b, "BulletBase", new BulletBase[0]);
-		});
+		BulletMG shots = system.GetComponentInChildren<BulletMG>();
+		// The scene holds the shot pool empty until the stage fills it; the HUD's Awake goes over it.
+		Set(shots, "BulletTrans", new Transform[0]);
+		Set(shots, "BulletBase", new BulletBase[0]);
 		return WiredPiece<InGameUIMg>(null, "UI Root", ui =>
 		{
 			Transform root = ui.transform;
 			ui.SystemMgr = system;
-			Set(ui, "EnemyMg", enemies);
+			Set(ui, "EnemyMg", system.tileController.enemyMG);
 			Set(ui, "BulletMG", shots);
 			TweenAlpha fade = Child<TweenAlpha>(root, "FadePanel");
 			fade.gameObject.AddComponent<UISprite>();
@@ -76,6 +124,12 @@ public static partial class Scenes
 			ui.safetyzone_label = Child<UILabel>(option, "safetyzone");
 			ui.playerSpeed_label = Child<UILabel>(option, "playerSpeed");
 			Set(ui, "Result_Label", Child<UILabel>(shown[1], "result"));
+			Button(hud, "pause", ui.gameObject, "Click_PauseOn");
+			foreach (string toggle in new[] { "control", "startslow", "speedup", "safetyzone", "exit" })
+				Button(option, toggle + "_button", ui.gameObject, "click_" + toggle);
+			Button(option, "resume", ui.gameObject, "Click_PauseOff");
+			Button(shown[1], "replay", ui.gameObject, "Click_RePlayOn");
+			Button(shown[1], "exit", ui.gameObject, "Click_ExitOn");
 		});
 	}
 

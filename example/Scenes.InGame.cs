@@ -144,6 +144,17 @@ public static partial class Scenes
 	// line), and turns when the hero is under a cell from the corner, as a player would; lets go after the last.
 	public static void Walk(GameSystemMgr gsm, int frame, params Vector2[] corners)
 	{
+		Walk(gsm, frame, way =>
+		{
+			Input.SetMouseButton(0, way != null);
+			if (way != null)
+				Input.SetMousePosition(Touch[way]);
+		}, corners);
+	}
+
+	// The same with the given control, told the way to go ("up", "left", ...) each frame, or null to let go.
+	public static void Walk(GameSystemMgr gsm, int frame, Action<string> steer, params Vector2[] corners)
+	{
 		Queue<Vector2> path = new Queue<Vector2>(corners);
 		Vector2? from = null;
 		Action step = null;
@@ -153,11 +164,13 @@ public static partial class Scenes
 			from = from ?? new Vector2(Mathf.Round(at.x), Mathf.Round(at.y));
 			while (path.Count > 0 && Vector2.Distance(at, path.Peek()) < 0.9f)
 				from = path.Dequeue();
-			Input.SetMouseButton(0, path.Count > 0);
 			if (path.Count == 0)
+			{
+				steer(null);
 				return;
+			}
 			Vector2 way = path.Peek() - from.Value;
-			Input.SetMousePosition(Touch[Mathf.Abs(way.x) > Mathf.Abs(way.y) ? (way.x > 0 ? "right" : "left") : (way.y > 0 ? "up" : "down")]);
+			steer(Mathf.Abs(way.x) > Mathf.Abs(way.y) ? (way.x > 0 ? "right" : "left") : (way.y > 0 ? "up" : "down"));
 			script.Add(new KeyValuePair<int, Action>(sceneFrame + 1, step));
 		};
 		script.Add(new KeyValuePair<int, Action>(Math.Max(frame, sceneFrame), step));
@@ -183,11 +196,12 @@ public static partial class Scenes
 	static int reviveWait;
 	static string lastShown;
 
-	// What the HUD shows at the end of a run in the field, or null outside it.
+	// What the HUD shows at the end of a run in the field, or null outside it (and in the older stages, whose HUD the
+	// start prints as it goes).
 	public static string InGameReport()
 	{
 		GameSystemMgr gsm = Object.FindObjectOfType<GameSystemMgr>();
-		if (gsm == null || gsm.ingameUI_Mgr == null || gsm.playerBase == null)
+		if (gsm == null || gsm.ingameUI_Mgr == null || gsm.playerBase == null || gsm.inGameUIMg != null)
 			return null;
 		new_ingame_ui ui = gsm.ingameUI_Mgr;
 		string result = gsm.isMissionClear ? "clear, " + ui.scoreLabel.text : ui.over_obj.activeSelf ? "game over" : "playing";

@@ -322,6 +322,8 @@ public static partial class Scenes
 		ui.in_food_title_6 = Child<UILabel>(ui.in_food_bg[5].transform, "title");
 		ui.exit_back_button = Sender(ui.transform, "exit_back", "exit_back", "exit");
 		ui.exit_back_img = Of<UISprite>(ui.exit_back_button);
+		// The older stage menu of the food this select draws.
+		FoodStageMenu();
 	}
 
 	static nui_collider_changer Changer(GameObject group, nui_send_data[] buttons)
@@ -364,6 +366,9 @@ public static partial class Scenes
 		map.playerFlag = Child<UISprite>(map.transform, "flag").transform;
 		map.full_block = Child<TweenAlpha>(map.transform, "full_block");
 		map.full_block.enabled = false;
+		map.buttonEvent = "mission,1,1";
+		// The player taps the first mission.
+		script.Add(new KeyValuePair<int, Action>(30, () => Tap(map.transform.Find("Button_mission_1_1"))));
 	}
 
 	// The older character ring (AreaSelectUIMgr or new_start_ui, which have the same fields): bunny, cat and bear faces,
@@ -408,7 +413,35 @@ public static partial class Scenes
 		return ui;
 	}
 
-	// The older lobby menus (LobbyUIMgr with its top dialogs, LobbyUIMgr2): their scene loads fade the screen out.
+	// "lobby_scene": the older lobby the recipe book leaves for: the menus, the face ring that a swipe turns and the
+	// swipes. The player swipes the ring to the cat and back to the bunny and opens the area dialog; then reads the
+	// recipe book, and back from it taps start.
+	static void OldLobby()
+	{
+		LobbyUIMgr menu = OldLobbyMenu();
+		MonoBehaviour ring = FaceRing(typeof(AreaSelectUIMgr));
+		Swipes(ring.transform);
+		UISprite face = ring.transform.Find("ch_name").GetComponent<UISprite>();
+		Action<int, float, float> swipe = (at, from, to) =>
+		{
+			script.Add(new KeyValuePair<int, Action>(at, () => { Input.SetMousePosition(new Vector3(from, 400f, 0f)); Input.SetMouseButton(0, true); }));
+			script.Add(new KeyValuePair<int, Action>(at + 5, () => Input.SetMousePosition(new Vector3(to, 400f, 0f))));
+			script.Add(new KeyValuePair<int, Action>(at + 6, () => Input.SetMouseButton(0, false)));
+			script.Add(new KeyValuePair<int, Action>(at + 8, () => Console.WriteLine("old lobby: swipe, face " + face.spriteName)));
+		};
+		swipe(20, 400f, 100f);
+		swipe(40, 100f, 400f);
+		script.Add(new KeyValuePair<int, Action>(70, () => Tap(menu.transform.Find("area_button"))));
+		script.Add(new KeyValuePair<int, Action>(90, () => Console.WriteLine("old lobby: area dialog shown " + menu.topUIMgr.Dlgs[0].activeSelf)));
+		script.Add(new KeyValuePair<int, Action>(100, () => Tap(recipeRead ? ring.transform.Find("start") : menu.transform.Find("recipe_button"))));
+		script.Add(new KeyValuePair<int, Action>(101, () => recipeRead = true));
+	}
+
+	static bool recipeRead;
+
+	// The older lobby menus (LobbyUIMgr with its top dialogs, LobbyUIMgr2): their scene loads fade the screen out. The
+	// page buttons send SceneLoad with their page to LobbyUIMgr (the scene's delegates hold the page); the area button
+	// sends OnClickAreaButton to the menus.
 	public static LobbyUIMgr OldLobbyMenu()
 	{
 		LobbyUIMgr menu = new GameObject("LobbyUIMgr").AddComponent<LobbyUIMgr>();
@@ -417,7 +450,10 @@ public static partial class Scenes
 		menu.full_block.enabled = false;
 		menu.topUIMgr = LobbyTop(menu.transform, "AreaSelectDlg", "OptionDlg");
 		menu.option_Dlg = menu.topUIMgr.Dlgs[1];
-		menu.gameObject.AddComponent<LobbyUIMgr2>().full_block = menu.full_block;
+		Child<LobbyUIMgr2>(menu.transform, "LobbyUIMgr2").full_block = menu.full_block;
+		foreach (string page in new[] { "stage", "recipe", "store" })
+			Button(menu.transform, page + "_button", null, null).AddComponent<UIButton>().onClick.Add(new EventDelegate(() => menu.gameObject.SendMessage("SceneLoad", page)));
+		Button(menu.transform, "area_button", menu.gameObject, "OnClickAreaButton").GetComponent<UIButtonMessage>().includeChildren = true;
 		return menu;
 	}
 

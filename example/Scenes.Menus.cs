@@ -6,7 +6,8 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// "01 start": a start panel and a character panel over a fading background.
+	// "01 start": a start panel and a character panel over a fading background, and the test-scene menu (the test stages
+	// leave for this scene).
 	static void StartMenu()
 	{
 		Menu menu = new GameObject("Menu").AddComponent<Menu>();
@@ -16,12 +17,13 @@ public static partial class Scenes
 		menu.CharacterPanel.SetActive(false);
 		menu.SelectLabel = Child<UILabel>(menu.CharacterPanel.transform, "SelectLabel");
 		menu.SelectLabel.text = "Exorcist";
+		TestSceneMenu();
 		// The player taps start, then the character shown.
 		script.Add(new KeyValuePair<int, Action>(30, menu.Click_StartButton));
 		script.Add(new KeyValuePair<int, Action>(60, menu.CharacterSelect));
 	}
 
-	// The test-scene menu: the map buttons fade the panel out and its end loads the chosen test scene.
+	// The test-scene menu: the start and map buttons fade the panel out and its end loads the chosen test scene.
 	public static MainUI TestSceneMenu()
 	{
 		MainUI main = new GameObject("MainUI").AddComponent<MainUI>();
@@ -32,6 +34,9 @@ public static partial class Scenes
 		fade.onFinished.Add(new EventDelegate(main, "FadeFinished"));
 		Set(main, "TweenAlphaBase", fade);
 		Set(main, "ButtonPanel", panel);
+		Button(panel.transform, "start_button", main.gameObject, "Click_StartButton");
+		for (int i = 1; i <= 6; i++)
+			Button(panel.transform, "map" + i + "_button", main.gameObject, "Click_Start_map" + i);
 		return main;
 	}
 

@@ -64,6 +64,12 @@ public static partial class Scenes
 			case "02 Stage_select":
 				MissionMap();
 				return true;
+			case "lobby_scene":
+				OldLobby();
+				return true;
+			case string older when older.StartsWith("Mission") || older.StartsWith("TestScene"):
+				OlderStage();
+				return true;
 		}
 		return false;
 	}

@@ -29,6 +29,7 @@ public class GameSystemMgr : MonoBehaviour {
 	public SoundMgr			soundMgr;
 	public ResourceMgr		resourceMgr;
 	public new_ingame_ui	ingameUI_Mgr;
+	public InGameUIMg		inGameUIMg;			// the legacy HUD of the older stages, where the scene has one
 
 	public BasicHero		playerBase;
 	public Transform		playerPosition;		// "playerObj", the hero's parent
@@ -206,6 +207,8 @@ public class GameSystemMgr : MonoBehaviour {
 	void Update () {
 		if(gridMap == null || playerBase == null)
 			return;
+		if(inGameUIMg != null && playerBase.getMaxHp() > 0)
+			inGameUIMg.Update_Hp(playerBase.GetNowHP() * 100f / playerBase.getMaxHp());
 		CheckMission();
 		// No moves before play starts, in a pause or a death ("break"), after the clear or the last heart.
 		if(!inputOn || isMissionClear || playerBase.GetNowHP() <= 0 || PlayerPrefs.GetInt("break") == 1)
@@ -413,6 +416,8 @@ public class GameSystemMgr : MonoBehaviour {
 		isMissionClear = true;
 		inputOn = false;
 		PlayerInput.unlockInput = true;
+		if(inGameUIMg != null)
+			inGameUIMg.Update_Result(true);
 		if(ingameUI_Mgr != null) {
 			ingameUI_Mgr.ui_order("questCheckSprite", "main");
 			ingameUI_Mgr.ui_order("clear_popup", "on");
@@ -622,12 +627,14 @@ public class GameSystemMgr : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A hero event happened: for HERODEAD the lost heart is logged with its cause, then the hero's skills
-	/// of that condition apply.
+	/// A hero event happened: for HERODEAD the lost heart is logged with its cause (the last one is the legacy
+	/// HUD's game over), then the hero's skills of that condition apply.
 	/// </summary>
 	public void checkSkill (HEROSKILLCONDITION condition) {
 		if(condition == HEROSKILLCONDITION.HERODEAD)
 			LogLifeMiss();
+		if(condition == HEROSKILLCONDITION.HERODEAD && inGameUIMg != null && playerBase.GetNowHP() <= 0)
+			inGameUIMg.Update_Result(false);
 		List<int> found = checkHeroSkillCondition(condition, "100");
 		if(found == null)
 			return;

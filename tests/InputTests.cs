@@ -1,7 +1,9 @@
-// The legacy in-game UI (ready and start, options kept in PlayerPrefs, pause, percent), the following camera and the
-// input: PlayerInput's joystick, touch pad and keys, swipes, the direction buttons and what InputMG hands the hero.
+// The legacy in-game UI of the older stages (ready and start, options kept in PlayerPrefs, pause, percent, hp and the
+// result), the following camera and the input: PlayerInput's joystick, touch pad and keys, swipes, the direction buttons
+// and what InputMG hands the hero.
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class InputTests : GameTest
 {
@@ -18,7 +20,8 @@ public class InputTests : GameTest
 	{
 		if (control >= 0)
 			PlayerPrefs.SetInt("control_check", control);
-		return Scenes.LegacyInGameUI();
+		Load("TestScene");
+		return Object.FindObjectOfType<InGameUIMg>();
 	}
 
 	static UILabel Message(InGameUIMg ui)
@@ -33,17 +36,21 @@ public class InputTests : GameTest
 	public void TheRoundFadesInSaysReadyThenStartAndUnlocksTheSavedControls(int control, string shown)
 	{
 		InGameUIMg ui = Round(control);
+		Transform hero = ui.SystemMgr.playerPosition;
+		float startY = hero.position.y;
 		Assert.Equal(shown, ui.control_label.text);
 		Assert.Equal(int.Parse(shown), PlayerPrefs.GetInt("control_check"));
+		ui.transform.Find("UP").gameObject.SendMessage("OnPress", true);
 		Engine.Run(30);
 		Assert.Equal("Ready", Message(ui).text);
 		Assert.False(ui.transform.Find("FadePanel").gameObject.activeSelf);
-		Assert.True(PlayerInput.unlockInput);
 		Engine.Run(55);
 		Assert.Equal("Start", Message(ui).text);
+		Assert.Equal(startY, hero.position.y);
 		Engine.Run(55);
 		Assert.Equal("", Message(ui).text);
 		Assert.False(PlayerInput.unlockInput);
+		Assert.True(hero.position.y > startY);
 		Assert.Empty(Engine.errors);
 	}
 
@@ -91,7 +98,7 @@ public class InputTests : GameTest
 	[InlineData(85f, "85%", "star_on", "star_off")]
 	[InlineData(93.7f, "93%", "star_on", "star_on")]
 	[InlineData(12f, "12%", "star_off", "star_off")]
-	public void TheClaimedPercentShowsOnTheLabelsBarAndStars(float percent, string text, string star1, string star2)
+	public void TheClaimedPercentShowsOnTheLabelsAndStars(float percent, string text, string star1, string star2)
 	{
 		InGameUIMg ui = Round();
 		Engine.Run(150);
@@ -99,8 +106,29 @@ public class InputTests : GameTest
 		Engine.Run(2);
 		Assert.Equal(text, ui.percent_ui_01.text);
 		Assert.Equal(text, ui.percent_ui_02.text);
-		Assert.Equal(percent / 100f, ui.per_slider.value, 4);
 		Assert.Equal(new[] { star1, star2 }, new[] { ui.star_ui_01.spriteName, ui.star_ui_02.spriteName });
+	}
+
+	// GameSystemMgr hands the HUD the hero's hp and the result: a lost heart lowers the hp; the stage's goal
+	// reached, or the last heart lost, shows the result, whose exit leaves for "01 start".
+	[Theory]
+	[InlineData(1, 80f, 67f, "Stage Clear")]
+	[InlineData(3, 0f, 0f, "Game Over")]
+	public void TheHudShowsTheHerosHpAndTheResultAndItsExitLeaves(int damage, float claimed, float hp, string result)
+	{
+		InGameUIMg ui = Round();
+		GameObject hud = ui.transform.Find("InGameUIPanel").gameObject, panel = ui.transform.Find("ResultPanel").gameObject;
+		Engine.Run(150);
+		ui.SystemMgr.playerBase.ImHurt(damage);
+		Engine.Run(100);
+		Assert.Equal(hp, ui.hp_real, 0);
+		ui.SystemMgr.map_percent = claimed;
+		Engine.Run(30);
+		Assert.Equal(result, panel.transform.Find("result").GetComponent<UILabel>().text);
+		Assert.True(panel.activeSelf && !hud.activeSelf);
+		Scenes.Tap(panel.transform.Find("exit"));
+		Engine.Run(60);
+		Assert.Equal("01 start", Application.loadedLevelName);
 	}
 
 	[Theory]

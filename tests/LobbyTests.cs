@@ -321,13 +321,13 @@ public class LobbyTests : GameTest
 	{
 		Load("empty");
 		LobbyUIMgr menu = Scenes.OldLobbyMenu();
-		menu.StartCoroutine(menu.SceneLoad(order));
+		menu.gameObject.SendMessage("SceneLoad", order);
 		Engine.Run(20);
 		Assert.Equal("empty", Application.loadedLevelName);
 		Engine.Run(10);
 		Assert.Equal(scene, Application.loadedLevelName);
 		Load("empty");
-		LobbyUIMgr2 menu2 = Scenes.OldLobbyMenu().GetComponent<LobbyUIMgr2>();
+		LobbyUIMgr2 menu2 = Scenes.OldLobbyMenu().GetComponentInChildren<LobbyUIMgr2>();
 		menu2.StartCoroutine(menu2.SceneLoad(order));
 		Engine.Run(30);
 		Assert.Equal(scene, Application.loadedLevelName);

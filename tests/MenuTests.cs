@@ -44,16 +44,16 @@ public class MenuTests : GameTest
 	}
 
 	[Theory]
-	[InlineData("Click_Start_map2", "TestScene_Size13_5")]
-	[InlineData("Click_StartButton", "TestScene")]
+	[InlineData("map2_button", "TestScene_Size13_5")]
+	[InlineData("start_button", "TestScene")]
 	public void TestSceneMenuLoadsTheChosenSceneWhenTheFadeEnds(string button, string scene)
 	{
-		Load("empty");
-		MainUI main = Scenes.TestSceneMenu();
-		Engine.Run(31);
-		typeof(MainUI).GetMethod(button).Invoke(main, null);
+		Load("01 start");
+		MainUI main = Object.FindObjectOfType<MainUI>();
+		Engine.Run(30);
+		Scenes.Tap(main.transform.Find("ButtonPanel/" + button));
 		Engine.Run(10);
-		Assert.Equal("empty", Application.loadedLevelName);
+		Assert.Equal("01 start", Application.loadedLevelName);
 		Engine.Run(30);
 		Assert.Equal(scene, Application.loadedLevelName);
 	}
@@ -61,13 +61,13 @@ public class MenuTests : GameTest
 	[Fact]
 	public void TestSceneMenuWithNoMapChosenLoadsNothingAndShowsTheButtons()
 	{
-		Load("empty");
-		MainUI main = Scenes.TestSceneMenu();
+		Load("01 start");
+		MainUI main = Object.FindObjectOfType<MainUI>();
 		GameObject panel = main.transform.Find("ButtonPanel").gameObject;
 		panel.SetActive(false);
 		main.FadeFinished();
 		Engine.Run(2);
-		Assert.Equal("empty", Application.loadedLevelName);
+		Assert.Equal("01 start", Application.loadedLevelName);
 		Assert.True(panel.activeSelf);
 	}
 

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.GameObject (Unity is not available here): the scene's objects, their components, activation and look-ups by name and tag.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -221,7 +222,10 @@ namespace UnityEngine
 				if (m == null)
 					continue;
 				received = true;
-				Engine.Invoke(mb, m, m.GetParameters().Length == 1 ? new object[] { value } : new object[0]);
+				// A handler that returns an IEnumerator runs as a coroutine, as in Unity.
+				IEnumerator routine = Engine.Invoke(mb, m, m.GetParameters().Length == 1 ? new object[] { value } : new object[0]) as IEnumerator;
+				if (routine != null)
+					mb.StartCoroutine(routine);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
