@@ -205,7 +205,7 @@ public static partial class Scenes
 		script.Add(new KeyValuePair<int, Action>(Math.Max(frame, sceneFrame), step));
 	}
 
-	// Each frame: prints what the HUD shows when the claim, the hearts or the result change; and the alive animation's
+	// Each frame: prints what the HUD shows when the claim, the sub quests, the hearts or the result change; and the alive animation's
 	// end brings the hero back (new_ingame_ui.player_alive, an animation event in the scene), a second and a half after
 	// a lost heart hid it, while play is not paused.
 	static void InGameWatch(new_ingame_ui ui)
@@ -217,7 +217,8 @@ public static partial class Scenes
 			ui.player_alive();
 		string lost = new[] { "", GameLogMgr.life_miss_1, GameLogMgr.life_miss_2, GameLogMgr.life_miss_3, GameLogMgr.life_miss_4,
 			GameLogMgr.life_miss_5 }[Mathf.Min(GameLogMgr.life_miss_count, 5)];
-		string shown = ui.questLabel[0].text + ", score " + ui.score.text + "00, lives " + gsm.playerBase.GetNowHP() + (lost != "" ? " (" + lost + ")" : "")
+		string shown = ui.questLabel[0].text + " (sub quests " + ui.questLabel[1].text + (ui.questCheckSprite[1].gameObject.activeSelf ? " met, " : ", ")
+			+ ui.questLabel[2].text + (ui.questCheckSprite[2].gameObject.activeSelf ? " met)" : ")") + ", score " + ui.score.text + "00, lives " + gsm.playerBase.GetNowHP() + (lost != "" ? " (" + lost + ")" : "")
 			+ (ui.result_obj.activeSelf ? ", result " + ui.scoreLabel.text : "") + (ui.over_obj.activeSelf ? ", game over" : "")
 			+ (ui.pause ? ", paused" : "") + (gsm.soundMgr.targetAudios[0].volume == 0f ? ", effects silent" : "")
 			+ (ui.top_message[0].my_label.enabled ? ", top message " + ui.top_message[0].my_label.text : "");
