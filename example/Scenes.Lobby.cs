@@ -121,12 +121,9 @@ public static partial class Scenes
 		area.planets = new planet_mover[n];
 		for (int i = 0; i < n; i++)
 		{
-			planet_mover planet = area.planets[i] = Child<planet_mover>(t, "planet_" + (i + 1));
-			planet.my_ani = planet.gameObject.AddComponent<Animation>();
-			planet.planet_mesh_filter = planet.gameObject.AddComponent<MeshFilter>();
-			planet.planet_mesh_filter.sharedMesh = new Mesh { vertices = new Vector3[4] };
 			// The ring starts at the first area: planet i stands i steps behind, and none turns past the ends.
-			planet.mypos = planet.my_backlimit = i;
+			planet_mover planet = area.planets[i] = Planet(t, i);
+			planet.my_backlimit = i;
 			planet.my_frontlimit = i - (n - 1);
 		}
 		area.area_no_lock = new bool[n];

@@ -1,13 +1,12 @@
-// The start's builders for the scenery pieces of the lobby, area select and stage backgrounds: the weather hub and the
-// sky, stars, sun and clouds that follow it, the cloud pools, the lobby sky gradient, planets, candle, guide arrows,
-// beam, random-speed props, face and mouth swappers, the fog meshes and the uv scroll.
+// The start's builders for the scenery pieces of the lobby: the weather hub and the sky, stars, sun and clouds that
+// follow it, the cloud pools, the lobby sky gradient and the planets.
 using System;
 using UnityEngine;
 
 public static partial class Scenes
 {
 	// A mesh of n vertices laid out in rows of four (the art's meshes are not shipped).
-	static Mesh SceneryMesh(int n)
+	public static Mesh SceneryMesh(int n)
 	{
 		Vector3[] vertices = new Vector3[n];
 		for (int i = 0; i < n; i++)
@@ -16,7 +15,7 @@ public static partial class Scenes
 	}
 
 	// A piece wired before it wakes, as the scene file's values are there before Awake.
-	static T WiredPiece<T>(Transform parent, string name, Action<T> wire) where T : Component
+	public static T WiredPiece<T>(Transform parent, string name, Action<T> wire) where T : Component
 	{
 		GameObject go = new GameObject(name);
 		go.SetActive(false);
@@ -138,6 +137,7 @@ public static partial class Scenes
 			+ ", clouds " + UnityEngine.Object.FindObjectOfType<cloud_mover>().my_mesh_filter.sharedMesh.colors[0] + ", prop " + UnityEngine.Object.FindObjectOfType<ani_n_color>().my_mesh_filter.mesh.colors[0];
 	}
 
+	// A planet of the ring at its slot.
 	public static planet_mover Planet(Transform parent, int slot)
 	{
 		planet_mover planet = Child<planet_mover>(parent, "planet_" + slot);
@@ -146,113 +146,5 @@ public static partial class Scenes
 		planet.planet_mesh_filter.sharedMesh = SceneryMesh(4);
 		planet.mypos = slot;
 		return planet;
-	}
-
-	// The candle: its body, flame and shadow renderers and two flame textures.
-	public static candle_con Candle(Transform parent)
-	{
-		candle_con candle = Child<candle_con>(parent, "candle");
-		candle.my_ani = candle.gameObject.AddComponent<Animation>();
-		candle.my_mesh = Child<MeshRenderer>(candle.transform, "body");
-		candle.fire_mesh = Child<SkinnedMeshRenderer>(candle.transform, "fire");
-		candle.shadow_mesh = Child<MeshRenderer>(candle.transform, "shadow");
-		candle.my_mesh.sharedMaterial = new Material { name = "candle" };
-		candle.fire_mesh.sharedMaterial = new Material { name = "fire" };
-		candle.my_tex = new Texture[] { new Texture2D { name = "candle_red" }, new Texture2D { name = "candle_blue" } };
-		return candle;
-	}
-
-	// Guide arrows: the controller and its arrows, each with its clips and its own mesh.
-	public static auto_arrow_con Arrows(Transform parent, int count, int mode)
-	{
-		auto_arrow_con arrows = Child<auto_arrow_con>(parent, "auto_arrow");
-		arrows.work_mode = mode;
-		arrows.auto_arrow = new auto_arrow_sub[count];
-		for (int i = 0; i < count; i++)
-			arrows.auto_arrow[i] = WiredPiece<auto_arrow_sub>(arrows.transform, "arrow_" + i, arrow =>
-			{
-				arrow.main_script = arrows;
-				arrow.my_ani = arrow.gameObject.AddComponent<Animation>();
-				arrow.my_mesh_filter = arrow.gameObject.AddComponent<MeshFilter>();
-				arrow.my_mesh_filter.sharedMesh = SceneryMesh(4);
-			});
-		return arrows;
-	}
-
-	// The beam, its upper and lower flames, each with its clips; beam_data is the clip's event receiver.
-	public static beam_control Beam(Transform parent)
-	{
-		beam_control beam = Child<beam_control>(parent, "beam_control");
-		beam.beam_ani = Child<Animation>(beam.transform, "beam");
-		beam.fire_up_ani = Child<Animation>(beam.transform, "fire_up");
-		beam.fire_down_ani = Child<Animation>(beam.transform, "fire_down");
-		beam.beam = beam.beam_ani.transform;
-		beam.fire_up = beam.fire_up_ani.transform;
-		beam.fire_down = beam.fire_down_ani.transform;
-		beam.beam_ani.gameObject.AddComponent<beam_data>().beam_con = beam;
-		return beam;
-	}
-
-	public static obj_random_speed RandomSpeed(Transform parent)
-	{
-		obj_random_speed prop = Child<obj_random_speed>(parent, "prop");
-		prop.my_ani = prop.gameObject.AddComponent<Animation>();
-		return prop;
-	}
-
-	// The background characters whose faces animation events swap: flower eyes, the tin-man bird's mouth, the
-	// robot's face.
-	public static flower_face_con Flower(Transform parent)
-	{
-		flower_face_con flower = Child<flower_face_con>(parent, "flower");
-		flower.my_ani = flower.gameObject.AddComponent<Animation>();
-		flower.eye_1 = Child<Transform>(flower.transform, "eye_1");
-		flower.eye_2 = Child<Transform>(flower.transform, "eye_2");
-		return flower;
-	}
-
-	public static tinman_bird_mouth_con TinmanBird(Transform parent)
-	{
-		tinman_bird_mouth_con bird = Child<tinman_bird_mouth_con>(parent, "tinman_bird");
-		bird.my_ani = bird.gameObject.AddComponent<Animation>();
-		bird.mouth_1 = Child<Transform>(bird.transform, "mouth_1");
-		bird.mouth_2 = Child<Transform>(bird.transform, "mouth_2");
-		return bird;
-	}
-
-	public static peterpan_bg_robot_con Robot(Transform parent)
-	{
-		peterpan_bg_robot_con robot = Child<peterpan_bg_robot_con>(parent, "robot");
-		robot.my_ani = robot.gameObject.AddComponent<Animation>();
-		robot.face = new[] { Child<Transform>(robot.transform, "face_a"), Child<Transform>(robot.transform, "face_b"), Child<Transform>(robot.transform, "face_c") };
-		return robot;
-	}
-
-	// The fog: a grid mesh of rows (by z) of vertices (by x) that fog_test links by row and column.
-	public static fog_test Fog(Transform parent, int rows, int columns)
-	{
-		return WiredPiece<fog_test>(parent, "fog", fog =>
-		{
-			Vector3[] vertices = new Vector3[rows * columns];
-			for (int i = 0; i < vertices.Length; i++)
-				vertices[i] = new Vector3(columns - 1 - i % columns, 0f, i / columns);
-			fog.filter = fog.gameObject.AddComponent<MeshFilter>();
-			fog.filter.sharedMesh = new Mesh { vertices = vertices };
-		});
-	}
-
-	public static FogMashCreater FogQuad(Transform parent, Vector3 position)
-	{
-		FogMashCreater quad = Child<FogMashCreater>(parent, "fog_quad");
-		quad.gameObject.AddComponent<MeshFilter>();
-		quad.transform.position = position;
-		return quad;
-	}
-
-	public static test_uv_ani UvScroll(Transform parent)
-	{
-		test_uv_ani scroll = Child<test_uv_ani>(parent, "uv_scroll");
-		scroll.gameObject.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material { name = "water" } };
-		return scroll;
 	}
 }

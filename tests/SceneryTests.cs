@@ -12,6 +12,115 @@ public class SceneryTests : GameTest
 		Random.seed = 7;
 	}
 
+	// The pieces of the stage backgrounds that no scene the game loads names, wired as their scenes would.
+	// The candle: its body, flame and shadow renderers and two flame textures.
+	static candle_con Candle(Transform parent)
+	{
+		candle_con candle = Scenes.Child<candle_con>(parent, "candle");
+		candle.my_ani = candle.gameObject.AddComponent<Animation>();
+		candle.my_mesh = Scenes.Child<MeshRenderer>(candle.transform, "body");
+		candle.fire_mesh = Scenes.Child<SkinnedMeshRenderer>(candle.transform, "fire");
+		candle.shadow_mesh = Scenes.Child<MeshRenderer>(candle.transform, "shadow");
+		candle.my_mesh.sharedMaterial = new Material { name = "candle" };
+		candle.fire_mesh.sharedMaterial = new Material { name = "fire" };
+		candle.my_tex = new Texture[] { new Texture2D { name = "candle_red" }, new Texture2D { name = "candle_blue" } };
+		return candle;
+	}
+
+	// Guide arrows: the controller and its arrows, each with its clips and its own mesh.
+	static auto_arrow_con Arrows(Transform parent, int count, int mode)
+	{
+		auto_arrow_con arrows = Scenes.Child<auto_arrow_con>(parent, "auto_arrow");
+		arrows.work_mode = mode;
+		arrows.auto_arrow = new auto_arrow_sub[count];
+		for (int i = 0; i < count; i++)
+			arrows.auto_arrow[i] = Scenes.WiredPiece<auto_arrow_sub>(arrows.transform, "arrow_" + i, arrow =>
+			{
+				arrow.main_script = arrows;
+				arrow.my_ani = arrow.gameObject.AddComponent<Animation>();
+				arrow.my_mesh_filter = arrow.gameObject.AddComponent<MeshFilter>();
+				arrow.my_mesh_filter.sharedMesh = Scenes.SceneryMesh(4);
+			});
+		return arrows;
+	}
+
+	// The beam, its upper and lower flames, each with its clips; beam_data is the clip's event receiver.
+	static beam_control Beam(Transform parent)
+	{
+		beam_control beam = Scenes.Child<beam_control>(parent, "beam_control");
+		beam.beam_ani = Scenes.Child<Animation>(beam.transform, "beam");
+		beam.fire_up_ani = Scenes.Child<Animation>(beam.transform, "fire_up");
+		beam.fire_down_ani = Scenes.Child<Animation>(beam.transform, "fire_down");
+		beam.beam = beam.beam_ani.transform;
+		beam.fire_up = beam.fire_up_ani.transform;
+		beam.fire_down = beam.fire_down_ani.transform;
+		beam.beam_ani.gameObject.AddComponent<beam_data>().beam_con = beam;
+		return beam;
+	}
+
+	static obj_random_speed RandomSpeed(Transform parent)
+	{
+		obj_random_speed prop = Scenes.Child<obj_random_speed>(parent, "prop");
+		prop.my_ani = prop.gameObject.AddComponent<Animation>();
+		return prop;
+	}
+
+	// The background characters whose faces animation events swap: flower eyes, the tin-man bird's mouth, the
+	// robot's face.
+	static flower_face_con Flower(Transform parent)
+	{
+		flower_face_con flower = Scenes.Child<flower_face_con>(parent, "flower");
+		flower.my_ani = flower.gameObject.AddComponent<Animation>();
+		flower.eye_1 = Scenes.Child<Transform>(flower.transform, "eye_1");
+		flower.eye_2 = Scenes.Child<Transform>(flower.transform, "eye_2");
+		return flower;
+	}
+
+	static tinman_bird_mouth_con TinmanBird(Transform parent)
+	{
+		tinman_bird_mouth_con bird = Scenes.Child<tinman_bird_mouth_con>(parent, "tinman_bird");
+		bird.my_ani = bird.gameObject.AddComponent<Animation>();
+		bird.mouth_1 = Scenes.Child<Transform>(bird.transform, "mouth_1");
+		bird.mouth_2 = Scenes.Child<Transform>(bird.transform, "mouth_2");
+		return bird;
+	}
+
+	static peterpan_bg_robot_con Robot(Transform parent)
+	{
+		peterpan_bg_robot_con robot = Scenes.Child<peterpan_bg_robot_con>(parent, "robot");
+		robot.my_ani = robot.gameObject.AddComponent<Animation>();
+		robot.face = new[] { Scenes.Child<Transform>(robot.transform, "face_a"), Scenes.Child<Transform>(robot.transform, "face_b"), Scenes.Child<Transform>(robot.transform, "face_c") };
+		return robot;
+	}
+
+	// The fog: a grid mesh of rows (by z) of vertices (by x) that fog_test links by row and column.
+	static fog_test Fog(Transform parent, int rows, int columns)
+	{
+		return Scenes.WiredPiece<fog_test>(parent, "fog", fog =>
+		{
+			Vector3[] vertices = new Vector3[rows * columns];
+			for (int i = 0; i < vertices.Length; i++)
+				vertices[i] = new Vector3(columns - 1 - i % columns, 0f, i / columns);
+			fog.filter = fog.gameObject.AddComponent<MeshFilter>();
+			fog.filter.sharedMesh = new Mesh { vertices = vertices };
+		});
+	}
+
+	static FogMashCreater FogQuad(Transform parent, Vector3 position)
+	{
+		FogMashCreater quad = Scenes.Child<FogMashCreater>(parent, "fog_quad");
+		quad.gameObject.AddComponent<MeshFilter>();
+		quad.transform.position = position;
+		return quad;
+	}
+
+	static test_uv_ani UvScroll(Transform parent)
+	{
+		test_uv_ani scroll = Scenes.Child<test_uv_ani>(parent, "uv_scroll");
+		scroll.gameObject.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material { name = "water" } };
+		return scroll;
+	}
+
 	static void Near(Color expected, Color actual)
 	{
 		Assert.True(Vector4.Distance(expected, actual) < 0.01f, expected + " is not " + actual);
@@ -144,7 +253,7 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void TheCandleShowsItsFirstTextureAndPlaysTheOrderedClip()
 	{
-		candle_con candle = Scenes.Candle(null);
+		candle_con candle = Candle(null);
 		candle.change_show(0);
 		Engine.Run(1);
 		Assert.True(candle.my_mesh.enabled && candle.fire_mesh.enabled && candle.shadow_mesh.enabled);
@@ -162,7 +271,7 @@ public class SceneryTests : GameTest
 	[InlineData(2, "arrow_ani_02", 1f)]
 	public void ArrowsPlayInTurnEachHandingOnAtItsEnd(int mode, string clip, float alpha)
 	{
-		auto_arrow_con arrows = Scenes.Arrows(null, 3, mode);
+		auto_arrow_con arrows = Arrows(null, 3, mode);
 		Engine.Run(1);
 		auto_arrow_sub[] all = arrows.auto_arrow;
 		Assert.Equal(alpha, all[1].my_mesh_filter.mesh.colors[0].a);
@@ -179,7 +288,7 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void TheBeamPlaysTheOrderedClipsAndKeepsItsFlameAtTheTip()
 	{
-		beam_control beam = Scenes.Beam(null);
+		beam_control beam = Beam(null);
 		beam.beam.localScale = new Vector3(1f, 2f, 1f);
 		Engine.Run(1);
 		Assert.Equal(new Vector3(0f, 2.15f, 0f), beam.fire_up.localPosition);
@@ -194,7 +303,7 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void RandomSpeedRerollsTheClipSpeedWithinItsRange()
 	{
-		obj_random_speed prop = Scenes.RandomSpeed(null);
+		obj_random_speed prop = RandomSpeed(null);
 		prop.low_speed = 2f;
 		prop.fast_speed = 3f;
 		Engine.Run(2);
@@ -210,9 +319,9 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void AnimationEventsSwapFacesOnTheirOwnLayer()
 	{
-		flower_face_con flower = Scenes.Flower(null);
-		tinman_bird_mouth_con bird = Scenes.TinmanBird(null);
-		peterpan_bg_robot_con robot = Scenes.Robot(null);
+		flower_face_con flower = Flower(null);
+		tinman_bird_mouth_con bird = TinmanBird(null);
+		peterpan_bg_robot_con robot = Robot(null);
 		Engine.Run(1);
 		foreach (AnimationState s in new[] { flower.my_ani["face2"], bird.my_ani["mouth_1"], robot.my_ani["face_6"] })
 			Assert.True(s.layer == 30 && s.wrapMode == WrapMode.Loop && s.blendMode == AnimationBlendMode.Blend);
@@ -227,8 +336,8 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void FogMeshesAreBuiltAndClearedCellByCell()
 	{
-		FogMashCreater quad = Scenes.FogQuad(null, new Vector3(2f, 3f, 0f));
-		fog_test fog = Scenes.Fog(null, 3, 4);
+		FogMashCreater quad = FogQuad(null, new Vector3(2f, 3f, 0f));
+		fog_test fog = Fog(null, 3, 4);
 		Engine.Run(1);
 		Mesh made = quad.GetComponent<MeshFilter>().mesh;
 		Assert.Equal(new[] { new Vector3(2f, 3f, 0f), new Vector3(3f, 3f, 0f), new Vector3(3f, 2f, 0f), new Vector3(2f, 2f, 0f) }, made.vertices);
@@ -247,7 +356,7 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void TheUvScrollMovesWhileShownAndCatchesUpAfter()
 	{
-		test_uv_ani scroll = Scenes.UvScroll(null);
+		test_uv_ani scroll = UvScroll(null);
 		Renderer renderer = scroll.GetComponent<Renderer>();
 		Engine.Run(50);
 		Assert.Equal(0.01f, renderer.materials[0].GetTextureOffset("_MainTex").y, 4);
