@@ -1,6 +1,7 @@
 // The start: builds the first scene (or the one named), runs the player loop for the given frames with the scripted
 // input, follows the game's own level loads and prints what the game shows.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static class Program
@@ -27,8 +28,9 @@ public static class Program
 		{
 			// The requests travel in real time while frames don't: give them a moment to arrive.
 			System.Threading.Thread.Sleep(300);
-			foreach (GameServer.ReceivedRequest r in server.Received)
-				Console.WriteLine("server received: " + r.Path + (r.Fields.ContainsKey("collection") ? " " + r.Fields["collection"] : ""));
+			// They arrive in no set order: printed sorted by path and collection.
+			foreach (string r in server.Received.Select(q => q.Path + (q.Fields.ContainsKey("collection") ? " " + q.Fields["collection"] : "")).OrderBy(q => q, StringComparer.Ordinal))
+				Console.WriteLine("server received: " + r);
 		}
 		string inGame = Scenes.InGameReport();
 		if (inGame != null)

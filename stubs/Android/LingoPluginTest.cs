@@ -6,7 +6,7 @@ namespace Android
 {
 	public static class LingoPluginTest
 	{
-		public const string JavaClassName = "com.lingo.plugin.Test";
+		const string JavaClassName = "com.lingo.plugin.Test";
 
 		// Not part of the plug-in: makes this class (and the Unity player activity it is handed) reachable through AndroidJavaClass. The host calls it.
 		public static void Register()
@@ -35,93 +35,53 @@ namespace Android
 			}
 		}
 
-		public static string javaGetLanguage()
+		// The game passes each call a message string, which is not used.
+		public static string javaGetLanguage(string message)
 		{
 			return Culture.TwoLetterISOLanguageName;
 		}
 
-		public static string javaGetISO3Language()
+		public static string javaGetISO3Language(string message)
 		{
 			return Culture.ThreeLetterISOLanguageName;
 		}
 
-		public static string javaGetCountry()
+		public static string javaGetCountry(string message)
 		{
 			RegionInfo region = Region;
 			return region == null ? "" : region.TwoLetterISORegionName;
 		}
 
-		public static string javaGetISO3Country()
+		public static string javaGetISO3Country(string message)
 		{
 			RegionInfo region = Region;
 			return region == null ? "" : region.ThreeLetterISORegionName;
 		}
 
 		// Names are given in the locale's own language, as Java gives them in the device's display locale.
-		public static string javaGetDisplayCountry()
+		public static string javaGetDisplayCountry(string message)
 		{
 			RegionInfo region = Region;
 			return region == null ? "" : region.NativeName;
 		}
 
-		public static string javaGetDisplayLanguage()
+		public static string javaGetDisplayLanguage(string message)
 		{
 			return new CultureInfo(Culture.TwoLetterISOLanguageName).NativeName;
 		}
 
 		// "language (country)", as Locale.getDisplayName() writes it.
-		public static string javaGetDisplayName()
+		public static string javaGetDisplayName(string message)
 		{
-			string country = javaGetDisplayCountry();
-			return javaGetDisplayLanguage() + (country == "" ? "" : " (" + country + ")");
+			string country = javaGetDisplayCountry(message);
+			return javaGetDisplayLanguage(message) + (country == "" ? "" : " (" + country + ")");
 		}
 
 		// Locale.toString(): "ll_CC", e.g. "ko_KR", or "ll" without a country.
-		public static string javaGetString()
-		{
-			string country = javaGetCountry();
-			return javaGetLanguage() + (country == "" ? "" : "_" + country);
-		}
-
-		// The game passes each call a message string, which is not used.
-		public static string javaGetLanguage(string message)
-		{
-			return javaGetLanguage();
-		}
-
-		public static string javaGetISO3Language(string message)
-		{
-			return javaGetISO3Language();
-		}
-
-		public static string javaGetCountry(string message)
-		{
-			return javaGetCountry();
-		}
-
-		public static string javaGetISO3Country(string message)
-		{
-			return javaGetISO3Country();
-		}
-
-		public static string javaGetDisplayCountry(string message)
-		{
-			return javaGetDisplayCountry();
-		}
-
-		public static string javaGetDisplayLanguage(string message)
-		{
-			return javaGetDisplayLanguage();
-		}
-
-		public static string javaGetDisplayName(string message)
-		{
-			return javaGetDisplayName();
-		}
-
 		public static string javaGetString(string message)
 		{
-			return javaGetString();
+			string country = javaGetCountry(message);
+			return javaGetLanguage(message) + (country == "" ? "" : "_" + country);
 		}
 
 		// No push service is registered here, so there is no device token.

@@ -3,7 +3,7 @@ namespace Android
 {
 	public static class UnityPlayer
 	{
-		public const string JavaClassName = "com.unity3d.player.UnityPlayer";
+		internal const string JavaClassName = "com.unity3d.player.UnityPlayer";
 
 		public static readonly UnityPlayerActivity currentActivity = new UnityPlayerActivity();
 	}

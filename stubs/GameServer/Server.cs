@@ -93,7 +93,7 @@ namespace GameServer
 				body = reader.ReadToEnd();
 			string path = request.Url.AbsolutePath;
 			lock (received)
-				received.Add(new ReceivedRequest(request.HttpMethod, path, body, Form(body)));
+				received.Add(new ReceivedRequest(path, Form(body)));
 			byte[] reply = Encoding.UTF8.GetBytes(path.EndsWith("/purchase/receipt/verify") ? NotVerified : Done);
 			context.Response.ContentType = "application/json; charset=utf-8";
 			context.Response.ContentLength64 = reply.Length;

@@ -7,7 +7,7 @@ public class ByteReader
 	byte[] mBuffer;
 	int mOffset;
 
-	public ByteReader(byte[] bytes)
+	ByteReader(byte[] bytes)
 	{
 		mBuffer = bytes;
 		// A UTF-8 byte order mark is not part of the first line.

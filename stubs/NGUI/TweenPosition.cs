@@ -6,15 +6,8 @@ public class TweenPosition : UITweener
 	public Vector3 from;
 	public Vector3 to;
 
-	// The local position the tween drives.
-	public Vector3 value
-	{
-		get { return transform.localPosition; }
-		set { transform.localPosition = value; }
-	}
-
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
-		value = from * (1f - factor) + to * factor;
+		transform.localPosition = from * (1f - factor) + to * factor;
 	}
 }

@@ -6,15 +6,8 @@ public class TweenRotation : UITweener
 	public Vector3 from;
 	public Vector3 to;
 
-	// The local rotation the tween drives.
-	public Quaternion value
-	{
-		get { return transform.localRotation; }
-		set { transform.localRotation = value; }
-	}
-
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
-		value = Quaternion.Euler(from * (1f - factor) + to * factor);
+		transform.localRotation = Quaternion.Euler(from * (1f - factor) + to * factor);
 	}
 }

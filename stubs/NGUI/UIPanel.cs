@@ -1,10 +1,9 @@
-// Stand-in for NGUI's UIPanel (NGUI is not available here): keeps its alpha, depth and clip offset (the scrolled amount of a clipped panel); nothing is drawn.
+// Stand-in for NGUI's UIPanel (NGUI is not available here): keeps its alpha and clip offset (the scrolled amount of a clipped panel); nothing is drawn.
 using UnityEngine;
 
 public class UIPanel : UIRect
 {
 	[SerializeField] float mAlpha = 1f;
-	[SerializeField] int mDepth = 0;
 	[SerializeField] Vector2 mClipOffset = Vector2.zero;
 
 	// The alpha of everything in the panel, 0 to 1.
@@ -12,12 +11,6 @@ public class UIPanel : UIRect
 	{
 		get { return mAlpha; }
 		set { mAlpha = Mathf.Clamp01(value); }
-	}
-
-	public int depth
-	{
-		get { return mDepth; }
-		set { mDepth = value; }
 	}
 
 	public Vector2 clipOffset

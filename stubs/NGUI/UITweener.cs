@@ -14,8 +14,6 @@ public abstract class UITweener : MonoBehaviour
 	public Style style = Style.Once;
 	// Shapes the factor before it is applied; the default is a straight line.
 	public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
-	// Runs on unscaled time, so a paused game (timeScale 0) still tweens.
-	public bool ignoreTimeScale = true;
 	public float delay = 0f;
 	public float duration = 1f;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
@@ -27,7 +25,7 @@ public abstract class UITweener : MonoBehaviour
 	float mAmountPerDelta = 1000f;
 
 	// Change of the factor per second, signed by the direction of play.
-	public float amountPerDelta
+	float amountPerDelta
 	{
 		get
 		{
@@ -40,10 +38,11 @@ public abstract class UITweener : MonoBehaviour
 		}
 	}
 
+	// Runs on unscaled time, so a paused game (timeScale 0) still tweens.
 	void Update()
 	{
-		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-		float now = ignoreTimeScale ? Time.realtimeSinceStartup : Time.time;
+		float delta = Time.unscaledDeltaTime;
+		float now = Time.realtimeSinceStartup;
 		if (!mStarted)
 		{
 			mStarted = true;
@@ -94,7 +93,7 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	// Applies the tween at the factor (shaped by the curve).
-	public void Sample(float factor, bool isFinished)
+	void Sample(float factor, bool isFinished)
 	{
 		float value = Mathf.Clamp01(factor);
 		if (animationCurve != null)
@@ -118,7 +117,7 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	// Plays forward or backward from where the tween stands, and enables it.
-	public void Play(bool forward)
+	void Play(bool forward)
 	{
 		mAmountPerDelta = Mathf.Abs(amountPerDelta);
 		if (!forward)

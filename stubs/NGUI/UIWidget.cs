@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIWidget (NGUI is not available here): keeps its colour, alpha, depth and size so they read back; nothing is drawn.
+// Stand-in for NGUI's UIWidget (NGUI is not available here): keeps its colour, alpha, depth and width so they read back; nothing is drawn.
 using UnityEngine;
 
 public class UIWidget : UIRect
@@ -6,7 +6,6 @@ public class UIWidget : UIRect
 	[SerializeField] protected Color mColor = Color.white;
 	[SerializeField] protected int mDepth = 0;
 	[SerializeField] protected int mWidth = 100;
-	[SerializeField] protected int mHeight = 100;
 
 	public Color color
 	{
@@ -31,12 +30,6 @@ public class UIWidget : UIRect
 	{
 		get { return mWidth; }
 		set { mWidth = value; }
-	}
-
-	public int height
-	{
-		get { return mHeight; }
-		set { mHeight = value; }
 	}
 
 	// The size would come from the sprite or texture art, which is not loaded; the size stays as it is.

@@ -3,17 +3,11 @@ namespace Soomla.Store
 {
 	public abstract class VirtualGood
 	{
-		public readonly string Name;
-		public readonly string Description;
 		public readonly string ItemId;
-		public readonly PurchaseType PurchaseType;
 
 		protected VirtualGood(string name, string description, string itemId, PurchaseType purchaseType)
 		{
-			Name = name;
-			Description = description;
 			ItemId = itemId;
-			PurchaseType = purchaseType;
 		}
 	}
 }

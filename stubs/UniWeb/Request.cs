@@ -13,8 +13,8 @@ namespace HTTP
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
-		public string method;
-		public string uri;
+		readonly string method;
+		readonly string uri;
 		public Headers headers = new Headers();
 		public byte[] Bytes;
 		public Response response;
@@ -28,7 +28,7 @@ namespace HTTP
 		}
 
 		// True once the answer has come (or the request failed); response or exception is set by then.
-		public bool isDone
+		bool isDone
 		{
 			get { return task != null && task.IsCompleted; }
 		}

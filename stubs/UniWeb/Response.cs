@@ -4,7 +4,7 @@ namespace HTTP
 	public class Response
 	{
 		public int status;
-		public byte[] Bytes = new byte[0];
+		internal byte[] Bytes = new byte[0];
 
 		public string Text
 		{

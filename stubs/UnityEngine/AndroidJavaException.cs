@@ -8,9 +8,5 @@ namespace UnityEngine
 		public AndroidJavaException(string message) : base(message)
 		{
 		}
-
-		public AndroidJavaException(string message, Exception inner) : base(message, inner)
-		{
-		}
 	}
 }

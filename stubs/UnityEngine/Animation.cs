@@ -28,11 +28,6 @@ namespace UnityEngine
 		{
 		}
 
-		// The default clip, played by Play().
-		public AnimationClip clip { get; set; }
-
-		public WrapMode wrapMode { get; set; }
-
 		List<AnimationState> States
 		{
 			get
@@ -87,57 +82,23 @@ namespace UnityEngine
 			return s != null && s.enabled;
 		}
 
-		public void AddClip(AnimationClip clip, string newName)
-		{
-			AnimationState s = Find(newName);
-			if (s != null)
-				States.Remove(s);
-			States.Add(new AnimationState(newName, clip));
-		}
-
 		public void RemoveClip(AnimationClip clip)
 		{
 			States.RemoveAll(s => ReferenceEquals(s.clip, clip));
 		}
 
-		public void RemoveClip(string clipName)
-		{
-			States.RemoveAll(s => s.name == clipName);
-		}
-
-		// Plays the default clip.
-		public bool Play()
-		{
-			if (ReferenceEquals(clip, null))
-				return false;
-			if (Find(clip.name) == null)
-				AddClip(clip, clip.name);
-			return Play(clip.name);
-		}
-
-		// Starts the state (from the start unless it was playing already) and stops the others of its layer.
+		// Starts the state and stops the others of its layer.
 		public bool Play(string animation)
 		{
 			AnimationState target = this[animation];
 			foreach (AnimationState s in States)
-				if (s != target && s.layer == target.layer && s.enabled)
-				{
+				if (s != target && s.layer == target.layer)
 					s.enabled = false;
-					s.time = 0f;
-				}
-			if (!target.enabled)
-				target.time = 0f;
 			target.enabled = true;
-			target.weight = 1f;
 			return true;
 		}
 
 		// With nothing blended, a cross-fade is a Play.
-		public void CrossFade(string animation)
-		{
-			Play(animation);
-		}
-
 		public void CrossFade(string animation, float fadeLength)
 		{
 			Play(animation);
@@ -146,19 +107,14 @@ namespace UnityEngine
 		public void Stop()
 		{
 			foreach (AnimationState s in States)
-			{
 				s.enabled = false;
-				s.time = 0f;
-			}
 		}
 
 		public void Stop(string name)
 		{
 			AnimationState s = Find(name);
-			if (s == null)
-				return;
-			s.enabled = false;
-			s.time = 0f;
+			if (s != null)
+				s.enabled = false;
 		}
 
 		public IEnumerator GetEnumerator()

@@ -6,62 +6,17 @@ namespace UnityEngine
 	[Serializable]
 	public class AnimationCurve
 	{
-		// Never changed in place, only replaced, so a shallow copy of a curve stays apart from it.
-		Keyframe[] keyList = new Keyframe[0];
+		// Never changed, so a shallow copy of a curve stays apart from it.
+		readonly Keyframe[] keyList;
 
-		public AnimationCurve()
+		// The keys, put in time order.
+		internal AnimationCurve(params Keyframe[] keys)
 		{
+			keyList = (Keyframe[])keys.Clone();
+			Array.Sort(keyList, (a, b) => a.time.CompareTo(b.time));
 		}
 
-		public AnimationCurve(params Keyframe[] keys)
-		{
-			this.keys = keys;
-		}
-
-		// A copy of the keys, in time order.
-		public Keyframe[] keys
-		{
-			get { return (Keyframe[])keyList.Clone(); }
-			set
-			{
-				Keyframe[] list = value == null ? new Keyframe[0] : (Keyframe[])value.Clone();
-				Array.Sort(list, (a, b) => a.time.CompareTo(b.time));
-				keyList = list;
-			}
-		}
-
-		public int length
-		{
-			get { return keyList.Length; }
-		}
-
-		public Keyframe this[int index]
-		{
-			get { return keyList[index]; }
-		}
-
-		// The index the key got, in time order.
-		public int AddKey(float time, float value)
-		{
-			return AddKey(new Keyframe(time, value));
-		}
-
-		public int AddKey(Keyframe key)
-		{
-			int i = 0;
-			while (i < keyList.Length && keyList[i].time < key.time)
-				i++;
-			if (i < keyList.Length && keyList[i].time == key.time)
-				return -1;
-			Keyframe[] list = new Keyframe[keyList.Length + 1];
-			Array.Copy(keyList, 0, list, 0, i);
-			list[i] = key;
-			Array.Copy(keyList, i, list, i + 1, keyList.Length - i);
-			keyList = list;
-			return i;
-		}
-
-		public float Evaluate(float time)
+		internal float Evaluate(float time)
 		{
 			int count = keyList.Length;
 			if (count == 0)

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Animator (Unity is not available here): keeps the state asked to play on each layer, the layer weights, the float parameters and the speed so they read back; there is no state machine and nothing is sampled.
+// Stand-in for UnityEngine.Animator (Unity is not available here): keeps the state asked to play on each layer and the layer weights so they read back; there is no state machine and nothing is sampled.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,7 +11,6 @@ namespace UnityEngine
 			internal int owner;
 			internal Dictionary<int, string> states = new Dictionary<int, string>();
 			internal Dictionary<int, float> weights = new Dictionary<int, float>();
-			internal Dictionary<string, float> floats = new Dictionary<string, float>();
 
 			internal Record Copy(int newOwner)
 			{
@@ -19,7 +18,6 @@ namespace UnityEngine
 				copy.owner = newOwner;
 				copy.states = new Dictionary<int, string>(states);
 				copy.weights = new Dictionary<int, float>(weights);
-				copy.floats = new Dictionary<string, float>(floats);
 				return copy;
 			}
 		}
@@ -29,8 +27,6 @@ namespace UnityEngine
 		public Animator()
 		{
 		}
-
-		public float speed { get; set; } = 1f;
 
 		Record Kept
 		{
@@ -83,17 +79,6 @@ namespace UnityEngine
 				return 1f;
 			float weight;
 			return Kept.weights.TryGetValue(layerIndex, out weight) ? weight : 0f;
-		}
-
-		public void SetFloat(string name, float value)
-		{
-			Kept.floats[name] = value;
-		}
-
-		public float GetFloat(string name)
-		{
-			float value;
-			return Kept.floats.TryGetValue(name, out value) ? value : 0f;
 		}
 	}
 }

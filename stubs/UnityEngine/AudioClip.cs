@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AudioClip (Unity is not available here): a named sound asset with a length; it holds no samples.
+// Stand-in for UnityEngine.AudioClip (Unity is not available here): a named sound asset; it holds no samples and has no length.
 namespace UnityEngine
 {
 	public class AudioClip : Object
@@ -6,8 +6,5 @@ namespace UnityEngine
 		public AudioClip()
 		{
 		}
-
-		// In seconds; 0 for the placeholder clips of this stand-in.
-		public float length { get; set; }
 	}
 }

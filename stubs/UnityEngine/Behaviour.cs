@@ -18,7 +18,7 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled
+		internal bool isActiveAndEnabled
 		{
 			get { return isEnabled && owner != null && owner.activeInHierarchy; }
 		}

@@ -199,8 +199,6 @@ namespace UnityEngine
 				pendingOperation.progress = Mathf.Min(0.9f, pendingOperation.progress + 0.09f);
 				return;
 			}
-			if (pendingOperation != null && !pendingOperation.allowSceneActivation)
-				return;
 			FinishLevelLoad();
 		}
 

@@ -1,14 +1,10 @@
-// Stand-in for UnityEngine.Handheld (Unity is not available here): the phone's own features; Vibrate only counts the calls.
+// Stand-in for UnityEngine.Handheld (Unity is not available here): the phone's own features; there is no phone to vibrate.
 namespace UnityEngine
 {
 	public class Handheld
 	{
-		// Not Unity API: how many times Vibrate was called.
-		public static int vibrateCount;
-
 		public static void Vibrate()
 		{
-			vibrateCount++;
 		}
 	}
 }

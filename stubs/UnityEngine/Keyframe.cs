@@ -1,7 +1,7 @@
-// Stand-in for UnityEngine.Keyframe (Unity is not available here): one key of an AnimationCurve, a value at a time with the slopes into and out of it.
+// Stand-in for UnityEngine.Keyframe (Unity is not available here): one key of an AnimationCurve (the game makes its curves with AnimationCurve's own makers), a value at a time with the slopes into and out of it.
 namespace UnityEngine
 {
-	public struct Keyframe
+	internal struct Keyframe
 	{
 		public float time { get; set; }
 
@@ -10,14 +10,6 @@ namespace UnityEngine
 		public float inTangent { get; set; }
 
 		public float outTangent { get; set; }
-
-		public Keyframe(float time, float value)
-		{
-			this.time = time;
-			this.value = value;
-			inTangent = 0f;
-			outTangent = 0f;
-		}
 
 		public Keyframe(float time, float value, float inTangent, float outTangent)
 		{

@@ -4,15 +4,15 @@ namespace UnityEngine
 	public static class Time
 	{
 		// The length of one frame of the stand-in's player loop, in unscaled seconds.
-		public const float frameStep = 0.02f;
+		const float frameStep = 0.02f;
 		static float levelLoadTime;
 
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
+		internal static float unscaledDeltaTime { get; private set; }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get; set; } = 1f;
-		public static float realtimeSinceStartup { get; private set; }
+		internal static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 
 		public static float timeSinceLevelLoad

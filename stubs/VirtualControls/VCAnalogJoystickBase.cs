@@ -6,7 +6,7 @@ public class VCAnalogJoystickBase : MonoBehaviour
 	// The part that is drawn at the joystick's centre; this object itself when none is set.
 	public GameObject basePart;
 	// Screen pixels of pointer travel for a full deflection.
-	public float range = 100f;
+	const float range = 100f;
 
 	bool pressed;
 	Vector3 pressOrigin;
