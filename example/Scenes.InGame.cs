@@ -90,7 +90,7 @@ public static partial class Scenes
 		bulletMg.bulletNum = 24;
 		bulletMg.BulletData = Shot();
 		bulletMg.GBulletData = Comet();
-		Set(bulletMg, "BulletTexture", new Texture2D[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) });
+		Set(bulletMg, "BulletTexture", new Texture2D[] { new Texture2D(), new Texture2D(), new Texture2D(), new Texture2D(), new Texture2D() });
 		Child<ItemCreateMgr>(sys, "ItemCreateMgr").SpawnTime = 8f;
 
 		// The stage's spawn settings, as the scene's StageInit holds them: every tenth stage brings a boss (the first the
@@ -338,7 +338,7 @@ public static partial class Scenes
 			boss.attackDistance = 0.6f;
 			boss_type1_con model = AnimatedModel<boss_type1_con>(boss.transform, "model");
 			// Its colours: normal and the skill warning's blink (change_col 0 and 3).
-			model.my_tex = new Texture[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+			model.my_tex = new Texture[] { new Texture2D(), new Texture2D(), new Texture2D(), new Texture2D() };
 			Set(boss, "MonsterAniplayer", model);
 			Set(boss, "skillPattern", skills);
 			Set(boss, "speed", 1.5f);

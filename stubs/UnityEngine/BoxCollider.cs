@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.BoxCollider (Unity is not available here): a box shape kept as its centre and size; nothing collides.
+// Stand-in for UnityEngine.BoxCollider (Unity is not available here): a box shape the game reads nothing of; nothing collides.
 namespace UnityEngine
 {
 	public class BoxCollider : Collider
@@ -6,9 +6,5 @@ namespace UnityEngine
 		public BoxCollider()
 		{
 		}
-
-		public Vector3 center { get; set; }
-
-		public Vector3 size { get; set; } = new Vector3(1f, 1f, 1f);
 	}
 }

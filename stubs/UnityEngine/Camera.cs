@@ -1,13 +1,10 @@
-// Stand-in for UnityEngine.Camera (Unity is not available here): keeps its view settings and does the arithmetic from world points to viewport and screen points (orthographic or perspective, from the camera's position and rotation; it looks along its +z); nothing is drawn.
+// Stand-in for UnityEngine.Camera (Unity is not available here): keeps its view settings and does the arithmetic from world points to screen points (orthographic or perspective, from the camera's position and rotation; it looks along its +z); nothing is drawn.
 using System;
 
 namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		float aspectValue;
-		bool aspectSet;
-
 		public Camera()
 		{
 		}
@@ -17,43 +14,34 @@ namespace UnityEngine
 		// Half the height of the view in world units, for an orthographic camera.
 		public float orthographicSize { get; set; } = 5f;
 
-		// The vertical view angle in degrees, for a perspective camera.
-		public float fieldOfView { get; set; } = 60f;
+		// The vertical view angle in degrees, for a perspective camera (Unity's default; the game sets none).
+		const float fieldOfView = 60f;
 
 		// The part of the screen drawn to, as fractions of it.
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
-		public float depth { get; set; }
-
-		public int pixelWidth
+		int pixelWidth
 		{
 			get { return (int)Math.Round(Screen.width * rect.width); }
 		}
 
-		public int pixelHeight
+		int pixelHeight
 		{
 			get { return (int)Math.Round(Screen.height * rect.height); }
 		}
 
-		public Rect pixelRect
+		Rect pixelRect
 		{
 			get { return new Rect(Screen.width * rect.x, Screen.height * rect.y, pixelWidth, pixelHeight); }
 		}
 
-		// Width over height of the view: pixelWidth / pixelHeight unless set.
-		public float aspect
+		// Width over height of the view.
+		float aspect
 		{
 			get
 			{
-				if (aspectSet)
-					return aspectValue;
 				int h = pixelHeight;
 				return h > 0 ? (float)pixelWidth / h : 1f;
-			}
-			set
-			{
-				aspectValue = value;
-				aspectSet = true;
 			}
 		}
 
@@ -89,7 +77,7 @@ namespace UnityEngine
 		}
 
 		// x and y from 0 to 1 across the view; z the distance in front of the camera in world units.
-		public Vector3 WorldToViewportPoint(Vector3 position)
+		Vector3 WorldToViewportPoint(Vector3 position)
 		{
 			Vector3 local = ToLocal(position);
 			float halfWidth, halfHeight;
@@ -97,7 +85,7 @@ namespace UnityEngine
 			return new Vector3(0.5f + local.x / (2f * halfWidth), 0.5f + local.y / (2f * halfHeight), local.z);
 		}
 
-		public Vector3 ViewportToScreenPoint(Vector3 position)
+		Vector3 ViewportToScreenPoint(Vector3 position)
 		{
 			Rect pixels = pixelRect;
 			return new Vector3(pixels.x + position.x * pixels.width, pixels.y + position.y * pixels.height, position.z);

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Collider (Unity is not available here): keeps whether it is on and whether it is a trigger; nothing collides.
+// Stand-in for UnityEngine.Collider (Unity is not available here): keeps whether it is on; nothing collides.
 namespace UnityEngine
 {
 	public class Collider : Component
@@ -8,7 +8,5 @@ namespace UnityEngine
 		}
 
 		public bool enabled { get; set; } = true;
-
-		public bool isTrigger { get; set; }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Collider2D (Unity is not available here): keeps whether it is on and whether it is a trigger; nothing collides.
+// Stand-in for UnityEngine.Collider2D (Unity is not available here): what a 2D contact handler is handed; nothing collides.
 namespace UnityEngine
 {
 	public class Collider2D : Component
@@ -6,9 +6,5 @@ namespace UnityEngine
 		public Collider2D()
 		{
 		}
-
-		public bool enabled { get; set; } = true;
-
-		public bool isTrigger { get; set; }
 	}
 }

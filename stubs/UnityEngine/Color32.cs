@@ -1,57 +1,7 @@
-// Stand-in for UnityEngine.Color32 (Unity is not available here): RGBA colour with byte channels, converting to and from Color.
-using System;
-
+// Stand-in for UnityEngine.Color32 (Unity is not available here): the game only names the type, for Easy Save.
 namespace UnityEngine
 {
-	public struct Color32 : IEquatable<Color32>
+	public struct Color32
 	{
-		public byte r;
-		public byte g;
-		public byte b;
-		public byte a;
-
-		public Color32(byte r, byte g, byte b, byte a)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
-
-		// Each channel is clamped to [0, 1] and scaled to 0..255, rounding to nearest.
-		public static implicit operator Color32(Color c)
-		{
-			return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-		}
-
-		public static implicit operator Color(Color32 c)
-		{
-			return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-		}
-
-		public bool Equals(Color32 other)
-		{
-			return r == other.r && g == other.g && b == other.b && a == other.a;
-		}
-
-		public override bool Equals(object other)
-		{
-			return other is Color32 && Equals((Color32)other);
-		}
-
-		public override int GetHashCode()
-		{
-			return HashCode.Combine(r, g, b, a);
-		}
-
-		public override string ToString()
-		{
-			return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
-		}
-
-		private static byte ToByte(float channel)
-		{
-			return (byte)Math.Round(Mathf.Clamp01(channel) * 255f, MidpointRounding.AwayFromZero);
-		}
 	}
 }

@@ -7,24 +7,15 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal string methodName;
 		internal bool done;
 		Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		IEnumerator first;
 		object waiting;
 		float until;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			this.methodName = methodName;
-			first = routine;
 			stack.Push(routine);
-		}
-
-		internal bool Runs(IEnumerator routine)
-		{
-			return ReferenceEquals(first, routine);
 		}
 
 		internal void Stop()
@@ -38,8 +29,6 @@ namespace UnityEngine
 		{
 			if (waiting is WaitForEndOfFrame)
 				return phase == Engine.Phase.EndOfFrame;
-			if (waiting is WaitForFixedUpdate)
-				return phase == Engine.Phase.Fixed;
 			if (phase != Engine.Phase.Update)
 				return false;
 			if (waiting is WaitForSeconds)

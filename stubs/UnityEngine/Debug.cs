@@ -18,7 +18,7 @@ namespace UnityEngine
 			System.Console.Error.WriteLine("Error: " + message);
 		}
 
-		public static void LogException(System.Exception exception)
+		internal static void LogException(System.Exception exception)
 		{
 			System.Console.Error.WriteLine("Exception: " + exception);
 		}

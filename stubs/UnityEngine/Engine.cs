@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		internal enum Phase { Fixed, Update, EndOfFrame }
+		internal enum Phase { Update, EndOfFrame }
 
 		// Builds the named scene's objects when the game loads a level (set by the start or a test).
 		public static Action<string> SceneBuilder;
@@ -110,7 +110,6 @@ namespace UnityEngine
 			{
 				fixedDue -= Time.fixedDeltaTime;
 				CallAll("FixedUpdate");
-				ResumeCoroutines(Phase.Fixed);
 			}
 			CallAll("Update");
 			ResumeCoroutines(Phase.Update);

@@ -42,11 +42,6 @@ namespace UnityEngine
 			get { return (Transform)components[0]; }
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public bool activeSelf
 		{
 			get { return activeSelfValue; }
@@ -161,15 +156,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-				if (c.GetType().Name == type)
-					return c;
-			return null;
-		}
-
-		public T[] GetComponents<T>()
+		T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
 			foreach (Component c in components)
@@ -178,7 +165,7 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public T GetComponentInChildren<T>()
+		internal T GetComponentInChildren<T>()
 		{
 			T[] found = GetComponentsInChildren<T>();
 			return found.Length > 0 ? found[0] : default(T);
@@ -205,11 +192,6 @@ namespace UnityEngine
 				child.gameObject.AddInChildren(list, includeInactive);
 		}
 
-		public bool CompareTag(string value)
-		{
-			return tag == value;
-		}
-
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			bool received = false;
@@ -229,17 +211,6 @@ namespace UnityEngine
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (GameObject go in ActiveTree())
-				go.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
 		}
 
 		// Looks up an active object by name, or by a path such as "/Root/Child".

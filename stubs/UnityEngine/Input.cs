@@ -53,20 +53,11 @@ namespace UnityEngine
 			mousePosition = Vector3.zero;
 		}
 
-		// The key a name such as "a", "1", "up" or ";" stands for.
+		// The key a name such as "a", "1" or ";" stands for.
 		static KeyCode Key(string name)
 		{
-			switch (name)
-			{
-				case "up": return KeyCode.UpArrow;
-				case "down": return KeyCode.DownArrow;
-				case "left": return KeyCode.LeftArrow;
-				case "right": return KeyCode.RightArrow;
-				case "space": return KeyCode.Space;
-				case "escape": return KeyCode.Escape;
-				case "return": return KeyCode.Return;
-				case ";": return KeyCode.Semicolon;
-			}
+			if (name == ";")
+				return KeyCode.Semicolon;
 			if (name.Length == 1 && char.IsDigit(name[0]))
 				return KeyCode.Alpha0 + (name[0] - '0');
 			if (name.Length == 1 && char.IsLetter(name[0]))
@@ -79,11 +70,6 @@ namespace UnityEngine
 			return held.Contains(key);
 		}
 
-		public static bool GetKey(string name)
-		{
-			return GetKey(Key(name));
-		}
-
 		public static bool GetKeyDown(KeyCode key)
 		{
 			return down.Contains(key);
@@ -94,7 +80,7 @@ namespace UnityEngine
 			return GetKeyDown(Key(name));
 		}
 
-		public static bool GetKeyUp(KeyCode key)
+		static bool GetKeyUp(KeyCode key)
 		{
 			return up.Contains(key);
 		}

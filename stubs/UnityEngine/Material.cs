@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Material (Unity is not available here): keeps its shader, name and the property values set on it (colours, numbers, textures, texture offsets) so they read back; nothing is drawn.
+// Stand-in for UnityEngine.Material (Unity is not available here): keeps its name and the property values set on it (colours, textures, texture offsets) so they read back; nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -6,33 +6,23 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		Dictionary<string, Color> colors = new Dictionary<string, Color>();
-		Dictionary<string, float> floats = new Dictionary<string, float>();
 		Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 		Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
 		// The id of the renderer that made this material as its own copy (0: an asset, which renderers share).
 		internal int instanceOwner;
 
-		public Shader shader { get; set; }
-
 		public Material()
 		{
 		}
 
-		public Material(Shader shader)
-		{
-			this.shader = shader;
-		}
-
-		// A copy with the same shader and property values.
-		public Material(Material source)
+		// A copy with the same property values.
+		internal Material(Material source)
 		{
 			if (ReferenceEquals(source, null))
 				return;
 			name = source.name;
-			shader = source.shader;
 			colors = new Dictionary<string, Color>(source.colors);
-			floats = new Dictionary<string, float>(source.floats);
 			textures = new Dictionary<string, Texture>(source.textures);
 			offsets = new Dictionary<string, Vector2>(source.offsets);
 		}
@@ -61,17 +51,6 @@ namespace UnityEngine
 			if (colors.TryGetValue(propertyName, out value))
 				return value;
 			return propertyName == "_Color" ? new Color(1f, 1f, 1f, 1f) : new Color(0f, 0f, 0f, 0f);
-		}
-
-		public void SetFloat(string propertyName, float value)
-		{
-			floats[propertyName] = value;
-		}
-
-		public float GetFloat(string propertyName)
-		{
-			float value;
-			return floats.TryGetValue(propertyName, out value) ? value : 0f;
 		}
 
 		public void SetTexture(string propertyName, Texture value)

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		public const float Rad2Deg = (float)(180.0 / Math.PI);
-		public const float NegativeInfinity = float.NegativeInfinity;
 
 		public static float Abs(float f)
 		{
@@ -34,13 +33,13 @@ namespace UnityEngine
 			return (float)Math.Atan2(y, x);
 		}
 
-		public static float Sqrt(float f)
+		internal static float Sqrt(float f)
 		{
 			return (float)Math.Sqrt(f);
 		}
 
 		// 1 for zero and positive values, -1 for negative ones.
-		public static float Sign(float f)
+		static float Sign(float f)
 		{
 			return f >= 0f ? 1f : -1f;
 		}
@@ -56,7 +55,7 @@ namespace UnityEngine
 			return (int)Math.Round(f);
 		}
 
-		public static float Floor(float f)
+		internal static float Floor(float f)
 		{
 			return (float)Math.Floor(f);
 		}
@@ -71,7 +70,7 @@ namespace UnityEngine
 			return (int)Math.Ceiling(f);
 		}
 
-		public static float Min(float a, float b)
+		internal static float Min(float a, float b)
 		{
 			return a < b ? a : b;
 		}
@@ -89,15 +88,6 @@ namespace UnityEngine
 		public static int Max(int a, int b)
 		{
 			return a > b ? a : b;
-		}
-
-		public static float Clamp(float value, float min, float max)
-		{
-			if (value < min)
-				return min;
-			if (value > max)
-				return max;
-			return value;
 		}
 
 		public static int Clamp(int value, int min, int max)

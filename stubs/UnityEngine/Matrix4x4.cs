@@ -1,51 +1,35 @@
-// Stand-in for UnityEngine.Matrix4x4 (Unity is not available here): 4x4 transform matrix (column vectors, m<row><column>), the members the game and Transform need.
+// Stand-in for UnityEngine.Matrix4x4 (Unity is not available here): 4x4 transform matrix (column vectors, m<row><column>); the game only names the type, and Transform works out its points with it.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
-	public struct Matrix4x4 : IEquatable<Matrix4x4>
+	public struct Matrix4x4
 	{
-		public float m00;
-		public float m10;
-		public float m20;
-		public float m30;
-		public float m01;
-		public float m11;
-		public float m21;
-		public float m31;
-		public float m02;
-		public float m12;
-		public float m22;
-		public float m32;
-		public float m03;
-		public float m13;
-		public float m23;
-		public float m33;
+		internal float m00;
+		internal float m10;
+		internal float m20;
+		internal float m30;
+		internal float m01;
+		internal float m11;
+		internal float m21;
+		internal float m31;
+		internal float m02;
+		internal float m12;
+		internal float m22;
+		internal float m32;
+		internal float m03;
+		internal float m13;
+		internal float m23;
+		internal float m33;
 
-		public static Matrix4x4 zero { get { return new Matrix4x4(); } }
-
-		public static Matrix4x4 identity
-		{
-			get
-			{
-				Matrix4x4 m = new Matrix4x4();
-				m.m00 = 1f;
-				m.m11 = 1f;
-				m.m22 = 1f;
-				m.m33 = 1f;
-				return m;
-			}
-		}
-
-		public float this[int row, int column]
+		internal float this[int row, int column]
 		{
 			get { return this[row + column * 4]; }
 			set { this[row + column * 4] = value; }
 		}
 
 		// Single index counts down the columns: 0..3 is column 0, 4..7 column 1, and so on.
-		public float this[int index]
+		internal float this[int index]
 		{
 			get
 			{
@@ -96,7 +80,7 @@ namespace UnityEngine
 		}
 
 		// Translation * rotation * scale: scales first, then rotates, then moves.
-		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
+		internal static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
 		{
 			Vector3 xAxis = q * new Vector3(s.x, 0f, 0f);
 			Vector3 yAxis = q * new Vector3(0f, s.y, 0f);
@@ -110,7 +94,7 @@ namespace UnityEngine
 		}
 
 		// General inverse; a singular matrix gives the zero matrix.
-		public Matrix4x4 inverse
+		internal Matrix4x4 inverse
 		{
 			get
 			{
@@ -134,7 +118,7 @@ namespace UnityEngine
 
 				double det = s0 * c5 - s1 * c4 + s2 * c3 + s3 * c2 - s4 * c1 + s5 * c0;
 				if (Math.Abs(det) < 1e-30)
-					return zero;
+					return new Matrix4x4();
 				double k = 1.0 / det;
 
 				double[] b = new double[16];
@@ -163,7 +147,7 @@ namespace UnityEngine
 		}
 
 		// Transforms a point by an affine matrix (ignores the bottom row).
-		public Vector3 MultiplyPoint3x4(Vector3 point)
+		internal Vector3 MultiplyPoint3x4(Vector3 point)
 		{
 			return new Vector3(
 				m00 * point.x + m01 * point.y + m02 * point.z + m03,
@@ -185,58 +169,6 @@ namespace UnityEngine
 				}
 			}
 			return result;
-		}
-
-		public static Vector4 operator *(Matrix4x4 lhs, Vector4 vector)
-		{
-			return new Vector4(
-				lhs.m00 * vector.x + lhs.m01 * vector.y + lhs.m02 * vector.z + lhs.m03 * vector.w,
-				lhs.m10 * vector.x + lhs.m11 * vector.y + lhs.m12 * vector.z + lhs.m13 * vector.w,
-				lhs.m20 * vector.x + lhs.m21 * vector.y + lhs.m22 * vector.z + lhs.m23 * vector.w,
-				lhs.m30 * vector.x + lhs.m31 * vector.y + lhs.m32 * vector.z + lhs.m33 * vector.w);
-		}
-
-		public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs)
-		{
-			return lhs.Equals(rhs);
-		}
-
-		public static bool operator !=(Matrix4x4 lhs, Matrix4x4 rhs)
-		{
-			return !lhs.Equals(rhs);
-		}
-
-		public bool Equals(Matrix4x4 other)
-		{
-			for (int i = 0; i < 16; i++)
-			{
-				if (!this[i].Equals(other[i]))
-					return false;
-			}
-			return true;
-		}
-
-		public override bool Equals(object other)
-		{
-			return other is Matrix4x4 && Equals((Matrix4x4)other);
-		}
-
-		public override int GetHashCode()
-		{
-			HashCode hash = new HashCode();
-			for (int i = 0; i < 16; i++)
-				hash.Add(this[i]);
-			return hash.ToHashCode();
-		}
-
-		public override string ToString()
-		{
-			string text = "";
-			for (int row = 0; row < 4; row++)
-			{
-				text += string.Format(CultureInfo.InvariantCulture, "{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n", this[row, 0], this[row, 1], this[row, 2], this[row, 3]);
-			}
-			return text;
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Mesh (Unity is not available here): keeps vertices, triangles and the per-vertex colours, uvs and normals (copying arrays on set and get, as Unity does) and works out bounds and normals from them; nothing is drawn.
+// Stand-in for UnityEngine.Mesh (Unity is not available here): keeps vertices, triangles and the per-vertex colours and uvs (copying arrays on set and get, as Unity does); nothing is drawn or lit, so bounds and normals are not worked out.
 using System;
 
 namespace UnityEngine
@@ -8,9 +8,7 @@ namespace UnityEngine
 		Vector3[] vertexList = new Vector3[0];
 		Color[] colorList = new Color[0];
 		Vector2[] uvList = new Vector2[0];
-		Vector3[] normalList = new Vector3[0];
 		int[] triangleList = new int[0];
-		Bounds meshBounds;
 
 		// The id of the mesh filter that made this mesh as its own copy (0: an asset, which filters share).
 		internal int instanceOwner;
@@ -27,9 +25,7 @@ namespace UnityEngine
 			copy.vertexList = (Vector3[])vertexList.Clone();
 			copy.colorList = (Color[])colorList.Clone();
 			copy.uvList = (Vector2[])uvList.Clone();
-			copy.normalList = (Vector3[])normalList.Clone();
 			copy.triangleList = (int[])triangleList.Clone();
-			copy.meshBounds = meshBounds;
 			return copy;
 		}
 
@@ -38,8 +34,7 @@ namespace UnityEngine
 			get { return vertexList.Length; }
 		}
 
-		// Setting vertices also works out the bounds again, as Unity does; per-vertex data of another length is
-		// cut or padded to the new count.
+		// Per-vertex data of another length is cut or padded to the new vertex count.
 		public Vector3[] vertices
 		{
 			get { return (Vector3[])vertexList.Clone(); }
@@ -51,9 +46,6 @@ namespace UnityEngine
 					Array.Resize(ref colorList, count);
 				if (uvList.Length != 0 && uvList.Length != count)
 					Array.Resize(ref uvList, count);
-				if (normalList.Length != 0 && normalList.Length != count)
-					Array.Resize(ref normalList, count);
-				RecalculateBounds();
 			}
 		}
 
@@ -69,33 +61,6 @@ namespace UnityEngine
 			}
 		}
 
-		// The same colours as colors, in bytes.
-		public Color32[] colors32
-		{
-			get
-			{
-				Color32[] list = new Color32[colorList.Length];
-				for (int i = 0; i < list.Length; i++)
-				{
-					Color c = colorList[i];
-					list[i] = new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-				}
-				return list;
-			}
-			set
-			{
-				if (!FitsVertices(value, "colors32"))
-					return;
-				int length = value == null ? 0 : value.Length;
-				colorList = new Color[length];
-				for (int i = 0; i < length; i++)
-				{
-					Color32 c = value[i];
-					colorList[i] = new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-				}
-			}
-		}
-
 		public Vector2[] uv
 		{
 			get { return (Vector2[])uvList.Clone(); }
@@ -104,17 +69,6 @@ namespace UnityEngine
 				if (!FitsVertices(value, "uv"))
 					return;
 				uvList = value == null ? new Vector2[0] : (Vector2[])value.Clone();
-			}
-		}
-
-		public Vector3[] normals
-		{
-			get { return (Vector3[])normalList.Clone(); }
-			set
-			{
-				if (!FitsVertices(value, "normals"))
-					return;
-				normalList = value == null ? new Vector3[0] : (Vector3[])value.Clone();
 			}
 		}
 
@@ -140,54 +94,21 @@ namespace UnityEngine
 			}
 		}
 
-		public Bounds bounds
-		{
-			get { return meshBounds; }
-			set { meshBounds = value; }
-		}
-
 		public void Clear()
 		{
 			vertexList = new Vector3[0];
 			colorList = new Color[0];
 			uvList = new Vector2[0];
-			normalList = new Vector3[0];
 			triangleList = new int[0];
-			meshBounds = new Bounds(Vector3.zero, Vector3.zero);
 		}
 
+		// Nothing reads bounds or normals here.
 		public void RecalculateBounds()
 		{
-			if (vertexList.Length == 0)
-			{
-				meshBounds = new Bounds(Vector3.zero, Vector3.zero);
-				return;
-			}
-			Vector3 min = vertexList[0];
-			Vector3 max = vertexList[0];
-			foreach (Vector3 v in vertexList)
-			{
-				min = new Vector3(Math.Min(min.x, v.x), Math.Min(min.y, v.y), Math.Min(min.z, v.z));
-				max = new Vector3(Math.Max(max.x, v.x), Math.Max(max.y, v.y), Math.Max(max.z, v.z));
-			}
-			meshBounds = new Bounds((min + max) * 0.5f, max - min);
 		}
 
-		// Each vertex gets the normalised sum of the normals of the triangles that use it, weighted by their area.
 		public void RecalculateNormals()
 		{
-			Vector3[] sums = new Vector3[vertexList.Length];
-			for (int i = 0; i + 2 < triangleList.Length; i += 3)
-			{
-				int a = triangleList[i], b = triangleList[i + 1], c = triangleList[i + 2];
-				Vector3 face = Vector3.Cross(vertexList[b] - vertexList[a], vertexList[c] - vertexList[a]);
-				sums[a] += face;
-				sums[b] += face;
-				sums[c] += face;
-			}
-			for (int i = 0; i < sums.Length; i++)
-				sums[i] = sums[i].normalized;
-			normalList = sums;
 		}
 
 		// Reordering for the graphics card has nothing to do here.
@@ -201,11 +122,6 @@ namespace UnityEngine
 				return true;
 			Debug.LogError("Mesh." + what + " is out of bounds. The supplied array needs to be the same size as the Mesh.vertices array.");
 			return false;
-		}
-
-		static byte ToByte(float f)
-		{
-			return (byte)Math.Round(Math.Clamp(f, 0f, 1f) * 255f);
 		}
 	}
 }

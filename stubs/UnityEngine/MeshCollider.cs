@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.MeshCollider (Unity is not available here): a mesh shape kept as its mesh; nothing collides.
+// Stand-in for UnityEngine.MeshCollider (Unity is not available here): a mesh shape the game reads nothing of; nothing collides.
 namespace UnityEngine
 {
 	public class MeshCollider : Collider
@@ -6,7 +6,5 @@ namespace UnityEngine
 		public MeshCollider()
 		{
 		}
-
-		public Mesh sharedMesh { get; set; }
 	}
 }

@@ -18,12 +18,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			return StartCoroutine(routine, null);
-		}
-
-		Coroutine StartCoroutine(IEnumerator routine, string methodName)
-		{
-			Coroutine c = new Coroutine(this, routine, methodName);
+			Coroutine c = new Coroutine(this, routine);
 			coroutines.Add(c);
 			c.Resume();
 			return c;
@@ -37,31 +32,10 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			object[] args = value == null ? new object[0] : new object[] { value };
-			IEnumerator routine = (IEnumerator)Engine.Method(GetType(), methodName, args.Length).Invoke(this, args);
-			return StartCoroutine(routine, methodName);
+			return StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName, args.Length).Invoke(this, args));
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in coroutines.ToArray())
-				if (c.Runs(routine))
-					c.Stop();
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null)
-				routine.Stop();
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in coroutines.ToArray())
-				if (c.methodName == methodName)
-					c.Stop();
-		}
-
-		public void StopAllCoroutines()
+		internal void StopAllCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToArray())
 				c.Stop();

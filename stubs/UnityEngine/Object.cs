@@ -19,7 +19,7 @@ namespace UnityEngine
 			set { objName = value; }
 		}
 
-		public int GetInstanceID()
+		internal int GetInstanceID()
 		{
 			return id;
 		}
@@ -51,11 +51,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b)
 		{
 			return !(a == b);
-		}
-
-		public static implicit operator bool(Object o)
-		{
-			return o != null;
 		}
 
 		public static void Destroy(Object obj)
@@ -90,7 +85,7 @@ namespace UnityEngine
 			destroyed = true;
 		}
 
-		public static Object FindObjectOfType(Type type)
+		static Object FindObjectOfType(Type type)
 		{
 			Object[] all = FindObjectsOfType(type);
 			return all.Length > 0 ? all[0] : null;

@@ -1,10 +1,9 @@
-// Stand-in for UnityEngine.ParticleSystem (Unity is not available here): keeps whether it is playing or paused; no particles are made or drawn.
+// Stand-in for UnityEngine.ParticleSystem (Unity is not available here): keeps whether it is playing; no particles are made or drawn.
 namespace UnityEngine
 {
 	public class ParticleSystem : Component
 	{
 		bool playing;
-		bool paused;
 
 		public ParticleSystem()
 		{
@@ -12,66 +11,28 @@ namespace UnityEngine
 
 		public bool isPlaying
 		{
-			get { return playing && !paused; }
+			get { return playing; }
 		}
 
+		// The systems of the children follow, as in Unity.
 		public void Play()
 		{
-			Play(true);
-		}
-
-		// The systems of the children follow when withChildren is true, as in Unity.
-		public void Play(bool withChildren)
-		{
-			playing = true;
-			paused = false;
-			if (withChildren)
-				foreach (ParticleSystem child in Children())
-					child.Play(false);
-		}
-
-		public void Pause()
-		{
-			Pause(true);
-		}
-
-		public void Pause(bool withChildren)
-		{
-			if (playing)
-				paused = true;
-			if (withChildren)
-				foreach (ParticleSystem child in Children())
-					child.Pause(false);
+			foreach (ParticleSystem p in Systems())
+				p.playing = true;
 		}
 
 		public void Stop()
 		{
-			Stop(true);
+			foreach (ParticleSystem p in Systems())
+				p.playing = false;
 		}
 
-		public void Stop(bool withChildren)
-		{
-			playing = false;
-			paused = false;
-			if (withChildren)
-				foreach (ParticleSystem child in Children())
-					child.Stop(false);
-		}
-
-		// There are no particles to take away.
-		public void Clear()
-		{
-		}
-
-		public void Clear(bool withChildren)
-		{
-		}
-
-		ParticleSystem[] Children()
+		// This system and those of its children.
+		ParticleSystem[] Systems()
 		{
 			if (gameObject == null)
-				return new ParticleSystem[0];
-			return System.Array.FindAll(gameObject.GetComponentsInChildren<ParticleSystem>(true), p => p != this);
+				return new[] { this };
+			return gameObject.GetComponentsInChildren<ParticleSystem>(true);
 		}
 	}
 }

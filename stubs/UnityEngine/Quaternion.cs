@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Quaternion (Unity is not available here): real rotation math (left-handed, Y up), the members the game calls.
+// Stand-in for UnityEngine.Quaternion (Unity is not available here): real rotation math (left-handed, Y up), the members the game and the Transform and Camera stand-ins use.
 using System;
 using System.Globalization;
 
@@ -25,7 +25,7 @@ namespace UnityEngine
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
 		// Euler angles in degrees, each in [0, 360). Inverse of Euler(): rotation about Z, then X, then Y.
-		public Vector3 eulerAngles
+		internal Vector3 eulerAngles
 		{
 			get
 			{
@@ -63,14 +63,10 @@ namespace UnityEngine
 				}
 				return new Vector3(NormalizeDegrees(angleX * RadToDeg), NormalizeDegrees(angleY * RadToDeg), NormalizeDegrees(angleZ * RadToDeg));
 			}
-			set
-			{
-				this = Euler(value);
-			}
 		}
 
 		// Rotation by z degrees about Z, then x about X, then y about Y.
-		public static Quaternion Euler(float x, float y, float z)
+		internal static Quaternion Euler(float x, float y, float z)
 		{
 			Quaternion qx = AngleAxisUnit(x, 1.0, 0.0, 0.0);
 			Quaternion qy = AngleAxisUnit(y, 0.0, 1.0, 0.0);
@@ -78,46 +74,18 @@ namespace UnityEngine
 			return qy * qx * qz;
 		}
 
-		public static Quaternion Euler(Vector3 euler)
+		internal static Quaternion Euler(Vector3 euler)
 		{
 			return Euler(euler.x, euler.y, euler.z);
 		}
 
-		public static Quaternion LookRotation(Vector3 forward)
-		{
-			return LookRotation(forward, Vector3.up);
-		}
-
-		// Rotation whose Z axis points along forward and whose Y axis leans toward upwards.
-		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
-		{
-			Vector3 zAxis = forward.normalized;
-			if (zAxis.sqrMagnitude < 1e-12f)
-				return identity;
-			Vector3 xAxis = Vector3.Cross(upwards, zAxis);
-			if (xAxis.sqrMagnitude < 1e-12f)
-			{
-				// upwards is parallel to forward: use any direction perpendicular to forward.
-				Vector3 helper = Math.Abs(zAxis.x) < 0.9f ? Vector3.right : Vector3.up;
-				xAxis = Vector3.Cross(helper, zAxis);
-			}
-			xAxis = xAxis.normalized;
-			Vector3 yAxis = Vector3.Cross(zAxis, xAxis);
-			return FromBasis(xAxis, yAxis, zAxis);
-		}
-
-		public static Quaternion Inverse(Quaternion rotation)
+		internal static Quaternion Inverse(Quaternion rotation)
 		{
 			float lengthSquared = rotation.x * rotation.x + rotation.y * rotation.y + rotation.z * rotation.z + rotation.w * rotation.w;
 			if (lengthSquared < 1e-20f)
 				return identity;
 			float scale = 1f / lengthSquared;
 			return new Quaternion(-rotation.x * scale, -rotation.y * scale, -rotation.z * scale, rotation.w * scale);
-		}
-
-		public static float Dot(Quaternion a, Quaternion b)
-		{
-			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		}
 
 		// Applies rhs first, then lhs.
@@ -143,18 +111,6 @@ namespace UnityEngine
 				point.z + rotation.w * tz + (rotation.x * ty - rotation.y * tx));
 		}
 
-		// Approximate, as in Unity: true when the two are (nearly) the same unit quaternion.
-		public static bool operator ==(Quaternion lhs, Quaternion rhs)
-		{
-			return Dot(lhs, rhs) > 0.999999f;
-		}
-
-		public static bool operator !=(Quaternion lhs, Quaternion rhs)
-		{
-			return !(lhs == rhs);
-		}
-
-		// Equals is exact (unlike ==), so it stays consistent with GetHashCode.
 		public bool Equals(Quaternion other)
 		{
 			return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
@@ -180,50 +136,6 @@ namespace UnityEngine
 			double half = degrees * DegToRad * 0.5;
 			double s = Math.Sin(half);
 			return new Quaternion((float)(ax * s), (float)(ay * s), (float)(az * s), (float)Math.Cos(half));
-		}
-
-		// Quaternion of the rotation matrix whose columns are the given orthonormal axes.
-		private static Quaternion FromBasis(Vector3 xAxis, Vector3 yAxis, Vector3 zAxis)
-		{
-			double m00 = xAxis.x, m01 = yAxis.x, m02 = zAxis.x;
-			double m10 = xAxis.y, m11 = yAxis.y, m12 = zAxis.y;
-			double m20 = xAxis.z, m21 = yAxis.z, m22 = zAxis.z;
-			double trace = m00 + m11 + m22;
-			double qx, qy, qz, qw;
-			if (trace > 0.0)
-			{
-				double s = Math.Sqrt(trace + 1.0) * 2.0;
-				qw = 0.25 * s;
-				qx = (m21 - m12) / s;
-				qy = (m02 - m20) / s;
-				qz = (m10 - m01) / s;
-			}
-			else if (m00 > m11 && m00 > m22)
-			{
-				double s = Math.Sqrt(1.0 + m00 - m11 - m22) * 2.0;
-				qw = (m21 - m12) / s;
-				qx = 0.25 * s;
-				qy = (m01 + m10) / s;
-				qz = (m02 + m20) / s;
-			}
-			else if (m11 > m22)
-			{
-				double s = Math.Sqrt(1.0 + m11 - m00 - m22) * 2.0;
-				qw = (m02 - m20) / s;
-				qx = (m01 + m10) / s;
-				qy = 0.25 * s;
-				qz = (m12 + m21) / s;
-			}
-			else
-			{
-				double s = Math.Sqrt(1.0 + m22 - m00 - m11) * 2.0;
-				qw = (m10 - m01) / s;
-				qx = (m02 + m20) / s;
-				qy = (m12 + m21) / s;
-				qz = 0.25 * s;
-			}
-			double length = Math.Sqrt(qx * qx + qy * qy + qz * qz + qw * qw);
-			return new Quaternion((float)(qx / length), (float)(qy / length), (float)(qz / length), (float)(qw / length));
 		}
 
 		// Wraps an angle into [0, 360) (no -0); values that round to 360 as a float become 0.

@@ -19,12 +19,6 @@ namespace UnityEngine
 			}
 		}
 
-		// A number in [0, 1], both ends included.
-		public static float value
-		{
-			get { return (float)UnitInclusive(); }
-		}
-
 		// A point uniformly distributed inside the circle of radius 1.
 		public static Vector2 insideUnitCircle
 		{
@@ -50,12 +44,6 @@ namespace UnityEngine
 			if (min < max)
 				return (int)generator.NextInt64(min, max);
 			return (int)(min - generator.NextInt64(0, (long)min - max));
-		}
-
-		// Old name of Range(float, float).
-		public static float RandomRange(float min, float max)
-		{
-			return Range(min, max);
 		}
 
 		// Old name of Range(int, int).

@@ -11,33 +11,12 @@ namespace UnityEngine
 		public float width;
 		public float height;
 
-		public Rect(float x, float y, float width, float height)
+		internal Rect(float x, float y, float width, float height)
 		{
 			this.x = x;
 			this.y = y;
 			this.width = width;
 			this.height = height;
-		}
-
-		public Vector2 center
-		{
-			get { return new Vector2(x + width * 0.5f, y + height * 0.5f); }
-			set { x = value.x - width * 0.5f; y = value.y - height * 0.5f; }
-		}
-
-		// Min edges inclusive, max edges exclusive; works for negative width or height too.
-		public bool Contains(Vector2 point)
-		{
-			float left = Math.Min(x, x + width);
-			float right = Math.Max(x, x + width);
-			float bottom = Math.Min(y, y + height);
-			float top = Math.Max(y, y + height);
-			return point.x >= left && point.x < right && point.y >= bottom && point.y < top;
-		}
-
-		public bool Contains(Vector3 point)
-		{
-			return Contains(new Vector2(point.x, point.y));
 		}
 
 		// Exact comparison of all four values.

@@ -13,7 +13,7 @@ namespace UnityEngine
 		static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 		static readonly string[] textEndings = { ".txt", ".bytes", ".json", ".xml", ".csv" };
 
-		public static string Folder { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+		static readonly string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		// The host's part: what Resources.Load(path) gives for a prefab path.
 		public static void Register(string path, Func<Object> factory)
@@ -37,7 +37,7 @@ namespace UnityEngine
 			return Load(path, typeof(T)) as T;
 		}
 
-		public static Object Load(string path, Type type)
+		static Object Load(string path, Type type)
 		{
 			string key = path + "|" + type;
 			Object found;

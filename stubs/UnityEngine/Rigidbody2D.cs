@@ -13,7 +13,5 @@ namespace UnityEngine
 		public float angularVelocity { get; set; }
 
 		public float gravityScale { get; set; } = 1f;
-
-		public bool isKinematic { get; set; }
 	}
 }

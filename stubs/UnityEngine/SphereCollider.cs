@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.SphereCollider (Unity is not available here): a sphere shape kept as its centre and radius; nothing collides.
+// Stand-in for UnityEngine.SphereCollider (Unity is not available here): a sphere shape the game reads nothing of; nothing collides.
 namespace UnityEngine
 {
 	public class SphereCollider : Collider
@@ -6,9 +6,5 @@ namespace UnityEngine
 		public SphereCollider()
 		{
 		}
-
-		public Vector3 center { get; set; }
-
-		public float radius { get; set; } = 0.5f;
 	}
 }

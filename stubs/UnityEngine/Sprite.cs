@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Sprite (Unity is not available here): a part of a texture, kept as the texture and its rectangle; nothing is drawn.
+// Stand-in for UnityEngine.Sprite (Unity is not available here): a part of a texture, kept as a blank asset; nothing is drawn.
 namespace UnityEngine
 {
 	public class Sprite : Object
@@ -6,9 +6,5 @@ namespace UnityEngine
 		public Sprite()
 		{
 		}
-
-		public Texture2D texture { get; set; }
-
-		public Rect rect { get; set; }
 	}
 }

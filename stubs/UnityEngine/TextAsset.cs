@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public class TextAsset : Object
 	{
-		byte[] data = new byte[0];
+		readonly byte[] data = new byte[0];
 
 		public TextAsset()
 		{
@@ -15,12 +15,6 @@ namespace UnityEngine
 		public TextAsset(string text)
 		{
 			data = Encoding.UTF8.GetBytes(text ?? "");
-		}
-
-		// Not in Unity 2017: a text asset of a binary file's bytes.
-		public TextAsset(byte[] bytes)
-		{
-			data = bytes == null ? new byte[0] : (byte[])bytes.Clone();
 		}
 
 		// The bytes as UTF-8 text (a leading byte order mark is left out).
@@ -34,7 +28,7 @@ namespace UnityEngine
 		}
 
 		// A copy of the file's bytes.
-		public byte[] bytes
+		internal byte[] bytes
 		{
 			get { return (byte[])data.Clone(); }
 		}

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Texture (Unity is not available here): an image asset that only keeps its name and size; no pixels are loaded or drawn.
+// Stand-in for UnityEngine.Texture (Unity is not available here): an image asset that only keeps its name; no pixels are loaded or drawn.
 namespace UnityEngine
 {
 	public class Texture : Object
@@ -6,9 +6,5 @@ namespace UnityEngine
 		public Texture()
 		{
 		}
-
-		public virtual int width { get; set; }
-
-		public virtual int height { get; set; }
 	}
 }

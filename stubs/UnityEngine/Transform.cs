@@ -19,12 +19,7 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public void SetParent(Transform value)
-		{
-			SetParent(value, true);
-		}
-
-		public void SetParent(Transform value, bool worldPositionStays)
+		internal void SetParent(Transform value, bool worldPositionStays)
 		{
 			Vector3 pos = position;
 			Quaternion rot = rotation;
@@ -46,7 +41,7 @@ namespace UnityEngine
 			parentValue = null;
 		}
 
-		public Transform root
+		internal Transform root
 		{
 			get { return parentValue == null ? this : parentValue.root; }
 		}
@@ -61,7 +56,7 @@ namespace UnityEngine
 			return children.ToArray().GetEnumerator();
 		}
 
-		public Matrix4x4 localToWorldMatrix
+		Matrix4x4 localToWorldMatrix
 		{
 			get
 			{
@@ -70,7 +65,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Matrix4x4 worldToLocalMatrix
+		Matrix4x4 worldToLocalMatrix
 		{
 			get { return localToWorldMatrix.inverse; }
 		}
@@ -99,27 +94,7 @@ namespace UnityEngine
 			set { localRotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 lossyScale
-		{
-			get { return parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale); }
-		}
-
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
-		}
-
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
-		}
-
-		public Vector3 forward
-		{
-			get { return rotation * Vector3.forward; }
-		}
-
-		public Vector3 TransformPoint(Vector3 point)
+		Vector3 TransformPoint(Vector3 point)
 		{
 			return localToWorldMatrix.MultiplyPoint3x4(point);
 		}
@@ -134,33 +109,16 @@ namespace UnityEngine
 			return rotation * direction;
 		}
 
+		// Along the object's own axes.
 		public void Translate(Vector3 translation)
 		{
-			Translate(translation, Space.Self);
+			position += TransformDirection(translation);
 		}
 
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-		}
-
-		public void Translate(float x, float y, float z)
-		{
-			Translate(new Vector3(x, y, z));
-		}
-
+		// About the object's own axes.
 		public void Rotate(Vector3 eulers)
 		{
-			Rotate(eulers, Space.Self);
-		}
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self)
-				localRotation = localRotation * q;
-			else
-				rotation = q * rotation;
+			localRotation = localRotation * Quaternion.Euler(eulers);
 		}
 
 		public void Rotate(float x, float y, float z)

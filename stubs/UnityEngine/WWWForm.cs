@@ -11,10 +11,5 @@ namespace UnityEngine
 		{
 			fields.Add(new KeyValuePair<string, string>(fieldName, value));
 		}
-
-		public void AddField(string fieldName, int value)
-		{
-			AddField(fieldName, value.ToString());
-		}
 	}
 }
