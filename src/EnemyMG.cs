@@ -54,16 +54,6 @@ public class EnemyMG : MonoBehaviour
 	[SerializeField]
 	bool					itemCreated;
 
-	//	dead counts
-	[SerializeField]
-	int						enemyDeadNum;
-	[SerializeField]
-	int						bossDeadNum;
-	[SerializeField]
-	int						sasinDeadNum;
-	[SerializeField]
-	int						bombDeadNum;
-
 	/// <summary>
 	/// Refills the field once play has started; pauses with the "break" flag like the enemies do.
 	/// </summary>
@@ -296,23 +286,19 @@ public class EnemyMG : MonoBehaviour
 
 	public void Update_EnemyDead()
 	{
-		enemyDeadNum++;
 		Delay_Respawn();
 	}
 
 	public void Update_BossDead()
 	{
-		bossDeadNum++;
 	}
 
 	public void Update_SasinDead()
 	{
-		sasinDeadNum++;
 	}
 
 	public void Update_BombDead()
 	{
-		bombDeadNum++;
 		Delay_Respawn();
 	}
 

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The play field's tile map, width x height cells set in the scene. Each cell holds the tile code
-/// last inserted (GameSystemMgr's empty, forg, grid line, hole or block number; 0 is nothing).
+/// The play field's tile map, width x height cells set in the scene. A tile inserted is only drawn, and
+/// nothing reads it back, so the cells are not kept.
 /// TileController and every enemy call Init, so it builds the map only once.
 /// </summary>
 public class Grid : MonoBehaviour
@@ -22,12 +22,11 @@ public class Grid : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sets cell (x,y) to image. The game only draws on layer 1, so one layer is kept.
+	/// The tile at cell (x,y) would only be drawn, which is not done here; the map is made if it was not.
 	/// </summary>
 	public void insertTile(int x, int y, int image, int layer)
 	{
 		Init();
-		map.cells[x, y] = image;
 	}
 
 	[System.Serializable]
@@ -35,13 +34,11 @@ public class Grid : MonoBehaviour
 	{
 		public int		width;
 		public int		height;
-		public int[,]	cells;		//	[x,y]
 
 		public TileMap(int _width, int _height)
 		{
 			width = _width;
 			height = _height;
-			cells = new int[_width, _height];
 		}
 	}
 }

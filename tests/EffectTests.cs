@@ -1,5 +1,5 @@
-// The effects: the named effects of the three pooled players, the character animators and the UI's ball, shake and top
-// message, run as the game calls them; then the rules they rest on (frame timing, pool reuse, loop and one-shot end).
+// The effects: the named effects of the three pooled players, the character animators and the UI's ball and shake, run
+// as the game calls them; then the rules they rest on (frame timing, pool reuse, loop and one-shot end).
 using System;
 using System.Linq;
 using UnityEngine;
@@ -289,26 +289,6 @@ public class EffectTests : GameTest
 			Assert.Equal(rest, cam.localPosition);
 			Assert.False(ball.all_shake_cam[0].work);
 		}
-	}
-
-	[Fact]
-	public void TopMessageShowsItsTextForItsTime()
-	{
-		Load("empty");
-		pnb_top_message message = Scenes.TopMessage(null, "top_message");
-		Engine.Run(1);
-		Assert.False(message.my_label.enabled);
-		message.start_text(2, "+5000");
-		Assert.True(message.my_label.enabled);
-		Assert.Equal("+5000", message.my_label.text);
-		Engine.Run(90);
-		// A new text while one shows takes its place and counts again from its start.
-		message.start_text(2, "+2000");
-		Engine.Run(90);
-		Assert.True(message.my_label.enabled);
-		Assert.Equal("+2000", message.my_label.text);
-		Engine.Run(15);
-		Assert.False(message.my_label.enabled);
 	}
 
 	// The rules the players rest on.

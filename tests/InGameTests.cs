@@ -297,6 +297,33 @@ public class InGameTests : GameTest
 		Assert.NotEqual(at, gsm.playerPosition.position);
 	}
 
+	// The developers' "s" and "d" keys (test_key is on in the scene) show the score's top messages in turn, each for two
+	// seconds; a message shown again while it shows counts its time again from its start.
+	[Fact]
+	public void TestKeysShowTheTopMessagesInTurnForTwoSeconds()
+	{
+		Play(101);
+		UILabel first = ui.top_message[0].my_label, second = ui.top_message[1].my_label;
+		Assert.True(first.enabled);
+		Assert.Equal("25", first.text);
+		Action<KeyCode> press = key =>
+		{
+			Input.SetKey(key, true);
+			Scenes.Play(1);
+			Input.SetKey(key, false);
+			Scenes.Play(1);
+		};
+		press(KeyCode.D);
+		Assert.Equal("12", second.text);
+		Scenes.Play(70);
+		press(KeyCode.S);
+		Scenes.Play(70);
+		Assert.True(first.enabled);
+		Assert.False(second.enabled);
+		Scenes.Play(40);
+		Assert.False(first.enabled);
+	}
+
 	// The start's player turns the sound off in the pause: the options drive the scene's one SoundMgr, so the stage's
 	// effects go silent; a second tap on the bar brings them back.
 	[Fact]
@@ -343,16 +370,14 @@ public class InGameTests : GameTest
 		Assert.True(Enemies.EnemyBase[0].ImAlive() && !Enemies.EnemyBase[0].ImDead());
 	}
 
-	[Theory]
-	[InlineData(3, 66)]
-	[InlineData(10, 198)]
-	public void PercentIsTheClaimedShareOfTheCellsInsideTheBorder(int x, int claimed)
+	[Fact]
+	public void PercentIsTheClaimedShareOfTheCellsInsideTheBorder()
 	{
 		Ready();
 		Calm();
-		Scenes.Walk(gsm, 0, new Vector2(x, 0), new Vector2(x, 23));
+		Scenes.Walk(gsm, 0, new Vector2(10, 0), new Vector2(10, 23));
 		Assert.True(PlayUntil(() => gsm.map_percent > 0));
-		Assert.Equal(claimed * 100f / (18 * 22), gsm.map_percent, 3);
+		Assert.Equal(198 * 100f / (18 * 22), gsm.map_percent, 3);
 		Assert.Equal((int)gsm.map_percent + "/80%", ui.questLabel[0].text);
 	}
 

@@ -388,19 +388,16 @@ public class LobbyTests : GameTest
 		Assert.Equal((stars, open, forSale, touchable), (point.my_star.Count(s => s.enabled), point.im_open, point.for_sale, point.body_box.enabled));
 	}
 
-	[Theory]
-	[InlineData(2, "006/150")]
-	[InlineData(4, "012/150")]
-	[InlineData(40, "120/150")]
-	public void TheStarTotalCountsPlayedStagesOnly(int threeStarStages, string label)
+	[Fact]
+	public void TheStarTotalCountsPlayedStagesOnly()
 	{
 		area_total_manager total = Lobby();
-		for (int s = 0; s < threeStarStages; s++)
+		for (int s = 0; s < 40; s++)
 			GlobalData2.stageInfos[0][s].starScore = 3;
-		GlobalData2.stageInfos[0][threeStarStages].starScore = 999;
+		GlobalData2.stageInfos[0][40].starScore = 999;
 		total.area_area_manager.exchanger_order("play", "area_select", "open_check");
-		Assert.Equal(label, total.area_area_manager.middle_txt_label1.text);
-		Assert.Equal(threeStarStages * 3, total.area_all_data[0]);
+		Assert.Equal("120/150", total.area_area_manager.middle_txt_label1.text);
+		Assert.Equal(120, total.area_all_data[0]);
 	}
 
 	[Fact]

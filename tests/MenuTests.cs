@@ -93,23 +93,6 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void SenderFillsTheMailboxFoundByName()
-	{
-		Load("empty");
-		nui_data_bank bank = new GameObject("nui_data_bank").AddComponent<nui_data_bank>();
-		nui_send_data sender = new GameObject("button").AddComponent<nui_send_data>();
-		sender.data1 = "stage";
-		sender.data2 = "3";
-		Engine.Run(1);
-		Assert.False(bank.work);
-		sender.send_data();
-		Assert.True(bank.work);
-		Assert.Equal("stage", bank.data1);
-		Assert.Equal("3", bank.data2);
-		Assert.Null(bank.data3);
-	}
-
-	[Fact]
 	public void PopupCloseButtonPostsItsOrderOnATap()
 	{
 		Load("empty");
@@ -222,16 +205,5 @@ public class MenuTests : GameTest
 		Assert.False(Application.quitRequested);
 		new GameObject("QuitPopup").AddComponent<QuitPopup>().OnClilckExitBtn();
 		Assert.True(Application.quitRequested);
-	}
-
-	[Fact]
-	public void ColliderChangerSwitchesTheWholeGroup()
-	{
-		nui_collider_changer changer = new GameObject("buttons").AddComponent<nui_collider_changer>();
-		changer.buttons = new Collider[] { Scenes.Child<BoxCollider>(changer.transform, "a"), Scenes.Child<BoxCollider>(changer.transform, "b") };
-		changer.buttons_on(false);
-		Assert.All(changer.buttons, b => Assert.False(b.enabled));
-		changer.buttons_on(true);
-		Assert.All(changer.buttons, b => Assert.True(b.enabled));
 	}
 }

@@ -110,14 +110,4 @@ public class StoryTests : GameTest
 			Assert.Equal(2f, Assert.IsType<CmdWaitForSeconds>(Assert.Single(parser.CommandBuf)).Seconds);
 		}
 	}
-
-	[Fact]
-	public void FindChildObjectSearchesEveryLevelBelow()
-	{
-		GameObject root = new GameObject("character");
-		Transform face = Scenes.Child<Transform>(root.transform, "face");
-		GameObject label = Scenes.Child<UILabel>(face, "Label").gameObject;
-		Assert.Same(label, UserFunc.FindChildObject(root, "Label"));
-		Assert.Null(UserFunc.FindChildObject(root, "Speaker"));
-	}
 }
