@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Transform (Unity is not available here): a real parent/child hierarchy with local and world position, rotation and scale.
+// Stand-in for UnityEngine.Transform (Unity is not available here): a real parent/child hierarchy with local and world position and rotation, and local scale.
 using System.Collections;
 using System.Collections.Generic;
 
