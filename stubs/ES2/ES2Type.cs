@@ -1,12 +1,9 @@
-// Stand-in for Easy Save 2's ES2Type (the plug-in is not available here): a type handler; it only names the type it handles.
+// Stand-in for Easy Save 2's ES2Type (the plug-in is not available here): a type handler the game registers; ES2 here saves every type by itself, so the handler keeps nothing.
 using System;
 
 public class ES2Type
 {
-	public Type type;
-
 	public ES2Type(Type type)
 	{
-		this.type = type;
 	}
 }

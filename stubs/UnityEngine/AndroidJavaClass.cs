@@ -14,7 +14,7 @@ namespace UnityEngine
 		}
 
 		// Not Unity API: makes the type's static members those of the Java class of that name.
-		public static void Register(string className, Type implementation)
+		internal static void Register(string className, Type implementation)
 		{
 			registry[className] = implementation;
 		}

@@ -19,7 +19,7 @@ namespace UnityEngine
 
 		public AnimationClip clip { get; private set; }
 
-		public bool enabled { get; set; }
+		internal bool enabled { get; set; }
 
 		public float speed { get; set; } = 1f;
 

@@ -27,7 +27,7 @@ namespace UnityEngine
 			offsets = new Dictionary<string, Vector2>(source.offsets);
 		}
 
-		public Color color
+		internal Color color
 		{
 			get { return GetColor("_Color"); }
 			set { SetColor("_Color", value); }
