@@ -60,7 +60,7 @@ public static partial class Scenes
 		Func<string> sky = () => "sky: " + ring.bottom_button_label.text + " " + total.lobby_sky_color.my_mesh_filter.mesh.colors[0];
 		script.Add(new KeyValuePair<int, Action>(20, () => Console.WriteLine("area: " + ring.bottom_button_label.text + ", stars " + ring.middle_txt_label1.text
 			+ ", lineup: " + string.Join(", ", Array.ConvertAll(lineup.lineup_slots, s => s.characterName.text))
-			+ ", list: " + string.Join(", ", Array.ConvertAll(lineup.list_items, i => i.name + " " + i.transform.localPosition)))));
+			+ ", list: " + string.Join(", ", Array.ConvertAll(lineup.list_items, i => i.name + " " + i.transform.localPosition)) + ", " + sky())));
 		script.Add(new KeyValuePair<int, Action>(30, () => Tap(ring.exit_button_senddata)));
 		script.Add(new KeyValuePair<int, Action>(35, () => Console.WriteLine("quit dialog: " + UnityEngine.Object.FindObjectOfType<QuitPopup>().name + ", break " + PlayerPrefs.GetInt("break"))));
 		script.Add(new KeyValuePair<int, Action>(40, () => Tap(UnityEngine.Object.FindObjectOfType<QuitPopup>().transform.Find("cancel"))));

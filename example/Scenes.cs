@@ -156,28 +156,20 @@ public static partial class Scenes
 		ui.popup_scale.enabled = false;
 		ui.popup_box = ui.popup_alpha.gameObject.AddComponent<BoxCollider>();
 		ui.popup_box.enabled = false;
-		GameObject close = Button(ui.popup_alpha.transform, "close", ui.gameObject, "popup_off");
+		Button(ui.popup_alpha.transform, "close", ui.gameObject, "popup_off");
 		ui.popup_label = Child<UILabel>(ui.popup_alpha.transform, "popup_label");
 		ui.id_pass_obj = new GameObject("id_pass");
 		ui.id_pass_obj.transform.parent = root;
 		ui.id_input = Child<UIInput>(ui.id_pass_obj.transform, "id");
 		ui.pass_input = Child<UIInput>(ui.id_pass_obj.transform, "pass");
-		// The title animation calls start_effect and, at its end, start_check. A failed login's popup shows (the
-		// server here answers every login, so the start shows it in ClientLog's place); the player closes it and
-		// taps start.
+		// The title animation calls start_effect and, at its end, start_check; the player taps start.
 		script.Add(new KeyValuePair<int, Action>(20, () =>
 		{
 			ui.start_effect();
 			Console.WriteLine("title: particles " + string.Join(", ", Array.ConvertAll(ui.eff_target.GetComponentsInChildren<ParticleSystem>(), p => p.name)));
 		}));
-		Func<string> popup = () => "title popup: " + ui.popup_label.text + ", alpha " + ui.popup_alpha.GetComponent<UIPanel>().alpha.ToString("F1")
-			+ ", start button " + (ui.button_box.enabled ? "on" : "off");
 		script.Add(new KeyValuePair<int, Action>(30, ui.start_check));
-		script.Add(new KeyValuePair<int, Action>(40, () => ui.popup_on("서버 연결에 실패하였습니다.")));
-		script.Add(new KeyValuePair<int, Action>(100, () => Console.WriteLine(popup())));
-		script.Add(new KeyValuePair<int, Action>(101, () => Tap(close.transform)));
-		script.Add(new KeyValuePair<int, Action>(160, () => Console.WriteLine(popup())));
-		script.Add(new KeyValuePair<int, Action>(161, () => Tap(ui.button_box)));
+		script.Add(new KeyValuePair<int, Action>(100, () => Tap(ui.button_box)));
 	}
 
 	// The logo scene: its animation ends by calling next_scene.

@@ -63,6 +63,8 @@ public class lobby_total_manager : MonoBehaviour
 			area.planet_move_no_order(GlobalData2.currentAreaNumber);
 		}
 		start_where("area");
+		// The sky shows the colours of the area at the front at once.
+		area_total_manager.lobby_sky_color.sky_color_order_now("area_0" + (int.Parse(area.area_select_senddata.data3) + 1) + "_color");
 
 		// Only the store's unlock (inapp_unlockStage) hides the offer.
 		not_paid = !GlobalData2.inapp_unlockStage;

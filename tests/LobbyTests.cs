@@ -66,10 +66,19 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
+	public void TheSkyOpensOnTheColoursOfTheAreaLastPlayed()
+	{
+		lobby_sky_color sky = Lobby(("unlockArea", 2), ("currentAreaNumber", 2)).lobby_sky_color;
+		Assert.Equal(sky.area_03_color[0], sky.my_mesh_filter.mesh.colors[0]);
+		Assert.Equal(sky.area_03_color[2], sky.my_mesh_filter.mesh.colors[12]);
+	}
+
+	[Fact]
 	public void TheSkyFadesToTheColoursOfTheAreaTheRingTurnsTo()
 	{
 		area_total_manager total = Lobby();
 		lobby_sky_color sky = total.lobby_sky_color;
+		Assert.Equal(sky.area_01_color[0], sky.my_mesh_filter.mesh.colors[0]);
 		Tap(total.area_area_manager.area_right_senddata, 100);
 		Assert.Equal(sky.area_02_color[0], sky.my_mesh_filter.mesh.colors[0]);
 		Tap(total.area_area_manager.area_left_senddata, 100);
