@@ -41,6 +41,7 @@ public static partial class Scenes
 		legacyShown = null;
 		reviveWait = resultWait = 0;
 		script.Add(new KeyValuePair<int, Action>(1, () => LegacyWatch(ui)));
+		script.Add(new KeyValuePair<int, Action>(1, () => EnemyWatch(new Dictionary<EnemyBase, string>(), new Dictionary<pgch_aniplayer, int>())));
 		Walk(gsm, 150, press, new Vector2(10, 23), new Vector2(5, 23), new Vector2(5, 0), new Vector2(5, 11), new Vector2(10, 11));
 	}
 

@@ -78,9 +78,12 @@ public static partial class Scenes
 		enemyMg.eff_Mgr = eff;
 		enemyMg.d3eff_Mgr = d3eff;
 		enemyMg.deff_Mgr = deff;
-		enemyMg.EnemyData = new[] { Monster("Mon_cat"), BossPrefab("Boss_Test", SkillPattern.bullet360, SkillPattern.reacllEnemy),
-			BossPrefab("Boss_Test2", SkillPattern.bullet8, SkillPattern.attackRush, SkillPattern.Bomb, SkillPattern.attackSlow,
-				SkillPattern.straightBeam, SkillPattern.speedUp, SkillPattern.sizeUp) };
+		// The stage's kinds A-D, as the scene's StageInit counts them: the cat, two kinds of the stage and, every tenth
+		// stage, its boss.
+		int area = GlobalData2.currentAreaNumber, stage = GlobalData2.currentStageNumber;
+		bool boss = (stage + 1) % 10 == 0;
+		Transform[] kinds = boss ? new Transform[2] : StageKinds(area, stage);
+		enemyMg.EnemyData = new[] { Monster("Mon_cat"), kinds[0], kinds[1], boss ? StageBoss(area, stage) : null };
 		enemyMg.RecallData = new[] { Monster("Mon_dog") };
 		enemyMg.BombData = new[] { Bomb("DeleteItemBomb") };
 		tiles.enemyMG = enemyMg;
@@ -93,14 +96,12 @@ public static partial class Scenes
 		Set(bulletMg, "BulletTexture", new Texture2D[] { new Texture2D(), new Texture2D(), new Texture2D(), new Texture2D(), new Texture2D() });
 		Child<ItemCreateMgr>(sys, "ItemCreateMgr").SpawnTime = 8f;
 
-		// The stage's spawn settings, as the scene's StageInit holds them: every tenth stage brings a boss (the first the
-		// ring and recall one, the later ones the other skills), and from the third on a comet crosses the field every
-		// four seconds.
-		int stage = GlobalData2.currentStageNumber;
+		// The stage's spawn settings, as the scene's StageInit holds them: two cats and the stage's kinds on the field, or
+		// the boss alone; from the third stage on a comet crosses the field every four seconds.
 		StageInit init = Child<StageInit>(sys, "StageInit");
-		bool boss = (stage + 1) % 10 == 0;
-		init.StageInfo = new[] { new StageDate { maxEnemyNum = boss ? 0 : 2, wisANum = boss ? 0 : 2, wisBNum = boss && stage < 10 ? 1 : 0,
-			wisCNum = boss && stage >= 10 ? 1 : 0,
+		int kindCount = Array.FindAll(kinds, k => k != null).Length;
+		init.StageInfo = new[] { new StageDate { maxEnemyNum = boss ? 0 : 2 + kindCount, wisANum = boss ? 0 : 2,
+			wisBNum = kinds[0] != null ? 1 : 0, wisCNum = kinds[1] != null ? 1 : 0, wisDNum = boss ? 1 : 0,
 			sasin = new SasinData(), gbullet = new GBulletsData { Num = stage >= 2 ? 1 : 0, AppearTime = 4f } } };
 		StageMG stageMg = Child<StageMG>(sys, "StageMG");
 		CharacterMG charMg = Child<CharacterMG>(sys, "CharacterMG");
@@ -166,6 +167,7 @@ public static partial class Scenes
 		script.Add(new KeyValuePair<int, Action>(91, () => InGameWatch(ui)));
 		script.Add(new KeyValuePair<int, Action>(91, () => Array.ForEach(Object.FindObjectsOfType(typeof(GBulletBase)),
 			c => CometWatch((GBulletBase)c, null))));
+		script.Add(new KeyValuePair<int, Action>(91, () => EnemyWatch(new Dictionary<EnemyBase, string>(), new Dictionary<pgch_aniplayer, int>())));
 		Walk(ui.gameSystemMgr, 100, new Vector2(10, 23), new Vector2(5, 23), new Vector2(5, 0), new Vector2(5, 11), new Vector2(10, 11));
 	}
 
@@ -238,6 +240,43 @@ public static partial class Scenes
 			Console.WriteLine("frame " + sceneFrame + ": " + comet.name + " " + turn + " at " + at.x.ToString("F1") + ", " + at.y.ToString("F1")
 				+ (shows.arrow_side.work ? ", side arrow" : "") + (shows.arrow_down.work ? ", down arrow" : "") + (shows.comet_eff.work ? ", comet loop" : ""));
 		script.Add(new KeyValuePair<int, Action>(sceneFrame + 1, () => CometWatch(comet, turn)));
+	}
+
+	static readonly System.Reflection.FieldInfo enemyTurn = typeof(EnemyBase).GetField("actionState", System.Reflection.BindingFlags.Instance
+		| System.Reflection.BindingFlags.NonPublic);
+	static readonly System.Reflection.FieldInfo enemyModel = typeof(EnemyBase).GetField("AngelAniplayer", System.Reflection.BindingFlags.Instance
+		| System.Reflection.BindingFlags.NonPublic);
+
+	// Each frame: prints an enemy's coming onto the field and its leaving, and its turns besides idling and moving
+	// (attacks, skills, stun, death), with where it is. An eight-way model's attack clip calls its events: the hit
+	// (anitime_attack) a fifth of a second in, the end half a second in.
+	static void EnemyWatch(Dictionary<EnemyBase, string> last, Dictionary<pgch_aniplayer, int> attacks)
+	{
+		foreach (EnemyBase enemy in Object.FindObjectsOfType(typeof(EnemyBase)))
+		{
+			Vector3 at = enemy.transform.position;
+			string turn = enemyTurn.GetValue(enemy).ToString();
+			turn = !enemy.ImAlive() || at.y > 9999f ? "off" : turn == "idle" || turn.StartsWith("move") || turn == "bmove" || turn == "hurt" ? "on" : turn;
+			last.TryGetValue(enemy, out string was);
+			if (turn != (was ?? "off"))
+				Console.WriteLine("frame " + sceneFrame + ": " + enemy.name + (turn == "off" ? " leaves the field" : turn == "on" && (was ?? "off") == "off"
+					? " comes at " : turn == "on" ? " moves on at " : " " + turn + " at ") + (turn == "off" ? "" : at.x.ToString("F1") + ", " + at.y.ToString("F1")));
+			last[enemy] = turn;
+			pgch_aniplayer model = (pgch_aniplayer)enemyModel.GetValue(enemy);
+			if (model == null || !model.attack_busy)
+			{
+				if (model != null)
+					attacks.Remove(model);
+				continue;
+			}
+			if (!attacks.TryGetValue(model, out int from))
+				attacks[model] = from = sceneFrame;
+			if (sceneFrame - from == 10)
+				model.gameObject.SendMessage("anitime_attack");
+			else if (sceneFrame - from == 25)
+				model.gameObject.SendMessage(model.busy ? "anitime_idleattackend" : "anitime_attackend");
+		}
+		script.Add(new KeyValuePair<int, Action>(sceneFrame + 1, () => EnemyWatch(last, attacks)));
 	}
 
 	static int reviveWait;
