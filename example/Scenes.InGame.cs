@@ -85,7 +85,7 @@ public static partial class Scenes
 		Transform[] kinds = boss ? new Transform[2] : StageKinds(area, stage);
 		enemyMg.EnemyData = new[] { Monster("Mon_cat"), kinds[0], kinds[1], boss ? StageBoss(area, stage) : null };
 		enemyMg.RecallData = new[] { Monster("Mon_dog") };
-		enemyMg.BombData = new[] { Bomb("DeleteItemBomb") };
+		enemyMg.BombData = new[] { Bomb("DeleteItemBomb", true), Bomb("DynamiteBomb", false) };
 		tiles.enemyMG = enemyMg;
 		BulletMG bulletMg = Child<BulletMG>(sys, "BulletMG");
 		bulletMg.eff_Mgr = eff;
@@ -388,14 +388,14 @@ public static partial class Scenes
 		}).transform;
 	}
 
-	// The bomb a boss drops (its one-second countdown, the fuse Mon_BombBase runs out, clears the items near it); claimed,
-	// it counts as a bomb.
-	static Transform Bomb(string name)
+	// A bomb a boss drops (its one-second countdown, the fuse Mon_BombBase runs out): one clears the items near it, the
+	// other hurts the hero; claimed, it counts as a bomb.
+	static Transform Bomb(string name, bool clearsItems)
 	{
 		return Engine.Asset(() =>
 		{
 			Mon_BombBase bomb = Enemy<Mon_BombBase>(name, 2);
-			bomb.explosionItem = true;
+			bomb.explosionItem = clearsItems;
 			bomb.attackDistance = 1f;
 			bomb.text = Child<tk2dTextMesh>(bomb.transform, "count");
 			Set(bomb, "explosionTime", 1f);
@@ -540,6 +540,8 @@ public static partial class Scenes
 		// The score and star messages at the top; the developers' test keys on (keyboard keys, which a phone has not).
 		ui.top_message = new[] { TopMessage(root, "top_message0"), TopMessage(root, "top_message1") };
 		ui.top_star_message = new[] { TopMessage(root, "top_star_message") };
+		// The red boom over the screen when a bomb hurts the hero.
+		ui.boomExchanger = Exchanger(root, "boom");
 		ui.test_key = true;
 		ui.control_select = Child<two_buttons_type1_con>(root, "control_select");
 		ui.control_select.button_box = new Collider[] { Sender(ui.control_select.transform, "touch_pad", "control_select", "0").GetComponent<Collider>(),

@@ -32,8 +32,8 @@ public class Mon_BombBase : EnemyBase
 		//폭발 시간
 		AttackDelayTime = new DuTimeCheck();
 		AttackDelayTime.Set_timeCheck(0.0f);
-		// The inspector value explosionTime doubles as the countdown length; _Process_AttackAction
-		// decrements it, so it only starts full when _init runs again.
+		// The inspector value explosionTime is the countdown length, kept here; _Process_AttackAction
+		// decrements explosionTime and Update_Live fills it again from here.
 		AttackDelayTime.Set_timeCount(explosionTime);
 		//초마다 카운트 다운 시간 갱신
 		CountTime = new DuTimeCheck();
@@ -219,6 +219,7 @@ public class Mon_BombBase : EnemyBase
 		BodayTrans.position = new Vector3(BodayTrans.localPosition.x, 10000.0f, BodayTrans.localPosition.z);
 		imAlive = true;
 		nowHp = maxHp;
+		explosionTime = AttackDelayTime.timeCount;
 		
 		AliveDelayTime.Update_TimeCheck();
 		avlieDelayCheck = true;

@@ -438,6 +438,7 @@ public class InGameTests : GameTest
 	public void ClaimedBombCountsAsABombNotAMonster()
 	{
 		Ready();
+		Enemies.BombData = new[] { Enemies.BombData[0] };
 		Enemies.Apper_BoobmEnemy(Scenes.Cell(15, 12, -0.3f));
 		int monsters = Enemies.EnemyBase.Count(e => e.ImAlive() && e.transform.position.y < 9999f);
 		gsm.tileController.FillDrawArea(1, 1);
@@ -452,12 +453,32 @@ public class InGameTests : GameTest
 	public void DroppedBombCountsDownWarnsAndClearsTheItemsNearIt()
 	{
 		Ready();
+		Enemies.BombData = new[] { Enemies.BombData[0] };
 		Enemies.Apper_BoobmEnemy(Scenes.Cell(3, 8, -0.3f));
 		EnemyBase bomb = Enemies.GEnemyBases.Single(e => e.name == "DeleteItemBomb");
 		Assert.True(PlayUntil(() => bomb.transform.position.y > 9999f, 200));
 		Assert.Equal(10000f, gsm.items.Single(i => i.name == "HealthItem").transform.position.y);
 		Assert.True(gsm.items.Single(i => i.name == "AddTimeItem").transform.position.y < 9999f);
 		Assert.Contains(gsm.soundMgr.targetAudios, a => a.clip != null && a.clip.name == "28_BombWarning");
+	}
+
+	// The dynamite goes off with the red boom and costs the hero a heart; dropped again, it counts down again.
+	[Fact]
+	public void DynamiteHurtsTheHeroAndDroppedAgainCountsDownAgain()
+	{
+		Ready();
+		Enemies.BombData = new[] { Enemies.BombData[1] };
+		Enemies.Apper_BoobmEnemy(Scenes.Cell(15, 20, -0.3f));
+		EnemyBase bomb = Enemies.GEnemyBases.Single(e => e.name == "DynamiteBomb");
+		Assert.True(PlayUntil(() => bomb.transform.position.y > 9999f, 200));
+		Assert.Equal(2, gsm.playerBase.GetNowHP());
+		Assert.True(ui.boomExchanger.gameObject.activeSelf);
+		Assert.True(PlayUntil(() => PlayerPrefs.GetInt("break") == 0));
+		Enemies.Apper_BoobmEnemy(Scenes.Cell(15, 20, -0.3f));
+		Assert.Same(bomb, Enemies.GEnemyBases.Single());
+		Scenes.Play(75);
+		Assert.True(bomb.transform.position.y < 9999f);
+		Assert.True(PlayUntil(() => bomb.transform.position.y > 9999f, 100));
 	}
 
 	// Cuts at y 16, 11, 4 and 8 leave rows 5-7 open (86%): no cell the spawner reaches is open; its waves still end.
