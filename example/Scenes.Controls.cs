@@ -81,6 +81,8 @@ public static partial class Scenes
 		return WiredPiece<InGameUIMg>(null, "UI Root", ui =>
 		{
 			Transform root = ui.transform;
+			// Scaled to the screen as its AutoResolution scales it.
+			ui.gameObject.AddComponent<AutoResolution>();
 			ui.SystemMgr = system;
 			Set(ui, "EnemyMg", system.tileController.enemyMG);
 			Set(ui, "BulletMG", shots);
@@ -150,6 +152,11 @@ public static partial class Scenes
 		{
 			pad.pad_img[i] = Child<UISprite>(pad.transform, ways[i]);
 			pad.pad_eff_ex[i] = Exchanger(pad.pad_img[i].transform, ways[i] + "_eff");
+			// The flash fades out again when it has faded in (its fade's end calls call_next).
+			auto_call_exchange next = pad.pad_eff_ex[i].gameObject.AddComponent<auto_call_exchange>();
+			next.call_1_to_2 = true;
+			next.my_ex = pad.pad_eff_ex[i];
+			pad.pad_eff_ex[i].t_alpha.onFinished.Add(new EventDelegate(next, "call_next"));
 		}
 		pad.pad_color_off = new Color(0.5f, 0.5f, 0.5f, 1f);
 		pad.pad_color_on = new Color(1f, 0.9f, 0.3f, 1f);

@@ -133,6 +133,8 @@ public static partial class Scenes
 				SkinnedMeshRenderer outline = Child<SkinnedMeshRenderer>(con.transform, "outline" + n);
 				Set(con, "my_dark_mesh" + n, outline);
 				Set(con, "my_dark_ani" + n, outline.gameObject.AddComponent<Animator>());
+				// Its clips' events (change_show, re_idle, skill_alive) go on to the model.
+				outline.gameObject.AddComponent<player_type1_sub>().main_script = con as player_type1_con;
 			}
 		return con;
 	}

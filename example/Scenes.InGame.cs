@@ -32,7 +32,8 @@ public static partial class Scenes
 		cam.tag = "MainCamera";
 		cam.orthographic = true;
 		cam.transform.position = new Vector3(FieldWidth * 0.16f, FieldHeight * 0.16f, -10f);
-		new GameObject("BG");
+		// The background, whose colour flashes on a lost heart (red), a monster (yellow) or an item claimed (green).
+		Child<food_color_changer>(null, "BG").gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material { name = "bg_food" };
 
 		Transform systemObjs = new GameObject("SystemObjs").transform;
 		// One SoundMgr, named as the options find it: the one the title or the lobby keeps, or the scene's own.
@@ -70,8 +71,7 @@ public static partial class Scenes
 		gsm.ingameUI_Mgr = ui;
 
 		ItemMG itemMg = Child<ItemMG>(sys, "ItemMG");
-		// The stage's monsters carry no gold, so the drop pool stays empty.
-		itemMg.ItemData = new Transform[0];
+		itemMg.ItemData = new[] { GoldDrop() };
 		EnemyMG enemyMg = Child<EnemyMG>(sys, "EnemyMG");
 		enemyMg.gameSystemMgr = gsm;
 		enemyMg.ItemMg = itemMg;
@@ -207,12 +207,14 @@ public static partial class Scenes
 		script.Add(new KeyValuePair<int, Action>(Math.Max(frame, sceneFrame), step));
 	}
 
-	// Each frame: prints what the HUD shows when the claim, the sub quests, the hearts or the result change; and the alive animation's
-	// end brings the hero back (new_ingame_ui.player_alive, an animation event in the scene), a second and a half after
-	// a lost heart hid it, while play is not paused.
+	// Each frame: prints what the HUD shows when the claim, the sub quests, the hearts, the result, the background's flash
+	// or the gold drops change; and the alive animation's end brings the hero back (new_ingame_ui.player_alive, an
+	// animation event in the scene), a second and a half after a lost heart hid it, while play is not paused.
 	static void InGameWatch(new_ingame_ui ui)
 	{
 		GameSystemMgr gsm = ui.gameSystemMgr;
+		food_color_changer bg = GameObject.Find("BG").GetComponent<food_color_changer>();
+		int drops = Array.FindAll(Object.FindObjectsOfType(typeof(GoldItem)), g => ((GoldItem)g).GetActive()).Length;
 		bool waiting = gsm.playerBase.GetNowHP() > 0 && PlayerPrefs.GetInt("break") == 1 && !ui.pause && !ui.now_bar_trans.gameObject.activeSelf;
 		reviveWait = waiting ? reviveWait + 1 : 0;
 		if (reviveWait == 80)
@@ -223,7 +225,9 @@ public static partial class Scenes
 			+ ui.questLabel[2].text + (ui.questCheckSprite[2].gameObject.activeSelf ? " met)" : ")") + ", score " + ui.score.text + "00, lives " + gsm.playerBase.GetNowHP() + (lost != "" ? " (" + lost + ")" : "")
 			+ (ui.result_obj.activeSelf ? ", result " + ui.scoreLabel.text : "") + (ui.over_obj.activeSelf ? ", game over" : "")
 			+ (ui.pause ? ", paused" : "") + (gsm.soundMgr.targetAudios[0].volume == 0f ? ", effects silent" : "")
-			+ (ui.top_message[0].my_label.enabled ? ", top message " + ui.top_message[0].my_label.text : "");
+			+ (ui.top_message[0].my_label.enabled ? ", top message " + ui.top_message[0].my_label.text : "")
+			+ (bg.mode >= 1 && bg.mode <= 3 ? ", background " + new[] { "red", "yellow", "green" }[bg.mode - 1] : "")
+			+ (drops > 0 ? ", gold drops " + drops : "");
 		if (shown != lastShown)
 			Console.WriteLine("frame " + sceneFrame + ": " + ui.game_time.text + " s, map " + (lastShown = shown));
 		script.Add(new KeyValuePair<int, Action>(sceneFrame + 1, () => InGameWatch(ui)));
@@ -301,6 +305,18 @@ public static partial class Scenes
 		return Engine.Asset(() => new GameObject("Star", typeof(MeshRenderer)) { tag = "Star" });
 	}
 
+	// The gold an enemy drops where it is caught (ItemMG's pool): it blinks its last two seconds and is gone after three.
+	static Transform GoldDrop()
+	{
+		return Engine.Asset(() =>
+		{
+			GoldItem gold = new GameObject("GoldItem", typeof(BoxCollider)).AddComponent<GoldItem>();
+			Set(gold, "myMeshRenderer", gold.gameObject.AddComponent<MeshRenderer>());
+			Set(gold, "liveTime", 3f);
+			return gold.gameObject;
+		}).transform;
+	}
+
 	// The hero prefab CharacterMG spawns: BasicHero with its eight-way animation player and effects, the character model
 	// it swaps and its v3 effect caller; tagged Player, with a collider for the contacts.
 	static GameObject Hero()
@@ -351,6 +367,8 @@ public static partial class Scenes
 		Set(enemy, "D3newEff4charaBase", D3Effects(enemy.transform, null));
 		Set(enemy, "DnewEff4charaBase", DEffects(enemy.transform, null));
 		Set(enemy, "moveSize", 0.2f);
+		// The gold it drops where it is caught.
+		Set(enemy, "myGold", 10);
 		return enemy;
 	}
 

@@ -380,7 +380,10 @@ public static partial class Scenes
 		SelectCharacterUI ui = new GameObject("SelectCharacterUI").AddComponent<SelectCharacterUI>();
 		ScrollViewUI list = Child<ScrollViewUI>(ui.transform, "ScrollViewUI");
 		UIScrollView view = Child<UIScrollView>(list.transform, "Scroll View");
-		view.gameObject.AddComponent<UIPanel>();
+		// Its clip scrolls down the three rows and no further, nor sideways.
+		ScrollViewRange range = view.gameObject.AddComponent<ScrollViewRange>();
+		range.panel = view.gameObject.AddComponent<UIPanel>();
+		range.min_Y = -480f;
 		UIWrapContent2 grid = Child<UIWrapContent2>(view.transform, "Grid");
 		grid.perLine = 2;
 		grid.itemWidth = 200f;

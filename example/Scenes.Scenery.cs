@@ -108,7 +108,7 @@ public static partial class Scenes
 	}
 
 	// The weather as the lobby holds it: the hub and what follows it (sky, stars, sun, the cloud pool at work, a tinted
-	// prop, the bird), and the button that switches the weather.
+	// prop, the bird and the cat), and the button that switches the weather.
 	static GameObject Weather(Transform parent)
 	{
 		graphic_event_controller hub = WeatherHub();
@@ -124,17 +124,26 @@ public static partial class Scenes
 		bird.gameObject.AddComponent<Animation>();
 		bird.my_mesh_filter = bird.gameObject.AddComponent<SkinnedMeshRenderer>();
 		bird.my_mesh_filter.sharedMesh = SceneryMesh(4);
+		// The cat beside the bird: its clips idle_<emotion> (idle_big_happy_1 to _4), bingo and wrong.
+		cat_ani_base cat = Child<cat_ani_base>(t, "cat");
+		cat.transform.localPosition = new Vector3(2f, 0f, 0f);
+		cat.gameObject.AddComponent<Animation>();
+		cat.my_mesh_filter = cat.gameObject.AddComponent<SkinnedMeshRenderer>();
+		cat.my_mesh_filter.sharedMesh = SceneryMesh(4);
 		return Button(t, "weather_button", hub.gameObject, "Update_Weather");
 	}
 
 	// What the weather shows: the hub's weather, the sun's tint and height, the sky's top, the stars' alpha, the clouds'
-	// and the prop's tint.
+	// and the prop's tint, the cat's clip.
 	static string WeatherShown()
 	{
 		sun_mover sun = UnityEngine.Object.FindObjectOfType<sun_mover>();
-		return "weather: " + UnityEngine.Object.FindObjectOfType<graphic_event_controller>().weather + ", sun " + sun.my_mesh_filter.sharedMesh.colors[0] + " at y " + sun.transform.localPosition.y
+		graphic_event_controller hub = UnityEngine.Object.FindObjectOfType<graphic_event_controller>();
+		Animation cat = UnityEngine.Object.FindObjectOfType<cat_ani_base>().my_ani;
+		return "weather: " + hub.weather + ", sun " + sun.my_mesh_filter.sharedMesh.colors[0] + " at y " + sun.transform.localPosition.y
 			+ ", sky top " + UnityEngine.Object.FindObjectOfType<sky_changer>().my_mesh_filter.mesh.colors[4] + ", stars alpha " + UnityEngine.Object.FindObjectOfType<star_mover>().my_mesh_filter.mesh.colors[0].a.ToString("F2")
-			+ ", clouds " + UnityEngine.Object.FindObjectOfType<cloud_mover>().my_mesh_filter.sharedMesh.colors[0] + ", prop " + UnityEngine.Object.FindObjectOfType<ani_n_color>().my_mesh_filter.mesh.colors[0];
+			+ ", clouds " + UnityEngine.Object.FindObjectOfType<cloud_mover>().my_mesh_filter.sharedMesh.colors[0] + ", prop " + UnityEngine.Object.FindObjectOfType<ani_n_color>().my_mesh_filter.mesh.colors[0]
+			+ ", cat " + Array.Find(new[] { "bingo", "wrong", "idle_" + hub.emotion }, cat.IsPlaying);
 	}
 
 	// A planet of the ring at its slot.

@@ -100,6 +100,8 @@ public class InGameTests : GameTest
 		MonsterOnTheLine();
 		Assert.True(PlayUntil(() => gsm.playerBase.GetNowHP() == 2));
 		Assert.Equal(1, PlayerPrefs.GetInt("break"));
+		// the background flashes red
+		Assert.True(PlayUntil(() => Object.FindObjectOfType<food_color_changer>().mode == 1, 2));
 		Assert.True(PlayUntil(() => PlayerPrefs.GetInt("break") == 0));
 		Assert.Equal(gsm.forgImageNumber, Tile(10, 2));
 		Assert.Equal(Scenes.Cell(10, 0).y, gsm.playerPosition.position.y, 2);
@@ -154,6 +156,23 @@ public class InGameTests : GameTest
 		Assert.Equal(3 * gsm.currentMonsterState, gsm._monsterScore);
 		Assert.Equal(gsm.currentMonsterState, gsm.resultScoreListData["Mon_cat"]);
 		Assert.Contains(Enemies.EnemyTrans, e => e.position.y < 9999f);
+	}
+
+	[Fact]
+	public void AClaimedMonsterFlashesTheBackgroundYellowAndDropsGoldThatBlinksAndExpires()
+	{
+		Play(218);
+		food_color_changer bg = GameObject.Find("BG").GetComponent<food_color_changer>();
+		Assert.Equal(2, bg.mode);
+		Assert.True(PlayUntil(() => Vector4.Distance(bg.my_mat.GetColor("_RenderBehindColor"), Color.yellow) < 0.25f, 20));
+		Assert.True(PlayUntil(() => bg.mode == 11, 30));
+		GoldItem[] drops = Object.FindObjectsOfType(typeof(GoldItem)).Cast<GoldItem>().Where(g => g.GetActive()).ToArray();
+		Assert.Equal(gsm.currentMonsterState, drops.Length);
+		Assert.All(drops, g => Assert.Contains(Enemies.EnemyTrans, e => e.position == g.transform.position));
+		Renderer shown = drops[0].GetComponent<Renderer>();
+		Assert.True(PlayUntil(() => !shown.enabled, 60) && PlayUntil(() => shown.enabled, 5));
+		Assert.True(PlayUntil(() => !drops[0].GetActive(), 100));
+		Assert.True(shown.enabled && drops[0].transform.position.y == 10000f);
 	}
 
 	[Fact]

@@ -101,6 +101,28 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
+	public void TheCatBesideTheBirdPlaysTheHubsMoodAndItsAnswers()
+	{
+		Lobby();
+		graphic_event_controller hub = Object.FindObjectOfType<graphic_event_controller>();
+		cat_ani_base cat = Object.FindObjectOfType<cat_ani_base>();
+		Assert.Equal(hub.graphic_colors.all_sunny, cat.my_mesh_filter.sharedMesh.colors[0]);
+		Assert.True(cat.my_ani.IsPlaying("idle_normal"));
+		hub.emotion = "sorrowful";
+		hub.ok_number++;
+		Engine.Run(1);
+		// a wrong answer while bingo plays is dropped; the clip's end event goes back to the hub's mood
+		hub.no_number++;
+		Engine.Run(2);
+		Assert.True(cat.my_ani.IsPlaying("bingo"));
+		cat.gameObject.SendMessage("ani_ok_end");
+		Assert.True(cat.my_ani.IsPlaying("idle_sorrowful") && !cat.my_ani.IsPlaying("bingo"));
+		hub.emotion = "big_happy";
+		Engine.Run(2);
+		Assert.Contains(new[] { 1, 2, 3, 4 }, i => cat.my_ani.IsPlaying("idle_big_happy_" + i));
+	}
+
+	[Fact]
 	public void ALockedAreaStaysLocked()
 	{
 		area_total_manager total = Lobby();

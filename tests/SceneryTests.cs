@@ -1,5 +1,6 @@
 // The scenery: the weather hub and what follows it (tints and the sun's dip), the cloud pools, the lobby sky, planets,
-// candle, arrows, beam, random speeds, face swaps, fog meshes and the uv scroll, run over the frames.
+// candle, arrows, beam, random speeds, face swaps, fog meshes, the uv scroll, the cook's and the cat's clips, the lobby
+// walkers, the background pieces, a fading UI character and the viewport camera, run over the frames.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -366,5 +367,131 @@ public class SceneryTests : GameTest
 		renderer.enabled = true;
 		Engine.Run(1);
 		Assert.Equal(0.0202f, renderer.materials[0].GetTextureOffset("_MainTex").y, 4);
+	}
+
+	[Fact]
+	public void TheCookLaysItsFaceAndAppleClipsOverTheBodyAndItsEndStopsTheFaces()
+	{
+		cook_aniplayer cook = Scenes.Child<cook_aniplayer>(null, "cook");
+		Animation ani = cook.gameObject.AddComponent<Animation>();
+		Engine.Run(1);
+		Assert.True(ani.IsPlaying("idle"));
+		Assert.True(ani["face_sad2"].layer == 10 && ani["face_sad2"].blendMode == AnimationBlendMode.Blend);
+		Assert.True(ani["apple_1"].layer == 15 && ani["happy_3"].layer == 5 && ani["idle_sad"].layer == 1);
+		ani.Play("face_happy");
+		ani.Play("happy_1");
+		cook.ani_end();
+		Assert.True(!ani.IsPlaying("face_happy") && ani.IsPlaying("happy_1") && ani.IsPlaying("idle"));
+	}
+
+	// A walker of CharAnimationMgr: an Animator tagged "character" at x.
+	static Animator Walker(string name, float x)
+	{
+		Animator walker = Scenes.Child<Animator>(null, name);
+		walker.tag = "character";
+		walker.transform.localPosition = new Vector3(x, 0f, 0f);
+		return walker;
+	}
+
+	[Fact]
+	public void TheCookIdlesThenWandersWhileAGuestWalksInActsAndLeaves()
+	{
+		Animator cook = Walker("cooker_front", 0f), guest = Walker("guest_back", 5f);
+		CharAnimationMgr walkers = Scenes.Child<CharAnimationMgr>(null, "CharAnimationMgr");
+		walkers.minPosX = -4f;
+		walkers.maxPosX = 4f;
+		walkers.spawnTime = 2f;
+		walkers.eventPosition = new Vector3(1f, 0f, 0f);
+		Engine.Run(1);
+		Assert.Equal("idle", cook.PlayingState(0));
+		Engine.Run(150);
+		Assert.Contains(guest.PlayingState(0), new[] { "walk", "run" });
+		Assert.True(guest.transform.localPosition.x < 4f && guest.transform.localScale.x == -1f);
+		Assert.True(Engine.RunUntil(() => guest.PlayingState(0) == "action_1", 300));
+		Assert.Equal(1.1f, guest.transform.localPosition.x, 1);
+		Assert.Contains(cook.PlayingState(0), new[] { "walk", "run" });
+		Assert.True(Engine.RunUntil(() => !walkers.characters["guest_back"].enable, 1000));
+		Assert.Equal(3.5f, Mathf.Abs(guest.transform.localPosition.x), 1);
+	}
+
+	[Fact]
+	public void TheCatsClipEventIdlesItOrNowAndThenPlaysItsOtherAction()
+	{
+		cat_ani_con cat = Scenes.Child<cat_ani_con>(null, "cat");
+		cat.my_ani = cat.gameObject.AddComponent<Animation>();
+		cat.gameObject.SendMessage("change_ani", 1);
+		Assert.True(cat.my_ani.IsPlaying("cat_idle"));
+		int other = 0;
+		for (int i = 0; i < 100; i++)
+		{
+			cat.gameObject.SendMessage("change_ani", 2);
+			if (cat.my_ani.IsPlaying("cat_ani2"))
+			{
+				other++;
+				cat.gameObject.SendMessage("change_ani", 1);
+			}
+		}
+		Assert.InRange(other, 3, 20);
+	}
+
+	[Fact]
+	public void BackgroundPiecesTakeTheirColoursTurnAroundAndSortByHeight()
+	{
+		bgalpha bg = Scenes.Child<bgalpha>(null, "bg");
+		bg.gameObject.AddComponent<MeshFilter>().sharedMesh = Scenes.SceneryMesh(4);
+		bg_chara_con chara = Scenes.Child<bg_chara_con>(null, "bg_chara");
+		chara.my_mesh = chara.gameObject.AddComponent<SkinnedMeshRenderer>();
+		chara.my_mesh.sharedMesh = Scenes.SceneryMesh(4);
+		chara.transform.Rotate(Vector3.up * 30f);
+		pg_obj_tran_z prop = Scenes.Child<pg_obj_tran_z>(null, "prop");
+		prop.my_transform = prop.transform;
+		prop.transform.position = new Vector3(1f, 50f, 3f);
+		Engine.Run(1);
+		Color[] gradient = bg.GetComponent<MeshFilter>().mesh.colors;
+		Assert.Equal(new Color(0.573f, 1f, 0.824f, 0.5f), gradient[1]);
+		Assert.Equal(new Color(0.796f, 1f, 0.404f, 0.5f), gradient[2]);
+		Assert.All(chara.my_mesh.sharedMesh.colors, c => Assert.Equal(Color.white, c));
+		Assert.Equal(180f, chara.transform.localEulerAngles.y, 3);
+		Assert.Equal(new Vector3(1f, 50f, -199.5f), prop.transform.position);
+	}
+
+	[Fact]
+	public void AUiCharacterFadesInTenthsAfterItsWidget()
+	{
+		ui_character_con chara = Scenes.Child<ui_character_con>(null, "ui_chara");
+		chara.my_mesh = chara.gameObject.AddComponent<SkinnedMeshRenderer>();
+		chara.my_mesh.sharedMesh = Scenes.SceneryMesh(4);
+		chara.ui_order_no = 12;
+		chara.start_alpha = 30;
+		chara.get_alpha = Scenes.Child<UISprite>(chara.transform, "bg");
+		Engine.Run(1);
+		Assert.Equal(0.3f, chara.my_mesh.sharedMesh.colors[0].a);
+		Assert.Equal(12, chara.my_mesh.sortingOrder);
+		chara.get_alpha_bool = true;
+		chara.get_alpha.alpha = 0.62f;
+		Engine.Run(1);
+		Assert.Equal(0.6f, chara.my_mesh.sharedMesh.colors[3].a);
+		chara.total_alpha(55);
+		Assert.Equal(0.6f, chara.my_mesh.sharedMesh.colors[3].a);
+	}
+
+	[Fact]
+	public void TheViewportCameraDrawsThePartOfTheScreenBetweenItsCorners()
+	{
+		Camera main = new GameObject("Main Camera").AddComponent<Camera>();
+		main.tag = "MainCamera";
+		main.orthographic = true;
+		main.transform.position = new Vector3(0f, 0f, -10f);
+		UIViewport view = new GameObject("viewport", typeof(Camera)).AddComponent<UIViewport>();
+		view.topLeft = Scenes.Child<Transform>(null, "top_left");
+		view.topLeft.position = new Vector3(-1f, 2.5f, 0f);
+		view.bottomRight = Scenes.Child<Transform>(null, "bottom_right");
+		view.bottomRight.position = new Vector3(1f, -2.5f, 0f);
+		Engine.Run(1);
+		Camera cam = view.GetComponent<Camera>();
+		Assert.Equal(0.25f, cam.rect.y, 3);
+		Assert.Equal(0.5f, cam.rect.height, 3);
+		Assert.Equal(0.5f, cam.rect.x + cam.rect.width / 2f, 3);
+		Assert.Equal(0.5f, cam.orthographicSize, 3);
 	}
 }
