@@ -1,6 +1,6 @@
-// The start's builders for the legacy in-game pieces: the older stages (the field with InGameUIMg as the HUD), InGameUIMg
-// with its panels, labels and the managers it drives, the following camera, and the input (PlayerInput with its joystick
-// and pad highlight, swipes, direction buttons).
+// The start's builders for the legacy in-game pieces: the older stages (the field with InGameUIMg as the HUD and the
+// enemies they place), InGameUIMg with its panels, labels and the managers it drives, the following camera, and the input
+// (PlayerInput with its joystick and pad highlight, swipes, direction buttons).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,12 +21,16 @@ public static partial class Scenes
 
 	// "Mission<a>_<n>" and the "TestScene*" stages: the in-game field with the legacy HUD and the direction buttons in
 	// place of new_ingame_ui, which stays in the scene hidden, as the hero, the fill and the enemies report to it. The
-	// player waits for Ready and Start, walks the three lines with the buttons and leaves the result by its exit.
+	// player waits for Ready and Start, walks the three lines with the buttons and leaves the result by its exit. The
+	// stage places a portal and a side patrol of its own in EnemyMG, which brings them on where they stand.
 	static void OlderStage()
 	{
 		InGame();
 		script.Clear();
 		GameSystemMgr gsm = Object.FindObjectOfType<GameSystemMgr>();
+		EnemyMG enemies = gsm.tileController.enemyMG;
+		// The portal in the upper right, the patrol pacing across the middle line at half height.
+		enemies.PlacedTrans = new[] { PlacedPortal(enemies, Cell(14, 18, -0.3f)), SidePatrol(enemies.transform, Cell(11, 11, -0.3f)) };
 		gsm.ingameUI_Mgr.gameObject.SetActive(false);
 		InGameUIMg ui = gsm.inGameUIMg = LegacyInGameUI(gsm);
 		ButtonEvent[] buttons = DirectionButtons(ui.transform);
@@ -43,6 +47,34 @@ public static partial class Scenes
 		script.Add(new KeyValuePair<int, Action>(1, () => LegacyWatch(ui)));
 		script.Add(new KeyValuePair<int, Action>(1, () => EnemyWatch(new Dictionary<EnemyBase, string>(), new Dictionary<pgch_aniplayer, int>())));
 		Walk(gsm, 150, press, new Vector2(10, 23), new Vector2(5, 23), new Vector2(5, 0), new Vector2(5, 11), new Vector2(10, 11));
+	}
+
+	// A placed portal: PortalBase with its eight-way model (its effects through the scene's v1 manager), facing the hero
+	// (the scene's "playerObj") from its Awake, and summoning EnemyMG's RecallData every two seconds on its summon clip's hit.
+	static Transform PlacedPortal(EnemyMG enemies, Vector3 at)
+	{
+		PortalBase portal = Enemy<PortalBase>("Portal", 5);
+		portal.transform.parent = enemies.transform;
+		portal.transform.position = at;
+		portal.myTrans = portal.transform;
+		portal.TargetOb = GameObject.Find("playerObj").transform;
+		portal.recallTime = 2f;
+		Set(portal, "AngelAniplayer", EightWayCharacter(portal.transform, enemies.eff_Mgr));
+		return portal.transform;
+	}
+
+	// A placed side patrol: SideMon_Base with its model, pacing left and right within two and a half cells of where it
+	// stands.
+	static Transform SidePatrol(Transform parent, Vector3 at)
+	{
+		SideMon_Base mon = Enemy<SideMon_Base>("SideMon", 3);
+		mon.transform.parent = parent;
+		mon.transform.position = at;
+		mon.arrowNumber = SideMon_Base.ArrowNumber.LeftRight;
+		mon.moveRange = 0.8f;
+		Set(mon, "common_enemy_controller", AnimatedModel<common_enemy_con>(mon.transform, "model"));
+		Set(mon, "speed", 1f);
+		return mon.transform;
 	}
 
 	static string legacyShown;

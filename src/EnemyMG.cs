@@ -4,9 +4,10 @@ using System.Collections.Generic;
 /// <summary>
 /// Owns the stage's enemies. Create_Enemy makes the kinds A-D (EnemyTrans/EnemyBase), Create_Sasin
 /// the sasin, and bosses and portals add summoned enemies and bombs during play (GEnemyTranss/
-/// GEnemyBases). Nothing is destroyed: a dead enemy parks itself at y=10000 and is reused. Up to
-/// maxEnemyNum of the stage's enemies (bosses not counted) are kept on the field, one coming back
-/// every respawnDelay seconds.
+/// GEnemyBases), where the enemies the scene places itself (PlacedTrans) join them at the start.
+/// Nothing is destroyed: a dead enemy parks itself at y=10000 and is reused. Up to maxEnemyNum of
+/// the stage's enemies (bosses not counted) are kept on the field, one coming back every
+/// respawnDelay seconds.
 /// </summary>
 public class EnemyMG : MonoBehaviour
 {
@@ -21,6 +22,8 @@ public class EnemyMG : MonoBehaviour
 	public Transform		SasinData;			//	the sasin (Mon_DBase)
 	public Transform[]		RecallData;			//	what bosses and portals summon
 	public Transform[]		BombData;			//	the bombs bosses drop
+	//	the scene's own (portals, side patrols): they take the field where they stand
+	public Transform[]		PlacedTrans = new Transform[0];
 
 	[SerializeField]
 	Transform				TargetTrans;
@@ -35,7 +38,7 @@ public class EnemyMG : MonoBehaviour
 	Transform[]				SasinTrans = new Transform[0];
 	[SerializeField]
 	EnemyBase[]				SasinBase = new EnemyBase[0];
-	//	summoned enemies and bombs
+	//	summoned and placed enemies and bombs
 	public List<Transform>	GEnemyTranss = new List<Transform>();
 	public List<EnemyBase>	GEnemyBases = new List<EnemyBase>();
 
@@ -197,7 +200,7 @@ public class EnemyMG : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ready/Start is over: bosses and the first maxEnemyNum enemies take the field.
+	/// Ready/Start is over: bosses, the first maxEnemyNum enemies and the placed ones take the field.
 	/// </summary>
 	public void StartGame()
 	{
@@ -225,6 +228,12 @@ public class EnemyMG : MonoBehaviour
 				Live(EnemyBase[i], Get_ApperPos());
 				_normal++;
 			}
+		}
+		for(int i = 0; i < PlacedTrans.Length; i++)
+		{
+			GEnemyTranss.Add(PlacedTrans[i]);
+			GEnemyBases.Add(Wire(PlacedTrans[i]));
+			Live(GEnemyBases[GEnemyBases.Count - 1], PlacedTrans[i].position);
 		}
 	}
 
@@ -358,10 +367,18 @@ public class EnemyMG : MonoBehaviour
 	Transform Create_One(Transform _data)
 	{
 		Transform _trans = Instantiate(_data, new Vector3(0f, 10000f, 0f), Quaternion.identity) as Transform;
-		EnemyBase _base = _trans.GetComponent<EnemyBase>();
 
 		_trans.parent = transform;
 		_trans.name = _data.name;
+		Wire(_trans);
+
+		return _trans;
+	}
+
+	//	hands an enemy its managers and the hero
+	EnemyBase Wire(Transform _trans)
+	{
+		EnemyBase _base = _trans.GetComponent<EnemyBase>();
 
 		_base.Updat_StageMG(this);
 		_base.Update_Target(TargetTrans, TargetBase);
@@ -370,7 +387,7 @@ public class EnemyMG : MonoBehaviour
 		_base.Set_D3EffMg(d3eff_Mgr, _trans);
 		_base.Set_DEffMg(deff_Mgr, _trans);
 
-		return _trans;
+		return _base;
 	}
 
 	/// <summary>
