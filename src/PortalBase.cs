@@ -204,8 +204,10 @@ public class PortalBase : EnemyBase {
 		}
 
 		isResultScore = resultScore;
-		// Any single hit kills the portal, whatever the damage amount or HP.
+		// Any single hit kills the portal, whatever the damage amount or HP; with no hp left a claim
+		// scores it once.
 		imDead = true;
+		nowHp = 0;
 		AngelAniplayer.order_hurt("dead");
 		DeadTimeCheck.Update_TimeCheck();
 		actionState = ActionState.dead;

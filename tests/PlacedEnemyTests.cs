@@ -40,6 +40,7 @@ public class PlacedEnemyTests : GameTest
 		Assert.True(Vector2.Distance(dogAt.Value, portalAt) < 0.1f);
 		// the first claim caught both; they leave the field
 		Assert.True(portal.ImDead() && patrol.ImDead());
+		Assert.Equal(1, gsm.resultScoreListData["Portal"]);
 		Scenes.Play(110);
 		Assert.True(portal.transform.position.y > 9999f && patrol.transform.position.y > 9999f);
 		Assert.Empty(Engine.errors);
