@@ -86,6 +86,8 @@ public static partial class Scenes
 		enemyMg.EnemyData = new[] { Monster("Mon_cat"), kinds[0], kinds[1], boss ? StageBoss(area, stage) : null };
 		enemyMg.RecallData = new[] { Monster("Mon_dog") };
 		enemyMg.BombData = new[] { Bomb("DeleteItemBomb") };
+		int sasins = boss ? StageSasin(area, stage) : 0;
+		enemyMg.SasinData = sasins > 0 ? Sasin(eff) : null;
 		tiles.enemyMG = enemyMg;
 		BulletMG bulletMg = Child<BulletMG>(sys, "BulletMG");
 		bulletMg.eff_Mgr = eff;
@@ -102,7 +104,7 @@ public static partial class Scenes
 		int kindCount = Array.FindAll(kinds, k => k != null).Length;
 		init.StageInfo = new[] { new StageDate { maxEnemyNum = boss ? 0 : 2 + kindCount, wisANum = boss ? 0 : 2,
 			wisBNum = kinds[0] != null ? 1 : 0, wisCNum = kinds[1] != null ? 1 : 0, wisDNum = boss ? 1 : 0,
-			sasin = new SasinData(), gbullet = new GBulletsData { Num = stage >= 2 ? 1 : 0, AppearTime = 4f } } };
+			sasin = new SasinData { maxNum = sasins }, gbullet = new GBulletsData { Num = stage >= 2 ? 1 : 0, AppearTime = 4f } } };
 		StageMG stageMg = Child<StageMG>(sys, "StageMG");
 		CharacterMG charMg = Child<CharacterMG>(sys, "CharacterMG");
 		// The three heroes the old "CharacterInfo" pick chooses from: the same hero, whose model SetCharacter swaps.
@@ -169,6 +171,7 @@ public static partial class Scenes
 			c => CometWatch((GBulletBase)c, null))));
 		script.Add(new KeyValuePair<int, Action>(91, () => EnemyWatch(new Dictionary<EnemyBase, string>(), new Dictionary<pgch_aniplayer, int>())));
 		Walk(ui.gameSystemMgr, 100, new Vector2(10, 23), new Vector2(5, 23), new Vector2(5, 0), new Vector2(5, 11), new Vector2(10, 11));
+		BossStageWalk(ui.gameSystemMgr);
 	}
 
 	// From the given frame (or the next), holds the touch pad towards each corner in turn (the hero stands on the first's
@@ -363,28 +366,6 @@ public static partial class Scenes
 			Set(mon, "common_enemy_controller", AnimatedModel<common_enemy_con>(mon.transform, "model"));
 			Set(mon, "speed", 2f);
 			return mon.gameObject;
-		}).transform;
-	}
-
-	// A boss: wanders, then uses its skills (rings and many-way shots through BulletMG, a call of enemies through
-	// EnemyMG, a rush, bombs, a slowing aura, a beam, speed and size).
-	static Transform BossPrefab(string name, params SkillPattern[] skills)
-	{
-		return Engine.Asset(() =>
-		{
-			Boss_Tree boss = Enemy<Boss_Tree>(name, 5);
-			boss.imBoss = true;
-			boss.maxHp = boss.nowHp = 3;
-			boss.attackDistance = 0.6f;
-			boss_type1_con model = AnimatedModel<boss_type1_con>(boss.transform, "model");
-			// Its colours: normal and the skill warning's blink (change_col 0 and 3).
-			model.my_tex = new Texture[] { new Texture2D(), new Texture2D(), new Texture2D(), new Texture2D() };
-			Set(boss, "MonsterAniplayer", model);
-			Set(boss, "skillPattern", skills);
-			Set(boss, "speed", 1.5f);
-			Set(boss, "enemyRecallTime", 1f);
-			Set(boss, "enemyRecallNum", 1);
-			return boss.gameObject;
 		}).transform;
 	}
 

@@ -1,0 +1,88 @@
+// The boss stages' pigs and the sasin their recall brings, as the start builds them; then the one way a boss is caught.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class BossTests : GameTest
+{
+	GameSystemMgr gsm;
+
+	EnemyMG Enemies => gsm.tileController.enemyMG;
+
+	// The boss stage of the area (0-2) and stage (9, 19, ...) started, the hero in; the start's lines left out, the test
+	// steers.
+	void Ready(int area, int stage)
+	{
+		Load("InGame");
+		GlobalData2.currentAreaNumber = area;
+		GlobalData2.currentStageNumber = stage;
+		Object.DestroyImmediate(GameObject.Find("SystemObjs"));
+		Load("InGame");
+		Scenes.script.RemoveAll(s => s.Key == 100);
+		gsm = Object.FindObjectOfType<GameSystemMgr>();
+		Scenes.Play(100);
+	}
+
+	bool PlayUntil(Func<bool> condition, int frames = 600)
+	{
+		for (int i = 0; i < frames && !condition(); i++)
+			Scenes.Play(1);
+		return condition();
+	}
+
+	// Area 2's first boss stage: the green pig blinks its warning, then teleports, fires its rings through BulletMG and
+	// calls a monster through EnemyMG.
+	[Fact]
+	public void GreenPigWarnsThenTeleportsFiresRingsAndCallsAMonster()
+	{
+		Ready(1, 9);
+		EnemyBase boss = Enemies.EnemyBase.Single();
+		Assert.IsType<Boss_GreenPig>(boss);
+		boss_type1_con model = boss.GetComponentInChildren<boss_type1_con>();
+		Assert.True(PlayUntil(() => model.my_mesh.material.mainTexture == model.my_tex[3]));
+		BulletBase[] shots = Object.FindObjectsOfType(typeof(BulletBase)).Cast<BulletBase>().ToArray();
+		Vector3 at = boss.transform.position;
+		bool teleported = false, fired = false;
+		Assert.True(PlayUntil(() =>
+		{
+			teleported |= Vector3.Distance(at, at = boss.transform.position) > 0.5f;
+			fired |= shots.Any(s => s.Active());
+			return teleported && fired && Enemies.GEnemyBases.Any(e => e.ImAlive() && e.name == "Mon_dog");
+		}, 3000));
+		Assert.Empty(Engine.errors);
+	}
+
+	// Area 1's last boss stage holds three sasin: the cream pig's recall brings them onto the field; they chase the hero,
+	// standing on the claimed edge, and strike it when their attack clip reaches its hit.
+	[Fact]
+	public void CreamPigsRecallBringsSasinThatChaseAndStrikeTheHero()
+	{
+		Ready(0, 49);
+		Mon_DBase[] sasin = Object.FindObjectsOfType(typeof(Mon_DBase)).Cast<Mon_DBase>().ToArray();
+		Assert.Equal(3, sasin.Length);
+		Assert.True(PlayUntil(() => gsm.playerBase.GetNowHP() == 2, 3000));
+		Assert.Contains(sasin, s => s.ImAlive() && Vector3.Distance(s.transform.position, gsm.playerBase.transform.position) < s.attackDistance);
+		Assert.Empty(Engine.errors);
+	}
+
+	// A boss's side of a line is never filled; the one way a boss is caught is standing on the open line, which an
+	// unbeatable hero (here its entry shield) survives, when the line closes: both sides are then measured as without a
+	// boss, the smaller is filled and the boss beside it dies and scores.
+	[Fact]
+	public void BossStandingOnTheLineOfAnUnbeatableHeroIsCaughtWhenItCloses()
+	{
+		Ready(0, 39);
+		EnemyBase boss = Enemies.EnemyBase.Single();
+		Enemies.Update_allStun(60f);
+		Scenes.Walk(gsm, 0, new Vector2(10, 23));
+		PlayUntil(() => gsm.playerPosition.position.y > Scenes.Cell(10, 5).y);
+		boss.transform.position = Scenes.Cell(10, 3, -0.3f);
+		Assert.True(PlayUntil(() => gsm.map_percent > 0));
+		Assert.Equal(3f, gsm.playerBase.GetNowHP());
+		Assert.Equal(1, gsm.resultScoreListData["Boss_BlackPig"]);
+		Assert.True(PlayUntil(() => boss.transform.position.y > 9999f, 200));
+		Assert.False(boss.ImAlive());
+	}
+}
