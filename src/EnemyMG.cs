@@ -76,7 +76,7 @@ public class EnemyMG : MonoBehaviour
 		{
 			return;
 		}
-		Live(EnemyBase[_index], Get_ApperPos());
+		Live(EnemyBase[_index], Get_ApperPos(EnemyBase[_index]));
 		respawnTime = Time.timeSinceLevelLoad + respawnDelay;
 	}
 
@@ -222,7 +222,7 @@ public class EnemyMG : MonoBehaviour
 			}
 			else if(maxEnemyNum <= 0 || _normal < maxEnemyNum)
 			{
-				Live(EnemyBase[i], Get_ApperPos());
+				Live(EnemyBase[i], Get_ApperPos(EnemyBase[i]));
 				_normal++;
 			}
 		}
@@ -447,21 +447,23 @@ public class EnemyMG : MonoBehaviour
 
 	/// <summary>
 	/// A random spot on unclaimed (forg) ground, its 3x3 cells all forg, away from the hero when
-	/// possible. Before the map is laid, anywhere inside the field.
+	/// possible. The typhoon, which moves on claimed ground only, gets a claimed cell off the bottom
+	/// and left edges (Check_OutGrid's ground). Before the map is laid, anywhere inside the field.
 	/// </summary>
-	Vector3 Get_ApperPos()
+	Vector3 Get_ApperPos(EnemyBase _base = null)
 	{
 		Grid _grid = gameSystemMgr.tileController._grid;
 		_grid.Init();
 		int _width = _grid.map.width;
 		int _height = _grid.map.height;
 		int[,] _map = gameSystemMgr.gridMap;
+		bool _claimed = _base is Typhoon_Base;
 
 		for(int c = 0; c < 200; c++)
 		{
-			int _x = Random.Range(1, _width - 1);
-			int _y = Random.Range(1, _height - 1);
-			if(_map != null && !Is_ForgArea(_map, _x, _y))
+			int _x = Random.Range(1, _claimed ? _width : _width - 1);
+			int _y = Random.Range(1, _claimed ? _height : _height - 1);
+			if(_map != null && (_claimed ? _map[_x, _y] != gameSystemMgr.emptyImageNumber : !Is_ForgArea(_map, _x, _y)))
 			{
 				continue;
 			}
