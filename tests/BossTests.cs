@@ -1,5 +1,4 @@
 // The boss stages' pigs and the sasin their recall brings, as the start builds them; then the one way a boss is caught.
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,25 +10,11 @@ public class BossTests : GameTest
 
 	EnemyMG Enemies => gsm.tileController.enemyMG;
 
-	// The boss stage of the area (0-2) and stage (9, 19, ...) started, the hero in; the start's lines left out, the test
-	// steers.
+	// The boss stage of the area (0-2) and stage (9, 19, ...) started, the hero in; the test steers.
 	void Ready(int area, int stage)
 	{
-		Load("InGame");
-		GlobalData2.currentAreaNumber = area;
-		GlobalData2.currentStageNumber = stage;
-		Object.DestroyImmediate(GameObject.Find("SystemObjs"));
-		Load("InGame");
-		Scenes.script.RemoveAll(s => s.Key == 100);
-		gsm = Object.FindObjectOfType<GameSystemMgr>();
+		gsm = Stage(area, stage);
 		Scenes.Play(100);
-	}
-
-	bool PlayUntil(Func<bool> condition, int frames = 600)
-	{
-		for (int i = 0; i < frames && !condition(); i++)
-			Scenes.Play(1);
-		return condition();
 	}
 
 	// Area 2's first boss stage: the green pig blinks its warning, then teleports, fires its rings through BulletMG and

@@ -38,6 +38,28 @@ public abstract class GameTest : IDisposable
 		Engine.Run(frames);
 	}
 
+	// The in-game stage of the area and stage a save picks, built as the start builds it, with the start's lines taken
+	// out (the test steers); its GameSystemMgr.
+	protected static GameSystemMgr Stage(int area, int stage)
+	{
+		Engine.LoadLevel("InGame");
+		GlobalData2.currentAreaNumber = area;
+		GlobalData2.currentStageNumber = stage;
+		UnityEngine.Object.DestroyImmediate(GameObject.Find("SystemObjs"));
+		Engine.LoadLevel("InGame");
+		Engine.Run(1);
+		Scenes.script.RemoveAll(s => s.Key == 100);
+		return UnityEngine.Object.FindObjectOfType<GameSystemMgr>();
+	}
+
+	// Plays the start's frames until the condition holds, at most the given frames.
+	protected static bool PlayUntil(Func<bool> condition, int frames = 600)
+	{
+		for (int i = 0; i < frames && !condition(); i++)
+			Scenes.Play(1);
+		return condition();
+	}
+
 	// The game-server stand-in for this test, on a free port of this machine; the game reaches it through GAME_SERVER.
 	protected GameServer.Server Server
 	{

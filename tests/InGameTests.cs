@@ -35,27 +35,13 @@ public class InGameTests : GameTest
 	// test steers.
 	void Ready(int stage = 0)
 	{
-		if (stage != 0)
-		{
-			Load("InGame");
-			GlobalData2.currentStageNumber = stage;
-			Object.DestroyImmediate(GameObject.Find("SystemObjs"));
-		}
-		Load("InGame");
+		gsm = Stage(0, stage);
+		ui = gsm.ingameUI_Mgr;
 		// a new run of the game: no heart lost yet
 		GameLogMgr.life_miss_count = 0;
 		GameLogMgr.life_miss_1 = null;
-		Scenes.script.RemoveAll(s => s.Key == 100);
-		Find();
 		Scenes.Play(100);
 		PlayUntil(() => !gsm.playerBase.GetUnbeatableState());
-	}
-
-	bool PlayUntil(Func<bool> condition, int frames = 600)
-	{
-		for (int i = 0; i < frames && !condition(); i++)
-			Scenes.Play(1);
-		return condition();
 	}
 
 	// The monsters on the field stunned and out of the way, in the top right corner.

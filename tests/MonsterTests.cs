@@ -13,16 +13,11 @@ public class MonsterTests : GameTest
 
 	int Tile(EnemyBase e) => gsm.gridMap[(int)(e.transform.position.x * 3.125f), (int)(e.transform.position.y * 3.125f)];
 
-	// The stage of the given number started, its monsters on the field (the typhoon after its second's delay); the start's
-	// lines left out.
-	void Stage(int stage)
+	// The stage of the given number started, its monsters on the field (the typhoon after its second's delay); the test
+	// steers.
+	void Ready(int stage)
 	{
-		Load("InGame");
-		GlobalData2.currentStageNumber = stage;
-		Object.DestroyImmediate(GameObject.Find("SystemObjs"));
-		Load("InGame");
-		Scenes.script.RemoveAll(s => s.Key == 100);
-		gsm = Object.FindObjectOfType<GameSystemMgr>();
+		gsm = Stage(0, stage);
 		Scenes.Play(110);
 	}
 
@@ -30,7 +25,7 @@ public class MonsterTests : GameTest
 	[Fact]
 	public void StageKindsComeOntoTheUnclaimedFieldWithTheCatsAndAClaimCatchesThem()
 	{
-		Stage(2);
+		Ready(2);
 		EnemyBase[] kinds = Enemies.EnemyBase.Skip(2).ToArray();
 		Assert.Equal(new[] { "BurningCandy", "Mon_sub04" }, kinds.Select(k => k.name));
 		Assert.All(Enemies.EnemyBase, e => Assert.Equal(gsm.forgImageNumber, Tile(e)));
@@ -46,10 +41,24 @@ public class MonsterTests : GameTest
 	[Fact]
 	public void TyphoonComesOntoClaimedGround()
 	{
-		Stage(3);
+		Ready(3);
 		EnemyBase typhoon = Enemies.EnemyBase.Single(e => e.name == "Mon_sub05");
 		Assert.True(typhoon.transform.position.y < 9999f);
 		Assert.Equal(gsm.emptyImageNumber, Tile(typhoon));
 		Assert.All(Enemies.EnemyBase.Where(e => e != typhoon), e => Assert.Equal(gsm.forgImageNumber, Tile(e)));
+	}
+
+	// The typhoon hurts the hero it touches on the claimed edge, off the line, and dies of it.
+	[Fact]
+	public void TyphoonTouchingTheHeroOnClaimedGroundCostsAHeartAndDies()
+	{
+		Ready(3);
+		EnemyBase typhoon = Enemies.EnemyBase.Single(e => e.name == "Mon_sub05");
+		PlayUntil(() => !gsm.playerBase.GetUnbeatableState(), 300);
+		Assert.False(gsm.IsGrid());
+		typhoon.transform.position = gsm.playerBase.transform.position + new Vector3(0.3f, 0.1f, 0f);
+		Scenes.Play(2);
+		Assert.Equal(2, gsm.playerBase.GetNowHP());
+		Assert.True(typhoon.ImDead());
 	}
 }
