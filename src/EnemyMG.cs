@@ -3,8 +3,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Owns the stage's enemies. Create_Enemy makes the kinds A-D (EnemyTrans/EnemyBase), Create_Sasin
-/// the sasin, and bosses and portals add summoned enemies and bombs during play (GEnemyTranss/
-/// GEnemyBases), where the enemies the scene places itself (PlacedTrans) join them at the start.
+/// the sasin that bosses call, and bosses and portals add summoned enemies and bombs during play
+/// (GEnemyTranss/GEnemyBases), where the sasin and the enemies the scene places itself (PlacedTrans)
+/// join them.
 /// Nothing is destroyed: a dead enemy parks itself at y=10000 and is reused. Up to maxEnemyNum of
 /// the stage's enemies (bosses not counted) are kept on the field, one coming back every
 /// respawnDelay seconds.
@@ -98,10 +99,6 @@ public class EnemyMG : MonoBehaviour
 		{
 			EnemyBase[i].Update_Target(TargetTrans, TargetBase);
 		}
-		for(int i = 0; i < SasinBase.Length; i++)
-		{
-			SasinBase[i].Update_Target(TargetTrans, TargetBase);
-		}
 		for(int i = 0; i < GEnemyBases.Count; i++)
 		{
 			GEnemyBases[i].Update_Target(TargetTrans, TargetBase);
@@ -193,6 +190,9 @@ public class EnemyMG : MonoBehaviour
 			SasinBase[i] = SasinTrans[i].GetComponent<EnemyBase>();
 			SasinBase[i].Update_EnemyData(i % 3);
 		}
+		//	the boss's summons: a claim catches them as it catches the others
+		GEnemyTranss.AddRange(SasinTrans);
+		GEnemyBases.AddRange(SasinBase);
 		if(TargetBase != null)
 		{
 			TargetBase.Update_STargetData(SasinBase, SasinTrans);
@@ -248,10 +248,6 @@ public class EnemyMG : MonoBehaviour
 		{
 			EnemyBase[i].Update_attackGrid(_attackGridState);
 		}
-		for(int i = 0; i < SasinBase.Length; i++)
-		{
-			SasinBase[i].Update_attackGrid(_attackGridState);
-		}
 		for(int i = 0; i < GEnemyBases.Count; i++)
 		{
 			GEnemyBases[i].Update_attackGrid(_attackGridState);
@@ -266,10 +262,6 @@ public class EnemyMG : MonoBehaviour
 		for(int i = 0; i < EnemyBase.Length; i++)
 		{
 			if(Is_Live(EnemyBase[i])) EnemyBase[i].Stun(_time);
-		}
-		for(int i = 0; i < SasinBase.Length; i++)
-		{
-			if(Is_Live(SasinBase[i])) SasinBase[i].Stun(_time);
 		}
 		for(int i = 0; i < GEnemyBases.Count; i++)
 		{

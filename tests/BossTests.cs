@@ -40,7 +40,7 @@ public class BossTests : GameTest
 	}
 
 	// Area 1's last boss stage holds three sasin: the cream pig's recall brings them onto the field; they chase the hero,
-	// standing on the claimed edge, and strike it when their attack clip reaches its hit.
+	// standing on the claimed edge, and strike it when their attack clip reaches its hit; a claim catches them.
 	[Fact]
 	public void CreamPigsRecallBringsSasinThatChaseAndStrikeTheHero()
 	{
@@ -48,7 +48,11 @@ public class BossTests : GameTest
 		Mon_DBase[] sasin = Object.FindObjectsOfType(typeof(Mon_DBase)).Cast<Mon_DBase>().ToArray();
 		Assert.Equal(3, sasin.Length);
 		Assert.True(PlayUntil(() => gsm.playerBase.GetNowHP() == 2, 3000));
-		Assert.Contains(sasin, s => s.ImAlive() && Vector3.Distance(s.transform.position, gsm.playerBase.transform.position) < s.attackDistance);
+		Mon_DBase striker = sasin.First(s => s.ImAlive() && Vector3.Distance(s.transform.position, gsm.playerBase.transform.position) < s.attackDistance);
+		// a claim beside it catches it, as it catches the boss's other summons
+		gsm.tileController.FillDrawArea(1, 1);
+		Assert.True(striker.ImDead());
+		Assert.True(PlayUntil(() => striker.transform.position.y > 9999f, 200));
 		Assert.Empty(Engine.errors);
 	}
 
