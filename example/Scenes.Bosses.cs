@@ -47,9 +47,8 @@ public static partial class Scenes
 	// lines (frame 100), which a test that steers the hero takes out.
 	static void BossStageWalk(GameSystemMgr gsm)
 	{
-		if ((GlobalData2.currentStageNumber + 1) % 10 == 0)
-			script.Add(new KeyValuePair<int, Action>(100, () => Walk(gsm, 1000, new Vector2(19, 11), new Vector2(19, 17),
-				new Vector2(10, 17), new Vector2(10, 5), new Vector2(19, 5))));
+		script.Add(new KeyValuePair<int, Action>(100, () => Walk(gsm, 1000, new Vector2(19, 11), new Vector2(19, 17),
+			new Vector2(10, 17), new Vector2(10, 5), new Vector2(19, 5))));
 	}
 
 	// Which of the seven the boss stage holds: its number across the areas, in turn.

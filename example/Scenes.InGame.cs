@@ -145,6 +145,8 @@ public static partial class Scenes
 			foreach (SlowObj_Base.TrapType type in Enum.GetValues(typeof(SlowObj_Base.TrapType)))
 				gsm.trapObject.Add(Trap(items, type, Cell(14 + (int)type, 16 - 4 * (int)type, -0.1f)));
 		InGameScript(ui);
+		if (boss)
+			BossStageWalk(gsm);
 	}
 
 	// The player's part: the start button, the touch pad on the control select, then three lines (up the middle, down at
@@ -171,7 +173,6 @@ public static partial class Scenes
 			c => CometWatch((GBulletBase)c, null))));
 		script.Add(new KeyValuePair<int, Action>(91, () => EnemyWatch(new Dictionary<EnemyBase, string>(), new Dictionary<pgch_aniplayer, int>())));
 		Walk(ui.gameSystemMgr, 100, new Vector2(10, 23), new Vector2(5, 23), new Vector2(5, 0), new Vector2(5, 11), new Vector2(10, 11));
-		BossStageWalk(ui.gameSystemMgr);
 	}
 
 	// From the given frame (or the next), holds the touch pad towards each corner in turn (the hero stands on the first's
