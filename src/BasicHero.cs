@@ -193,8 +193,8 @@ public class BasicHero : CharacterBase
 				{
 					gTargetFlag = true;
 				}
-				actionState = ActionState.attack;
-				// attackCount = 1 arms the first hit of attack2, but the state set here is attack.
+				actionState = ActionState.attack2;
+				// attackCount = 1 arms the first hit of attack2.
 				// Only a state of attack2 steps through the two hits in _Process_ActionState.
 				attackCount = 1;
 			}
