@@ -111,6 +111,8 @@ public class Boss_BlackPig : EnemyBase
 
     protected Vector3 beamPos;
 
+    private bool bombSignDone;
+
     [SerializeField]
     protected MoveSlow myMoveSlow;
 
@@ -395,6 +397,7 @@ public class Boss_BlackPig : EnemyBase
                 break;
             case SkillPattern.Bomb:
                 print("enemy bomb");
+                bombSignDone = false;
                 actionState = ActionState.Bomb;
                 StartCoroutine(SkillBombSign());
                 break;
@@ -479,6 +482,7 @@ public class Boss_BlackPig : EnemyBase
 
         yield return new WaitForSeconds(1f);
         EnemyBombTime.Update_TimeCheck();
+        bombSignDone = true;
         BeforeMoveAction = actionState;
     }
 
@@ -616,7 +620,7 @@ public class Boss_BlackPig : EnemyBase
     {
         if (gameSystemMgr.IsGrid() && Vector3.Distance(myTrans.position, TargetOb.position) < 30.0f)
         {
-            if (Get_AttackAngle(beamPos))
+            if (Get_AttackAngle(TargetOb.position))
             {
                 MonsterAniplayer.ingame_character_ani_order("attack");
               
@@ -632,7 +636,7 @@ public class Boss_BlackPig : EnemyBase
     /// </summary>
     protected virtual void _Process_Bomb()
     {
-        if (EnemyBombTime.TimeCheck())
+        if (bombSignDone && EnemyBombTime.TimeCheck())
         {
             gameSystemMgr.ingameUI_Mgr.ui_effect_order("bomber", myTrans.position , 0);
 
@@ -736,7 +740,7 @@ public class Boss_BlackPig : EnemyBase
 	/// </summary>
 	protected virtual void _Process_Bullet8Attack()
 	{
-		if (shotCheck)
+		if (shotCheck && (attackCount == 0 || Time.timeSinceLevelLoad >= AttackTimeDelay))
 		{
 			Update_Angle();
             if (attackCount < 7)
@@ -1263,7 +1267,7 @@ public class Boss_BlackPig : EnemyBase
 	{
 		
 
-		if (shotCheck)
+		if (shotCheck && (attackCount == 0 || Time.timeSinceLevelLoad >= AttackTimeDelay))
 		{
 			Update_Angle();
             
@@ -1368,15 +1372,16 @@ public class Boss_BlackPig : EnemyBase
 
     /// <summary>
     /// Wall bounce without size padding. Bit 1 means the X-only step is valid and bit 2 means the
-    /// Y-only step is valid. With only X free the X sign flips, with only Y free the Y sign flips,
+    /// Y-only step is valid. With only X free the Y sign flips, with only Y free the X sign flips,
     /// and otherwise the whole vector reverses.
     /// </summary>
     private Vector3 Decide_pos()
     {
         Vector3 p = Vector3.zero;
         int moveStat = 0;
+        Vector3 probe = speedUpCheck ? supMovePos : movePos;
 
-        p = myTrans.position + new Vector3(movePos.x,
+        p = myTrans.position + new Vector3(probe.x,
                                                 0.0f,
                                                 0.0f);
 
@@ -1386,7 +1391,7 @@ public class Boss_BlackPig : EnemyBase
         }
 
         p = myTrans.position + new Vector3(0.0f,
-                                                movePos.y,
+                                                probe.y,
                                                 0.0f);
 
         if (Check_InGrid(p))
@@ -1396,7 +1401,7 @@ public class Boss_BlackPig : EnemyBase
 
         // Reversing only the blocked-free axis gives a reflection off the wall instead of a
         // straight turn-around.
-        if (moveStat == 0x01)
+        if (moveStat == 0x02)
         {
             if (speedUpCheck)
             {
@@ -1407,7 +1412,7 @@ public class Boss_BlackPig : EnemyBase
                 movePos = new Vector3(movePos.x * -1, movePos.y, 0.0f);
             }
         }
-        else if (moveStat == 0x02)
+        else if (moveStat == 0x01)
         {
             if (speedUpCheck)
             {
@@ -1452,8 +1457,9 @@ public class Boss_BlackPig : EnemyBase
     {
         Vector3 p = Vector3.zero;
         int moveStat = 0;
+        Vector3 probe = speedUpCheck ? supMovePos : movePos;
 
-        p = myTrans.position + new Vector3(movePos.x,
+        p = myTrans.position + new Vector3(probe.x,
                                                 0.0f,
                                                 0.0f);
 
@@ -1463,7 +1469,7 @@ public class Boss_BlackPig : EnemyBase
         }
 
         p = myTrans.position + new Vector3(0.0f,
-                                                movePos.y,
+                                                probe.y,
                                                 0.0f);
 
         if (Check_InGridSize(p))
@@ -1471,7 +1477,7 @@ public class Boss_BlackPig : EnemyBase
             moveStat += 2;
         }
 
-        if (moveStat == 0x01)
+        if (moveStat == 0x02)
         {
             if (speedUpCheck)
             {
@@ -1482,7 +1488,7 @@ public class Boss_BlackPig : EnemyBase
                 movePos = new Vector3(movePos.x * -1, movePos.y, 0.0f);
             }
         }
-        else if (moveStat == 0x02)
+        else if (moveStat == 0x01)
         {
             if (speedUpCheck)
             {
@@ -1801,6 +1807,7 @@ public class Boss_BlackPig : EnemyBase
 		if (_dead && nowHp <= 0)
 		{
 			imDead = true;
+			characterbase.slowMoveBoss = false;
 
 			EnemyMg.ShowItem(myTrans.localPosition, myGold);
 
@@ -1913,7 +1920,7 @@ public class Boss_BlackPig : EnemyBase
     /// </summary>
     protected override void _Process_Dead()
     {
-        imDead = false;
+        imDead = true;
         MonsterAniplayer.ingame_character_ani_order("dead");
         
         if (DeadMotionTime.TimeCheck())
