@@ -484,7 +484,7 @@ public class Boss_CreamPig : EnemyBase
 	/// </summary>
 	public void RangeAttack()
 	{
-		if (gameSystemMgr.IsGrid() && Vector3.Distance(base.myTrans.position, TargetOb.position) < 30f && Get_AttackAngle(beamPos))
+		if (gameSystemMgr.IsGrid() && Vector3.Distance(base.myTrans.position, TargetOb.position) < 30f && Get_AttackAngle(TargetOb.position))
 		{
             MonsterAniplayer.ingame_character_ani_order("attack");
             gameSystemMgr.LifeLog("mon crash");
@@ -583,13 +583,13 @@ public class Boss_CreamPig : EnemyBase
 	}
 
 	/// <summary>
-	/// Aimed volley of 7 bullets, one per call while shotCheck holds. Each targets the player
+	/// Aimed volley of 7 bullets, 0.1 s apart while shotCheck holds. Each targets the player
 	/// offset sideways by 2 to 5.5 units (Random.Range(4, 12) gives 4..11, halved). The offset goes
 	/// right 1 time in 3 and left 2 times in 3.
 	/// </summary>
 	protected virtual void _Process_Bullet8Attack()
 	{
-		if (shotCheck)
+		if (shotCheck && (attackCount == 0 || Time.timeSinceLevelLoad >= AttackTimeDelay))
 		{
 			Update_Angle();
 			if (attackCount < 7)
@@ -1001,13 +1001,13 @@ public class Boss_CreamPig : EnemyBase
 	}
 
 	/// <summary>
-	/// Ring volley: 12 shots (attackCount 0..11), one per call. Update_Angle picks each spawn
+	/// Ring volley: 12 shots (attackCount 0..11), 0.1 s apart. Update_Angle picks each spawn
 	/// offset and direction from the current count, so the count must only rise here and reset to 0
 	/// at the end.
 	/// </summary>
 	protected override void _Process_AttackAction()
 	{
-		if (shotCheck)
+		if (shotCheck && (attackCount == 0 || Time.timeSinceLevelLoad >= AttackTimeDelay))
 		{
 			Update_Angle();
 			BulletMg.Shoot_Bullet3(shootPos, 0f, add_bulletPos);
@@ -1088,7 +1088,7 @@ public class Boss_CreamPig : EnemyBase
 
 	/// <summary>
 	/// Bounce on a wall. Bit 1 means the x-only step is free and bit 2 means the y-only step is
-	/// free. If only x is free, x is flipped; if only y is free, y is flipped. Otherwise (both free
+	/// free. If only x is free, y is flipped; if only y is free, x is flipped. Otherwise (both free
 	/// or neither), both axes are reversed. The active vector is supMovePos during speed-up, else
 	/// movePos.
 	/// </summary>
@@ -1096,17 +1096,18 @@ public class Boss_CreamPig : EnemyBase
 	{
 		Vector3 result = Vector3.zero;
 		int num = 0;
-		result = myTrans.position + new Vector3(movePos.x, 0f, 0f);
+		Vector3 probe = speedUpCheck ? supMovePos : movePos;
+		result = myTrans.position + new Vector3(probe.x, 0f, 0f);
 		if (Check_InGrid(result))
 		{
 			num++;
 		}
-		result = myTrans.position + new Vector3(0f, movePos.y, 0f);
+		result = myTrans.position + new Vector3(0f, probe.y, 0f);
 		if (Check_InGrid(result))
 		{
 			num += 2;
 		}
-		if (num == 1)
+		if (num == 2)
 		{
 			if (speedUpCheck)
 			{
@@ -1117,7 +1118,7 @@ public class Boss_CreamPig : EnemyBase
 				movePos = new Vector3(movePos.x * -1f, movePos.y, 0f);
 			}
 		}
-		else if (num == 2)
+		else if (num == 1)
 		{
 			if (speedUpCheck)
 			{
@@ -1155,17 +1156,18 @@ public class Boss_CreamPig : EnemyBase
 	{
 		Vector3 result = Vector3.zero;
 		int num = 0;
-		result = myTrans.position + new Vector3(movePos.x, 0f, 0f);
+		Vector3 probe = speedUpCheck ? supMovePos : movePos;
+		result = myTrans.position + new Vector3(probe.x, 0f, 0f);
 		if (Check_InGridSize(result))
 		{
 			num++;
 		}
-		result = myTrans.position + new Vector3(0f, movePos.y, 0f);
+		result = myTrans.position + new Vector3(0f, probe.y, 0f);
 		if (Check_InGridSize(result))
 		{
 			num += 2;
 		}
-		if (num == 1)
+		if (num == 2)
 		{
 			if (speedUpCheck)
 			{
@@ -1176,7 +1178,7 @@ public class Boss_CreamPig : EnemyBase
 				movePos = new Vector3(movePos.x * -1f, movePos.y, 0f);
 			}
 		}
-		else if (num == 2)
+		else if (num == 1)
 		{
 			if (speedUpCheck)
 			{
@@ -1422,6 +1424,7 @@ public class Boss_CreamPig : EnemyBase
 		if (_dead && nowHp <= 0)
 		{
 			imDead = true;
+			characterbase.slowMoveBoss = false;
 			EnemyMg.ShowItem(myTrans.localPosition, myGold);
 			actionState = ActionState.dead;
 			DeadMotionTime.Update_TimeCheck();
@@ -1510,7 +1513,7 @@ public class Boss_CreamPig : EnemyBase
 	/// </summary>
 	protected override void _Process_Dead()
 	{
-		imDead = false;
+		imDead = true;
         MonsterAniplayer.ingame_character_ani_order("dead");
         if (DeadMotionTime.TimeCheck())
 		{
