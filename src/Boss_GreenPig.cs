@@ -624,11 +624,11 @@ public class Boss_GreenPig : EnemyBase
 
 	public void RangeAttack()
 	{
-		// The beam hits only inside 30 units, and only when the bearing to the beam point taken at
-		// cast time is still within the aim window of Get_AttackAngle.
+		// The beam hits only inside 30 units, and only when the bearing to the player is still
+		// within the aim window of Get_AttackAngle around the angle taken at cast time.
 		if (gameSystemMgr.IsGrid() &&
 			Vector3.Distance(myTrans.position,TargetOb.position) < 30 &&
-			Get_AttackAngle(beamPos))
+			Get_AttackAngle(TargetOb.position))
 		{
 			MonsterAniplayer.ingame_character_ani_order("attack");
 			gameSystemMgr.LifeLog("mon crash");
@@ -738,7 +738,7 @@ public class Boss_GreenPig : EnemyBase
 
 	protected virtual void _Process_Bullet8Attack()
 	{
-		if (shotCheck)
+		if (shotCheck && (attackCount == 0 || Time.timeSinceLevelLoad >= AttackTimeDelay))
 		{
 			Update_Angle();
 			// Seven aimed shots, 0.1 s apart. Each one aims at the player offset sideways by 2 to
@@ -1205,7 +1205,7 @@ public class Boss_GreenPig : EnemyBase
 
 	protected override void _Process_AttackAction()
 	{
-		if (shotCheck)
+		if (shotCheck && (attackCount == 0 || Time.timeSinceLevelLoad >= AttackTimeDelay))
 		{
 			Update_Angle();
 
@@ -1306,23 +1306,24 @@ public class Boss_GreenPig : EnemyBase
 		Vector3 _temp = Vector3.zero;
 		
 		int _reverse = 0;
+		Vector3 probe = speedUpCheck ? supMovePos : movePos;
 		
-		_temp = myTrans.position + new Vector3(movePos.x, 0, 0);
+		_temp = myTrans.position + new Vector3(probe.x, 0, 0);
 		if (Check_InGrid(_temp))
 		{
 			_reverse += 1;
 		}
 		
-		_temp = myTrans.position + new Vector3(0, movePos.y, 0);
+		_temp = myTrans.position + new Vector3(0, probe.y, 0);
 		if (Check_InGrid(_temp))
 		{
 			_reverse += 2;
 		}
 		
-		// _reverse is 1 when only the x step fits: flip x. It is 2 when only the y step fits: flip
-		// y. When neither or both fit, both are flipped. The speed-up vector is flipped instead
+		// _reverse is 1 when only the x step fits: flip y. It is 2 when only the y step fits: flip
+		// x. When neither or both fit, both are flipped. The speed-up vector is flipped instead
 		// while speedUpCheck is set.
-		if (_reverse == 1)
+		if (_reverse == 2)
 		{
 			if (speedUpCheck)
 			{
@@ -1333,7 +1334,7 @@ public class Boss_GreenPig : EnemyBase
 				movePos = new Vector3(movePos.x * -1, movePos.y, 0);
 			}
 		}
-		else if (_reverse == 2)
+		else if (_reverse == 1)
 		{
 			if (speedUpCheck)
 			{
@@ -1365,6 +1366,11 @@ public class Boss_GreenPig : EnemyBase
 			_temp = myTrans.position + movePos;
 		}
 		
+		if (!Check_InGrid(_temp))
+		{
+			_temp = myTrans.position;
+		}
+		
 		return _temp;
 	}
 	protected override Vector3 Decide_posSize()
@@ -1372,20 +1378,21 @@ public class Boss_GreenPig : EnemyBase
 		Vector3 _temp = Vector3.zero;
 		
 		int _reverse = 0;
+		Vector3 probe = speedUpCheck ? supMovePos : movePos;
 		
-		_temp = myTrans.position + new Vector3(movePos.x, 0, 0);
+		_temp = myTrans.position + new Vector3(probe.x, 0, 0);
 		if (Check_InGridSize(_temp))
 		{
 			_reverse += 1;
 		}
 		
-		_temp = myTrans.position + new Vector3(0, movePos.y, 0);
+		_temp = myTrans.position + new Vector3(0, probe.y, 0);
 		if (Check_InGridSize(_temp))
 		{
 			_reverse += 2;
 		}
 		
-		if (_reverse == 1)
+		if (_reverse == 2)
 		{
 			if (speedUpCheck)
 			{
@@ -1396,7 +1403,7 @@ public class Boss_GreenPig : EnemyBase
 				movePos = new Vector3(movePos.x * -1, movePos.y, 0);
 			}
 		}
-		else if (_reverse == 2)
+		else if (_reverse == 1)
 		{
 			if (speedUpCheck)
 			{
@@ -1690,6 +1697,7 @@ public class Boss_GreenPig : EnemyBase
 		if (_dead && nowHp <=0)
 		{
 			imDead = true;
+			characterbase.slowMoveBoss = false;
 			EnemyMg.ShowItem(myTrans.localPosition, myGold);
 			actionState = ActionState.dead;
 			DeadMotionTime.Update_TimeCheck();
@@ -1784,9 +1792,9 @@ public class Boss_GreenPig : EnemyBase
 
 	protected override void _Process_Dead()
 	{
-		// imDead is cleared each frame of the death animation. Removal waits 1.5 s on
+		// imDead stays set through the death animation. Removal waits 1.5 s on
 		// DeadMotionTime.
-		imDead = false;
+		imDead = true;
 		MonsterAniplayer.ingame_character_ani_order("dead");
 		if(DeadMotionTime.TimeCheck())
 		{
