@@ -287,7 +287,7 @@ public class Boss_StrawberryPig : EnemyBase {
                 MonsterAniplayer.ingame_character_ani_order("attack");
                 actionState = ActionState.attack;
                 print("attack");
-                // shotCheck arms _Process_AttackAction, which fires one bullet per physics step
+                // shotCheck arms _Process_AttackAction, which fires one bullet every 0.1 s
                 // until attackCount passes 11.
                 shotCheck = true;
 
@@ -566,8 +566,8 @@ public class Boss_StrawberryPig : EnemyBase {
         if (EnemyBeamTime.TimeCheck())
         {
             Call_NewEffect("Ea_Shot_N03", Vector3.zero, 0.5f, angle);
-            // The hit test uses beamPos and angle as stored when the beam was cast, not the
-            // player's position at that moment.
+            // The hit test compares the player's position at this moment with the angle stored
+            // when the beam was cast.
             RangeAttack();
             Update_Idle();
         }
@@ -580,7 +580,7 @@ public class Boss_StrawberryPig : EnemyBase {
             // The beam reaches a fixed 30 world units, no matter what attackDistance is.
             if (Vector3.Distance(myTrans.position, TargetOb.position) < 30)
             {
-                if (Get_AttackAngle(beamPos))
+                if (Get_AttackAngle(TargetOb.position))
                 {
                     MonsterAniplayer.ingame_character_ani_order("attack");
                     gameSystemMgr.LifeLog("mon crash");
@@ -702,12 +702,12 @@ public class Boss_StrawberryPig : EnemyBase {
     }
 
     /// <summary>
-    /// Fires 7 aimed bullets, one per physics step. Each target is offset horizontally by 2 to 5.5
+    /// Fires 7 aimed bullets, 0.1 s apart. Each target is offset horizontally by 2 to 5.5
     /// units, to the right one time in three and to the left otherwise, so the spread is lopsided.
     /// </summary>
     protected virtual void _Process_Bullet8Attack()
     {
-        if (shotCheck)
+        if (shotCheck && (attackCount == 0 || Time.timeSinceLevelLoad >= AttackTimeDelay))
         {
             Update_Angle();
 
@@ -1196,12 +1196,12 @@ public class Boss_StrawberryPig : EnemyBase {
     }
 
     /// <summary>
-    /// Fires 12 shots, one per physics step. The spawn point and direction for each shot come from
+    /// Fires 12 shots, 0.1 s apart. The spawn point and direction for each shot come from
     /// the Update_Angle table row for the current attackCount (0 to 11).
     /// </summary>
     protected override void _Process_AttackAction()
     {
-        if (shotCheck)
+        if (shotCheck && (attackCount == 0 || Time.timeSinceLevelLoad >= AttackTimeDelay))
         {
             Update_Angle();
             BulletMg.Shoot_Bullet3(shootPos, 0f, add_bulletPos);
@@ -1299,22 +1299,23 @@ public class Boss_StrawberryPig : EnemyBase {
     }
 
     /// <summary>
-    /// Bounce used by ScaleChange. It probes the X-only and Y-only moves. If only X is free, X is
-    /// flipped; if only Y is free, Y is flipped; if both or neither are free, both are flipped. The
+    /// Bounce used by ScaleChange. It probes the X-only and Y-only moves. If only X is free, Y is
+    /// flipped; if only Y is free, X is flipped; if both or neither are free, both are flipped. The
     /// velocity it flips is supMovePos when speed-up is on, otherwise movePos.
     /// </summary>
     Vector3 Decide_pos()
     {
         Vector3 pos = Vector3.zero;
         int r = 0;
+        Vector3 probe = speedUpCheck ? supMovePos : movePos;
 
-        pos = myTrans.position + new Vector3(movePos.x, 0, 0);
+        pos = myTrans.position + new Vector3(probe.x, 0, 0);
         if (Check_InGrid(pos))
         {
             r++;
         }
 
-        pos = myTrans.position + new Vector3(0, movePos.y, 0);
+        pos = myTrans.position + new Vector3(0, probe.y, 0);
         if (Check_InGrid(pos))
         {
             r += 2;
@@ -1322,14 +1323,14 @@ public class Boss_StrawberryPig : EnemyBase {
 
         // r is 1 when only the X step fits and 2 when only the Y step fits. The value 3 and the
         // value 0 both fall through to reversing both axes.
-        if (r == 1)
+        if (r == 2)
         {
             if( !speedUpCheck)
                 movePos = new Vector3(movePos.x * -1, movePos.y, 0);
             else
                 supMovePos = new Vector3(supMovePos.x * -1, supMovePos.y, 0);
         }
-        else if (r == 2)
+        else if (r == 1)
         {
             if (!speedUpCheck)
                 movePos = new Vector3(movePos.x, movePos.y * -1, 0);
@@ -1382,27 +1383,28 @@ public class Boss_StrawberryPig : EnemyBase {
     {
         Vector3 pos = Vector3.zero;
         int r = 0;
+        Vector3 probe = speedUpCheck ? supMovePos : movePos;
 
-        pos = myTrans.position + new Vector3(movePos.x, 0, 0);
+        pos = myTrans.position + new Vector3(probe.x, 0, 0);
         if (Check_InGridSize(pos))
         {
             r++;
         }
 
-        pos = myTrans.position + new Vector3(0, movePos.y, 0);
+        pos = myTrans.position + new Vector3(0, probe.y, 0);
         if (Check_InGridSize(pos))
         {
             r += 2;
         }
 
-        if (r == 1)
+        if (r == 2)
         {
             if (!speedUpCheck)
                 movePos = new Vector3(movePos.x * -1, movePos.y, 0);
             else
                 supMovePos = new Vector3(supMovePos.x * -1, supMovePos.y, 0);
         }
-        else if (r == 2)
+        else if (r == 1)
         {
             if (!speedUpCheck)
                 movePos = new Vector3(movePos.x, movePos.y * -1, 0);
@@ -1660,6 +1662,7 @@ public class Boss_StrawberryPig : EnemyBase {
         if (_dead && nowHp <= 0)
         {
             imDead = true;
+            characterbase.slowMoveBoss = false;
             EnemyMg.ShowItem(myTrans.localPosition, myGold);
             actionState = ActionState.dead;
             DeadMotionTime.Update_TimeCheck();
@@ -1749,9 +1752,9 @@ public class Boss_StrawberryPig : EnemyBase {
 
     protected override void _Process_Dead()
     {
-        // imDead is cleared here while the state stays dead until the timer fires. During that
-        // window, ImHurt's imDead guard no longer blocks hits.
-        imDead = false;
+        // imDead stays set while the state stays dead until the timer fires. During that
+        // window, ImHurt's imDead guard keeps blocking hits.
+        imDead = true;
         MonsterAniplayer.ingame_character_ani_order("dead");
         if (DeadMotionTime.TimeCheck())
         {
