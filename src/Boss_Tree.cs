@@ -502,11 +502,11 @@ public class Boss_Tree : EnemyBase
 
     public void RangeAttack()
     {
-        // The beam only hurts the player within 30 units and along the aimed line. beamPos is the
-        // player's position when the beam was cast, so a player who moved can still be inside the
-        // line.
+        // The beam only hurts the player within 30 units and along the aimed line. The player's
+        // current position is checked against the angle aimed at cast time, so a player who moved
+        // out of the line is not hit.
         if (gameSystemMgr.IsGrid() && Vector2.Distance(myTrans.position, TargetOb.position) < 30 &&
-            Get_AttackAngle(beamPos))
+            Get_AttackAngle(TargetOb.position))
         {
             MonsterAniplayer.ingame_character_ani_order("attack");
             gameSystemMgr.LifeLog("mon crash");
@@ -607,13 +607,12 @@ public class Boss_Tree : EnemyBase
     }
 
     /// <summary>
-    /// Fires 7 aimed bullets, one per frame, each aimed at the player plus a random horizontal
-    /// offset of 2 to 5.5 units, leaning left two times out of three. AttackTimeDelay is set but
-    /// not read here.
+    /// Fires 7 aimed bullets, 0.1 s apart, each aimed at the player plus a random horizontal
+    /// offset of 2 to 5.5 units, leaning left two times out of three.
     /// </summary>
     protected virtual void _Process_Bullet8Attack()
     {
-        if (shotCheck)
+        if (shotCheck && (attackCount == 0 || Time.timeSinceLevelLoad >= AttackTimeDelay))
         {
             Update_Angle();
             if (attackCount < 7)
@@ -1034,12 +1033,12 @@ public class Boss_Tree : EnemyBase
 
 
     /// <summary>
-    /// Fires 12 bullets, one each time this runs. attackCount 0..11 indexes Update_Angle's table of
+    /// Fires 12 bullets, 0.1 s apart. attackCount 0..11 indexes Update_Angle's table of
     /// spawn offsets and directions, giving a ring around the boss.
     /// </summary>
     protected override void _Process_AttackAction()
     {
-        if (shotCheck)
+        if (shotCheck && (attackCount == 0 || Time.timeSinceLevelLoad >= AttackTimeDelay))
         {
             Update_Angle();
             BulletMg.Shoot_Bullet3(shootPos, 0,add_bulletPos);
@@ -1120,7 +1119,7 @@ public class Boss_Tree : EnemyBase
     }
 
     /// <summary>
-    /// Bounces off walls. If only the X step is valid, X is flipped; if only Y is valid, Y is
+    /// Bounces off walls. If only the X step is valid, Y is flipped; if only Y is valid, X is
     /// flipped; if both or neither are valid, both axes flip. Whichever of movePos or supMovePos is
     /// active gets changed.
     /// </summary>
@@ -1128,11 +1127,12 @@ public class Boss_Tree : EnemyBase
     {
         Vector3 temp = Vector3.zero;
         int checkCount = 0;
-        temp = myTrans.position + new Vector3(movePos.x, 0, 0);
+        Vector3 probe = speedUpCheck ? supMovePos : movePos;
+        temp = myTrans.position + new Vector3(probe.x, 0, 0);
         if (Check_InGrid(temp)) checkCount += 1;
-        temp = myTrans.position + new Vector3(0, movePos.y, 0);
+        temp = myTrans.position + new Vector3(0, probe.y, 0);
         if (Check_InGrid(temp)) checkCount += 2;
-        if (checkCount == 1)
+        if (checkCount == 2)
         {
             if (speedUpCheck)
             {
@@ -1143,7 +1143,7 @@ public class Boss_Tree : EnemyBase
                 movePos = new Vector3(movePos.x * -1f, movePos.y, 0);
             }
         }
-        else if (checkCount == 2)
+        else if (checkCount == 1)
         {
             if (speedUpCheck)
             {
@@ -1184,11 +1184,12 @@ public class Boss_Tree : EnemyBase
     {
         Vector3 temp = Vector3.zero;
         int checkCount = 0;
-        temp = myTrans.position + new Vector3(movePos.x, 0, 0);
+        Vector3 probe = speedUpCheck ? supMovePos : movePos;
+        temp = myTrans.position + new Vector3(probe.x, 0, 0);
         if (Check_InGridSize(temp)) checkCount += 1;
-        temp = myTrans.position + new Vector3(0, movePos.y, 0);
+        temp = myTrans.position + new Vector3(0, probe.y, 0);
         if (Check_InGridSize(temp)) checkCount += 2;
-        if (checkCount == 1)
+        if (checkCount == 2)
         {
             if (speedUpCheck)
             {
@@ -1199,7 +1200,7 @@ public class Boss_Tree : EnemyBase
                 movePos = new Vector3(movePos.x * -1f, movePos.y, 0);
             }
         }
-        else if (checkCount == 2)
+        else if (checkCount == 1)
         {
             if (speedUpCheck)
             {
@@ -1466,6 +1467,7 @@ public class Boss_Tree : EnemyBase
         if (_dead && nowHp <= 0)
         {
             imDead = true;
+            characterbase.slowMoveBoss = false;
             EnemyMg.ShowItem(myTrans.localPosition, myGold);
             actionState = ActionState.dead;
             DeadMotionTime.Update_TimeCheck();
