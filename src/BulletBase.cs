@@ -157,6 +157,7 @@ public class BulletBase : MonoBehaviour {
         myAttack = attack;
         angleAttack = _angle;
         myTrans.position = _pos;
+        ignore_safezon = false;
         if (angleAttack == 0) {
             directPos = new Vector3(0.1f, 0f, 0f);
         } else if (angleAttack == 90 || angleAttack == -90) {
@@ -262,7 +263,10 @@ public class BulletBase : MonoBehaviour {
     IEnumerator resetPosition()
     {
         yield return new WaitForSeconds(0.3f);
-        myTrans.localPosition = new Vector3(0f, 10000f, 0f);
+        if (!active)
+        {
+            myTrans.localPosition = new Vector3(0f, 10000f, 0f);
+        }
     }
 
 
