@@ -153,14 +153,14 @@ public class BasicHero : CharacterBase
 					// which is cleared after use.
 					if(attackCount == 1)
 					{
-						// attackIndex must still be a valid TargetBase index when the hit frame
-						// arrives, because it is read after the frame and not when the attack
-						// begins.
-						TargetBase[attackIndex].ImHurt(myTrans.TransformDirection(TargetTrans[attackIndex].position), true, myAttack, false, false);
+						// attackIndex must still be a valid index in the list the lock came from
+						// when the hit frame arrives, because it is read after the frame and not
+						// when the attack begins.
+						Hurt_AttackTarget(true, myAttack);
 						attackCount++;				
 					}else if(attackCount == 2)
 					{
-						TargetBase[attackIndex].ImHurt(myTrans.TransformDirection(TargetTrans[attackIndex].position), false, myAttack, false, false);
+						Hurt_AttackTarget(false, myAttack);
 						actionState = ActionState.idle;
 					}
 					
@@ -209,6 +209,8 @@ public class BasicHero : CharacterBase
 				actionState = ActionState.attack;
 			}
 			attackIndex = firstLockon;
+			attackFromSasin = sasinTarget;
+			attackFromG = gTarget && !sasinTarget;
 
 		}
 		else

@@ -99,6 +99,9 @@ public class CharacterBase : MonoBehaviour
     protected Texture[] myTexture;
     [SerializeField]
     protected int attackIndex;
+    // Which list attackIndex refers to (normal list when both are false).
+    protected bool attackFromG;
+    protected bool attackFromSasin;
     [SerializeField]
     protected float nowHp;
 
@@ -191,7 +194,7 @@ public class CharacterBase : MonoBehaviour
 
     // 사신몹 체킹
     [SerializeField]
-    private bool sasinTarget;
+    protected bool sasinTarget;
     [SerializeField]
     protected bool moveUnbeatable;
 
@@ -770,9 +773,10 @@ public class CharacterBase : MonoBehaviour
                 icanAttack = false;
 
                 actionState = ActionState.attack;
-                // attackIndex is used later to index TargetBase, even when the lock came from the
-                // g or Sasin lists.
+                // attackIndex is used later to index the list the lock came from.
                 attackIndex = firstLockon;
+                attackFromSasin = sasinTarget;
+                attackFromG = gTarget && !sasinTarget;
             }
             else
             {
@@ -785,6 +789,25 @@ public class CharacterBase : MonoBehaviour
         }
     }
 
+
+    /// <summary>
+    /// Hurts the enemy at attackIndex in the list the lock came from.
+    /// </summary>
+    protected void Hurt_AttackTarget(bool _nonPush, int _attack)
+    {
+        if (attackFromSasin)
+        {
+            SasinBase[attackIndex].ImHurt(myTrans.TransformDirection(SasinTrans[attackIndex].position), _nonPush, _attack, false, false);
+        }
+        else if (attackFromG)
+        {
+            gEnemyBases[attackIndex].ImHurt(myTrans.TransformDirection(gEnemyTranss[attackIndex].position), _nonPush, _attack, false, false);
+        }
+        else
+        {
+            TargetBase[attackIndex].ImHurt(myTrans.TransformDirection(TargetTrans[attackIndex].position), _nonPush, _attack, false, false);
+        }
+    }
 
     void Process_Search()
     {
@@ -820,7 +843,7 @@ public class CharacterBase : MonoBehaviour
                 if (AngelAniplayer.iCanAttack)
                 {
                     AngelAniplayer.iCanAttack = false;
-                    TargetBase[attackIndex].ImHurt(myTrans.TransformDirection(TargetTrans[attackIndex].position), false, 1, false, false);
+                    Hurt_AttackTarget(false, 1);
                     actionState = ActionState.idle;
                 }
                 break;
