@@ -82,6 +82,7 @@ public class CirclleMon_Base : EnemyBase
 							actionState = ActionState.dead;
 							imDead = true;
 							nowHp = -1;
+							avlieDelayCheck = false;
 							
 							DeadMotionTime.Update_TimeCheck();
 						}
@@ -131,12 +132,12 @@ public class CirclleMon_Base : EnemyBase
 		   temp_pos 		= myTrans.position + new Vector3(0,movePos.y,0);
 		   if(Check_InGrid(temp_pos)){ checkCount += 2;}
 		   
-		   if(checkCount == 1)
+		   if(checkCount == 2)
 		   {//0이 나오면 계층이 뒤로 밀리는 것이니 movePos.x에 값을 적용한다. 음수 값으로	
 				movePos = new Vector3(movePos.x * -1, movePos.y ,0);
 		   }
-		   else if(checkCount == 2)
-		   {//2일땐 abs(movePos.y)에 값을 적용한다.음수 값으로
+		   else if(checkCount == 1)
+		   {//1일땐 abs(movePos.y)에 값을 적용한다.음수 값으로
 				movePos = new Vector3(movePos.x, movePos.y * -1 ,0);
 		   }
 		   else
@@ -326,6 +327,7 @@ public class CirclleMon_Base : EnemyBase
 				tempLivePos							= _pos;
 				AliveDelayTime.Update_TimeCheck();
 				avlieDelayCheck							= _aliveDelayCheck;
+				if(!_aliveDelayCheck)	myTrans.position = _pos;
 				
 				Call_D3NewEffect("monster","marsh_spawn",_pos,0,1);
 		}
