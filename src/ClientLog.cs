@@ -43,7 +43,7 @@ public class ClientLog : MonoBehaviour
         data += "&collection=test_collection";
         data += "&log=" + HTTP.JsonSerializer.Encode(testData);
 
-        request.headers.Add("Content-Type:application/x-www-form-urlencoded; charset=UTF-8", "Content-Length:" + data.Length.ToString());
+        request.headers.Add("Content-Type", "application/x-www-form-urlencoded; charset=UTF-8");
         request.Bytes = System.Text.Encoding.UTF8.GetBytes(data);
         
         yield return request.Send();
@@ -85,7 +85,7 @@ public class ClientLog : MonoBehaviour
         data += "&collection=test_collection";
         data += "&log=" + HTTP.JsonSerializer.Encode(loginData);
 
-        new_request.headers.Add("Content-Type:application/x-www-form-urlencoded; charset=UTF-8", "Content-Length:" + data.Length.ToString());
+        new_request.headers.Add("Content-Type", "application/x-www-form-urlencoded; charset=UTF-8");
         new_request.Bytes = System.Text.Encoding.UTF8.GetBytes(data);
 
         yield return new_request.Send();
