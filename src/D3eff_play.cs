@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class D3eff_play : MonoBehaviour {
 	public string ani_name = "hit_eff1"; //유니티 아틀라스에서 준 이름
@@ -144,22 +145,22 @@ public class D3eff_play : MonoBehaviour {
 
 				if( now_number < ani_total){ // 인출
 
-					float t1 = float.Parse (temp[0]);
+					float t1 = float.Parse (temp[0], CultureInfo.InvariantCulture);
 					next_time = playtime + t1;
 					
-					uvs[0] = new Vector2( float.Parse(temp[1]), float.Parse(temp[2]));
+					uvs[0] = new Vector2( float.Parse(temp[1], CultureInfo.InvariantCulture), float.Parse(temp[2], CultureInfo.InvariantCulture));
 					// UV corners are read in the order 1-2, 7-8, 3-4, 5-6 to match the quad's
 					// vertex order.
-					uvs[1] = new Vector2( float.Parse(temp[7]), float.Parse(temp[8]));
-					uvs[2] = new Vector2( float.Parse(temp[3]), float.Parse(temp[4]));
-					uvs[3] = new Vector2( float.Parse(temp[5]), float.Parse(temp[6]));
+					uvs[1] = new Vector2( float.Parse(temp[7], CultureInfo.InvariantCulture), float.Parse(temp[8], CultureInfo.InvariantCulture));
+					uvs[2] = new Vector2( float.Parse(temp[3], CultureInfo.InvariantCulture), float.Parse(temp[4], CultureInfo.InvariantCulture));
+					uvs[3] = new Vector2( float.Parse(temp[5], CultureInfo.InvariantCulture), float.Parse(temp[6], CultureInfo.InvariantCulture));
 					mesh.uv = uvs;
 
 					// 모습 처리(스케일, 위치, 각도)
 					if( temp.Length < 26){
 						temp_color = new Color( 1f, 1f, 1f, 1f);
 					}else{
-						temp_color = new Color( float.Parse(temp[22]), float.Parse(temp[23]), float.Parse(temp[24]), float.Parse(temp[25]));
+						temp_color = new Color( float.Parse(temp[22], CultureInfo.InvariantCulture), float.Parse(temp[23], CultureInfo.InvariantCulture), float.Parse(temp[24], CultureInfo.InvariantCulture), float.Parse(temp[25], CultureInfo.InvariantCulture));
 					}// if end
 
 					target_color[0] = temp_color;
@@ -168,10 +169,10 @@ public class D3eff_play : MonoBehaviour {
 					target_color[3] = temp_color;
 					mesh.colors = target_color;
 					
-					sub_transform.localScale = new Vector3( float.Parse(temp[10]), float.Parse(temp[11]), float.Parse(temp[12]));
-					sub_transform.localPosition = new Vector3( float.Parse(temp[14]), float.Parse(temp[15]), float.Parse(temp[16]));
+					sub_transform.localScale = new Vector3( float.Parse(temp[10], CultureInfo.InvariantCulture), float.Parse(temp[11], CultureInfo.InvariantCulture), float.Parse(temp[12], CultureInfo.InvariantCulture));
+					sub_transform.localPosition = new Vector3( float.Parse(temp[14], CultureInfo.InvariantCulture), float.Parse(temp[15], CultureInfo.InvariantCulture), float.Parse(temp[16], CultureInfo.InvariantCulture));
 					// add_angle is added to the z rotation of every frame.
-					my_transform.localEulerAngles = new Vector3( float.Parse(temp[18]), float.Parse(temp[19]), float.Parse(temp[20]) + add_angle);
+					my_transform.localEulerAngles = new Vector3( float.Parse(temp[18], CultureInfo.InvariantCulture), float.Parse(temp[19], CultureInfo.InvariantCulture), float.Parse(temp[20], CultureInfo.InvariantCulture) + add_angle);
 					
 					if( my_render.enabled == false){
 						my_render.enabled = true;
@@ -201,9 +202,8 @@ public class D3eff_play : MonoBehaviour {
 	//* *********************************** effect_reset
 	public void set_effect( string command ){
 		if( command == "reset" ){
-			// A trailing newline in the text gives an empty last line, which is still counted as a
-			// frame.
-			ani_frame_data = ani_txt.text.Split("\n"[0]);
+			// Empty lines, such as the one after a trailing newline, are not counted as frames.
+			ani_frame_data = ani_txt.text.Split(new char[]{ "\n"[0] }, System.StringSplitOptions.RemoveEmptyEntries);
 			ani_total = ani_frame_data.Length;
 		} // if end
 	}//* ------------------------------------- effect_reset

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 
 //Destroyの代わり。Awakeは存在出来ないので、set_effectで一括管理にする！
@@ -216,14 +217,14 @@ public class Deff_play : MonoBehaviour
 				if(now_number<ani_total){
 
 					//waitの時間
-					float temp_xyz=float.Parse(temp_frame_box[0]);
+					float temp_xyz=float.Parse(temp_frame_box[0], CultureInfo.InvariantCulture);
 					next_time=playtime+temp_xyz;
 
 					//UVを変更して再描画
-					uvs[0]=new Vector2(float.Parse(temp_frame_box[1]),float.Parse(temp_frame_box[2]));//0		左上
-					uvs[1]=new Vector2(float.Parse(temp_frame_box[7]),float.Parse(temp_frame_box[8]));//1		右下
-					uvs[2]=new Vector2(float.Parse(temp_frame_box[3]),float.Parse(temp_frame_box[4]));//2		左下
-					uvs[3]=new Vector2(float.Parse(temp_frame_box[5]),float.Parse(temp_frame_box[6]));//3	右上
+					uvs[0]=new Vector2(float.Parse(temp_frame_box[1], CultureInfo.InvariantCulture),float.Parse(temp_frame_box[2], CultureInfo.InvariantCulture));//0		左上
+					uvs[1]=new Vector2(float.Parse(temp_frame_box[7], CultureInfo.InvariantCulture),float.Parse(temp_frame_box[8], CultureInfo.InvariantCulture));//1		右下
+					uvs[2]=new Vector2(float.Parse(temp_frame_box[3], CultureInfo.InvariantCulture),float.Parse(temp_frame_box[4], CultureInfo.InvariantCulture));//2		左下
+					uvs[3]=new Vector2(float.Parse(temp_frame_box[5], CultureInfo.InvariantCulture),float.Parse(temp_frame_box[6], CultureInfo.InvariantCulture));//3	右上
 					mesh.uv=uvs;
 
 					// Rows with fewer than 23 fields are drawn fully opaque.
@@ -321,12 +322,12 @@ public class Deff_play : MonoBehaviour
 					}
 
 
-					sub_transform.localScale=new Vector3(float.Parse(temp_frame_box[10]),float.Parse(temp_frame_box[11]),float.Parse(temp_frame_box[12]));
-					sub_transform.localPosition=new Vector3(float.Parse(temp_frame_box[14]),float.Parse(temp_frame_box[15]),float.Parse(temp_frame_box[16]));
+					sub_transform.localScale=new Vector3(float.Parse(temp_frame_box[10], CultureInfo.InvariantCulture),float.Parse(temp_frame_box[11], CultureInfo.InvariantCulture),float.Parse(temp_frame_box[12], CultureInfo.InvariantCulture));
+					sub_transform.localPosition=new Vector3(float.Parse(temp_frame_box[14], CultureInfo.InvariantCulture),float.Parse(temp_frame_box[15], CultureInfo.InvariantCulture),float.Parse(temp_frame_box[16], CultureInfo.InvariantCulture));
 					
 					// add_angle is added to the z angle, so mirrored effects get the opposite
 					// tilt.
-					my_transform.localEulerAngles=new Vector3(float.Parse(temp_frame_box[18]),float.Parse(temp_frame_box[19]),float.Parse(temp_frame_box[20])+add_angle);
+					my_transform.localEulerAngles=new Vector3(float.Parse(temp_frame_box[18], CultureInfo.InvariantCulture),float.Parse(temp_frame_box[19], CultureInfo.InvariantCulture),float.Parse(temp_frame_box[20], CultureInfo.InvariantCulture)+add_angle);
 
 					if(!my_render.enabled){
 						my_render.enabled=true;
@@ -367,7 +368,7 @@ public class Deff_play : MonoBehaviour
 		if(command=="reset"){//変更して再生する時に必ずリセットしても問題ない用
 			// The frame text handed in by the manager becomes the frames, one line each, and
 			// ani_total keeps this length until the next reset.
-			ani_frame_data=ani_txt.text.Split('\n');
+			ani_frame_data=ani_txt.text.Split(new char[]{ '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 			ani_total=ani_frame_data.Length;
 		}
 		

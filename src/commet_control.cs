@@ -65,7 +65,7 @@ public class commet_control : MonoBehaviour {
 	/// </summary>
 	private void change_effect(TextAsset data)
 	{
-		comet_eff.ani_frame_data = data.text.Split('\n');
+		comet_eff.ani_frame_data = data.text.Split(new char[]{ '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 	}
 	
 	public void off_loop_eff()

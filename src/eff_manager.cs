@@ -48,7 +48,7 @@ public class eff_manager : MonoBehaviour {
 		my_effect_script[eff_no].sub_object.GetComponent<Renderer>().materials[0].mainTexture = tex;
 		
 		TextAsset txt = Resources.Load("plan_effect/"+command1+"/"+command2+"/"+command3+"/"+command4+"/"+txt_name) as TextAsset;
-		my_effect_script[eff_no].ani_frame_data = txt.text.Split('\n');
+		my_effect_script[eff_no].ani_frame_data = txt.text.Split(new char[]{ '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 	}
 	
 	
