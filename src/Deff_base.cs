@@ -36,10 +36,10 @@ public class Deff_base : MonoBehaviour
 		// Each call picks one of two rotations at random, so repeated plays of the same effect
 		// vary.
 		if( UnityEngine.Random.Range(0, 2) == 1 ) {
-			transform.localRotation = new Quaternion(transform.localRotation.x, 0.0f, transform.localRotation.z, transform.localRotation.w);
+			transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, 0.0f, transform.localEulerAngles.z);
 		}
 		else {
-			transform.localRotation = new Quaternion(transform.localRotation.x, 180.0f, transform.localRotation.z, transform.localRotation.w);
+			transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, 180.0f, transform.localEulerAngles.z);
 		}
 		
 		

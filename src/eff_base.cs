@@ -23,12 +23,11 @@ public class eff_base : MonoBehaviour {
 	
 	public void PlayEffect(string name)
 	{
-		// The y component is written straight into the quaternion, so a 0 or 180 value here does
-		// not mean degrees.
+		// Each call turns the effect to 0 or 180 degrees about y at random.
 		if (Random.Range(0, 2) == 1)
-			transform.localRotation = new Quaternion(transform.localRotation.x, 0, transform.localRotation.z, transform.localRotation.w);
+			transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, 0, transform.localEulerAngles.z);
 		else
-			transform.localRotation = new Quaternion(transform.localRotation.x, 180, transform.localRotation.z, transform.localRotation.w);
+			transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, 180, transform.localEulerAngles.z);
 
 		// Blood plays the first effect. Shot, and any other name, plays the second.
 		if (name == "Shot")
