@@ -112,6 +112,7 @@ public class FlyMon_Base : EnemyBase {
 					imDead				= true;
 					// Setting hp to -1 keeps later damage checks seeing it as already dead.
 					nowHp				= -1;
+					avlieDelayCheck		= false;
 					DeadMotionTime.Update_TimeCheck();
 					print( transform.name + " : Dead" );
 				}
@@ -442,6 +443,8 @@ public class FlyMon_Base : EnemyBase {
 		AliveDelayTime.Update_TimeCheck();
 
 		avlieDelayCheck		= _aliveDelayCheck;
+		if( !_aliveDelayCheck )
+			myTrans.position	= _pos;
 
 		// The summon effect plays at the respawn spot at once, even though the body appears there
 		// only after the delay.
