@@ -16,9 +16,9 @@ public class FogMashCreater : MonoBehaviour
 	{
 		mesh = GetComponent<MeshFilter>().mesh;
 		
-		float fWidth = transform.position.x;
-		float fHeight = transform.position.y;
-		float fDepth = transform.position.z;
+		float fWidth = 0f;
+		float fHeight = 0f;
+		float fDepth = 0f;
 		
 		_Vertex.Add(new Vector3(fWidth, fHeight, fDepth));
 		_Vertex.Add(new Vector3(fWidth + 1, fHeight, fDepth));

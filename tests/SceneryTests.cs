@@ -341,7 +341,7 @@ public class SceneryTests : GameTest
 		fog_test fog = Fog(null, 3, 4);
 		Engine.Run(1);
 		Mesh made = quad.GetComponent<MeshFilter>().mesh;
-		Assert.Equal(new[] { new Vector3(2f, 3f, 0f), new Vector3(3f, 3f, 0f), new Vector3(3f, 2f, 0f), new Vector3(2f, 2f, 0f) }, made.vertices);
+		Assert.Equal(new[] { new Vector3(0f, 0f, 0f), new Vector3(1f, 0f, 0f), new Vector3(1f, -1f, 0f), new Vector3(0f, -1f, 0f) }, made.vertices);
 		Assert.Equal(new[] { 0, 1, 3, 1, 2, 3 }, made.triangles);
 		Assert.Equal(3, fog.width);
 		Assert.Equal(4, fog.height);
