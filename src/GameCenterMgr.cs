@@ -49,13 +49,13 @@ public class GameCenterMgr : MonoBehaviourGUI {
 
     public void AddStepAchievement(string achievementID, float count)
     {
-        PlayGameServices.incrementAchievement(achievementID, 1);
+        PlayGameServices.incrementAchievement(achievementID, (int)count);
 		
 	}
 
     public void UnlockAchievement(string achievementID)
     {
-        PlayGameServices.incrementAchievement(achievementID, 1);
+        PlayGameServices.unlockAchievement(achievementID, true);
 		
 	}
 	
