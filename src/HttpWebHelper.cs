@@ -212,7 +212,11 @@ public class HttpWebHelper : MonoBehaviour {
 
     void Http_Rcv_Send_Test(string jsonString) {
 
-        LitJson.JsonData data = StripJson(jsonString);
+        try {
+            LitJson.JsonData data = StripJson(jsonString);
+        } catch (Exception e) {
+            Debug.Log("Http_Rcv_Send_Test parse error: " + e.Message);
+        }
     }
 
     public void Http_Send_Test(string cd, string collection, string log) {
@@ -294,7 +298,7 @@ public class HttpWebHelper : MonoBehaviour {
         string uniqueID = PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key) : Application.systemLanguage + // Language
                       "-" + Application.platform +    // Device
                       "-" + String.Format("{0:X}", Convert.ToInt32(timestamp)) +
-                      "-" + String.Format("{0:X}", Convert.ToInt32(Time.time * 1000000)) +
+                      "-" + String.Format("{0:X}", Convert.ToInt64(Time.time * 1000000)) +
                       "-" + String.Format("{0:X}", random.Next(1000000000));
 
         if(PlayerPrefs.HasKey(key)) {
