@@ -317,10 +317,10 @@ public class InitData : MonoBehaviour
 	/// </summary>
 	public static void UnlockAreaData()
 	{
-		CheckGameCenterAchievements ();
-
 		if (GlobalData2.unlockArea <= GlobalData2.currentAreaNumber && GlobalData2.unlockStage <= GlobalData2.currentStageNumber )
 		{
+			CheckGameCenterAchievements ();
+
 			GlobalData2.unlockStage++;
 			// At the end of an area, move to stage 0 of the next area. After the last area's last
 			// stage the unlock stays on that stage, which keeps its stars.
