@@ -37,14 +37,16 @@ public class InputControllerMgr : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Input during a level load is ignored so a press cannot carry into the next scene.
-		if (Application.isLoadingLevel == true)
+		if (Application.isLoadingLevel == true){
+			touch_button_down=false;
 			return;
+		}
 		if(Input.GetMouseButtonDown(0)){
 			touch_button_down=true;
 			touch_start_pos=Input.mousePosition;
 		}
 
-		if(Input.GetMouseButtonUp(0)){
+		if(Input.GetMouseButtonUp(0) && touch_button_down){
 			touch_button_down=false;
 			temp_pos1 = new Vector2 (touch_start_pos.x,0);
 			temp_pos2 = new Vector2 (Input.mousePosition.x,0);
