@@ -95,6 +95,7 @@ public class Jumper_Base : EnemyBase {
 					actionState			= ActionState.dead;
 					imDead				= true;
 					nowHp				= -1;
+					avlieDelayCheck		= false;
 
 					print( transform.name + " : Dead" );
 				}
@@ -170,9 +171,9 @@ public class Jumper_Base : EnemyBase {
 		if( Check_InGrid(returnPos	) )
 			_val				+= 2;
 		
-		if( _val == 1 )
+		if( _val == 2 )
 			movePos				= new Vector3(movePos.x * -1 , movePos.y, 0);
-		else if( _val == 2 )
+		else if( _val == 1 )
 			movePos				= new Vector3(movePos.x, movePos.y * -1, 0);
 		else
 			movePos				*= -1;
@@ -294,6 +295,8 @@ public class Jumper_Base : EnemyBase {
 		AliveDelayTime.Update_TimeCheck();
 		
 		avlieDelayCheck		= _aliveDelayCheck;
+		if( !_aliveDelayCheck )
+			myTrans.position	= _pos;
 		
 		Call_NewEffect ("Es_Summon_N02", _pos, 1f, 90f);
 	}
