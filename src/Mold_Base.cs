@@ -504,7 +504,7 @@ public class Mold_Base : EnemyBase {
     {
         // The beam hits only if, at firing time, the player is within 30 units and in line with
         // the aim taken during the wind-up.
-        if (gameSystemMgr.IsGrid() && Vector3.Distance(myTrans.position, TargetOb.position) < 30 && Get_AttackAngle(beamPos))
+        if (gameSystemMgr.IsGrid() && Vector3.Distance(myTrans.position, TargetOb.position) < 30 && Get_AttackAngle(TargetOb.position))
         {
             MonsterAniplayer.ingame_character_ani_order("attack");
             gameSystemMgr.LifeLog("mon crash");
@@ -608,7 +608,7 @@ public class Mold_Base : EnemyBase {
 
     protected virtual void _Process_Bullet8Attack()
     {
-        if (shotCheck)
+        if (shotCheck && (attackCount == 0 || Time.timeSinceLevelLoad >= AttackTimeDelay))
         {
             Update_Angle();
             // Fires 7 shots (counts 0–6), 0.1 s apart, before the cooldown.
@@ -1066,10 +1066,10 @@ public class Mold_Base : EnemyBase {
 
     protected override void _Process_AttackAction()
     {
-        if (shotCheck)
+        if (shotCheck && (attackCount == 0 || Time.timeSinceLevelLoad >= AttackTimeDelay))
         {
             Update_Angle();
-            // A shot goes out on every tick, including the last one, so a 360 volley fires 12
+            // A shot goes out on every step, including the last one, so a 360 volley fires 12
             // bullets covering attackCount 0–11 of Update_Angle.
             BulletMg.Shoot_Bullet3(shootPos, 0, add_bulletPos);
             if (attackCount < 11)
@@ -1166,16 +1166,17 @@ public class Mold_Base : EnemyBase {
         Vector3 tempPos = Vector3.zero;
 
         int tempCount = 0;
+        Vector3 probe = speedUpCheck ? supMovePos : movePos;
 
-        tempPos = myTrans.position + new Vector3(movePos.x, 0, 0);
+        tempPos = myTrans.position + new Vector3(probe.x, 0, 0);
         if (Check_InGrid(tempPos)) { tempCount = tempCount + 1; }
 
-        tempPos = myTrans.position + new Vector3(0, movePos.y, 0);
+        tempPos = myTrans.position + new Vector3(0, probe.y, 0);
         if (Check_InGrid(tempPos)) { tempCount = tempCount + 2; }
 
-        // tempCount 1 means only the horizontal part is free, so x is reversed; 2 means only the
-        // vertical part is free, so y is reversed; 0 or 3 reverses both.
-        if (tempCount == 1)
+        // tempCount 1 means only the horizontal part is free, so y is reversed; 2 means only the
+        // vertical part is free, so x is reversed; 0 or 3 reverses both.
+        if (tempCount == 2)
         {
             if (speedUpCheck)
             {
@@ -1186,7 +1187,7 @@ public class Mold_Base : EnemyBase {
                 movePos = new Vector3(movePos.x * -1, movePos.y, 0);
             }
         }
-        else if (tempCount == 2)
+        else if (tempCount == 1)
         {
             if (speedUpCheck)
             {
@@ -1224,8 +1225,9 @@ public class Mold_Base : EnemyBase {
         Vector3 tempPos = Vector3.zero;
 
         int tempCount = 0;
+        Vector3 probe = speedUpCheck ? supMovePos : movePos;
 
-        tempPos = myTrans.position + new Vector3(movePos.x, 0, 0);
+        tempPos = myTrans.position + new Vector3(probe.x, 0, 0);
 
         // beforeblock is cleared before each axis probe, so after each Check_InGridSize it holds
         // only that probe's blocking info for comparing with the last bounce.
@@ -1253,7 +1255,7 @@ public class Mold_Base : EnemyBase {
             hBeforeblock.Add(beforeblock[i]);
         }
 
-        tempPos = myTrans.position + new Vector3(0, movePos.y, 0);
+        tempPos = myTrans.position + new Vector3(0, probe.y, 0);
 
         beforeblock.Clear();
 
@@ -1286,7 +1288,7 @@ public class Mold_Base : EnemyBase {
             vBeforeblock.Add(beforeblock[i]);
         }
 
-        if (tempCount == 1)
+        if (tempCount == 2)
         {
             if (speedUpCheck)
             {
@@ -1297,7 +1299,7 @@ public class Mold_Base : EnemyBase {
                 movePos = new Vector3(movePos.x * -1, movePos.y, 0);
             }
         }
-        else if (tempCount == 2)
+        else if (tempCount == 1)
         {
             if (speedUpCheck)
             {
@@ -1591,6 +1593,7 @@ public class Mold_Base : EnemyBase {
         if (_dead && nowHp <= 0)
         {
             imDead = true;
+            characterbase.slowMoveBoss = false;
             EnemyMg.ShowItem(myTrans.localPosition, myGold);
             actionState = ActionState.dead;
             DeadMotionTime.Update_TimeCheck();
@@ -1680,10 +1683,9 @@ public class Mold_Base : EnemyBase {
 
     protected override void _Process_Dead()
     {
-        // imDead is cleared every tick while the death motion plays, so a repeat ImHurt is stopped
-        // only by the dead state; after the 1.5 s DeadMotionTime set in Awake, imAlive goes false
-        // and action() stops running.
-        imDead = false;
+        // imDead is held true while the death motion plays, so a repeat ImHurt is ignored; after
+        // the 1.5 s DeadMotionTime set in Awake, imAlive goes false and action() stops running.
+        imDead = true;
         MonsterAniplayer.ingame_character_ani_order("dead");
         if (DeadMotionTime.TimeCheck())
         {
