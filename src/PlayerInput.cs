@@ -161,7 +161,7 @@ public class PlayerInput : MonoBehaviour {
 		{
 			pad_ani_con.select_way_order("off");
 		}
-		else if((JoyX!=0&&JoyY!=0)&&_beforeInputArrow == _inputArrow)
+		else if((JoyX!=0||JoyY!=0)&&_beforeInputArrow == _inputArrow)
 		{
 			pad_ani_con.select_way_order(_inputArrow);
 		}
