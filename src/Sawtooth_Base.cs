@@ -262,7 +262,7 @@ public class Sawtooth_Base : EnemyBase
 			break;
 		}
 
-		movePos = Get_DirectPos(moveDirect);
+		this.movePos = Get_DirectPos(moveDirect);
 
 		myTrans.position = truePos;
 	}
