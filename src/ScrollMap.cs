@@ -37,8 +37,7 @@ public class ScrollMap : MonoBehaviour {
             // Delta since last frame, scaled by moveFactor, e.g. 100 px times 0.005 gives 0.5
             // units.
             Vector3 movePoint = (Input.mousePosition - startpoint) * moveFactor;
-            // Each bound check adds the delta when inside, so x and y each get the delta twice
-            // when within both limits.
+            // The upper bound check adds the delta when inside; the lower bound check only clamps.
             if ((transform.localPosition + movePoint).x <= maxPosX + rebound)
             {
                 targetpoint += new Vector3(movePoint.x, 0, 0);
@@ -48,11 +47,7 @@ public class ScrollMap : MonoBehaviour {
                 targetpoint = new Vector3(maxPosX, targetpoint.y, targetpoint.z);
             }
 
-            if ((transform.localPosition + movePoint).x >= -maxPosX - rebound)
-            {
-                targetpoint += new Vector3(movePoint.x, 0, 0);
-            }
-            else
+            if ((transform.localPosition + movePoint).x < -maxPosX - rebound)
             {
                 targetpoint = new Vector3(-maxPosX, targetpoint.y, targetpoint.z);
             }
@@ -66,11 +61,7 @@ public class ScrollMap : MonoBehaviour {
                 targetpoint = new Vector3(targetpoint.x, maxPosY, targetpoint.z);
             }
 
-            if ((transform.localPosition + movePoint).y >= -maxPosY - rebound)
-            {
-                targetpoint += new Vector3(0, movePoint.y, 0);
-            }
-            else
+            if ((transform.localPosition + movePoint).y < -maxPosY - rebound)
             {
                 targetpoint = new Vector3(targetpoint.x, -maxPosY, targetpoint.z);
             }
@@ -88,21 +79,21 @@ public class ScrollMap : MonoBehaviour {
         if(Input.GetMouseButtonUp(0))
         {
             print(targetpoint);
-            // On release only targets past the rebound margin are clamped back to the bound.
-            if (targetpoint.x > maxPosX + rebound)
+            // On release targets past the bound are clamped back to the bound.
+            if (targetpoint.x > maxPosX)
             {
                 targetpoint.x = maxPosX;
             }
-            if (targetpoint.x < -maxPosX - rebound)
+            if (targetpoint.x < -maxPosX)
             {
                 targetpoint.x = -maxPosX;
             }
 
-            if (targetpoint.y > maxPosY + rebound)
+            if (targetpoint.y > maxPosY)
             {
                 targetpoint.y = maxPosY;
             }
-            if (targetpoint.y < -maxPosY - rebound)
+            if (targetpoint.y < -maxPosY)
             {
                 targetpoint.y = -maxPosY;
             }
