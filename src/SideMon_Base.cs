@@ -135,6 +135,7 @@ public class SideMon_Base : EnemyBase
 					nowHp = -1;
 					this.DeadMotionTime.Update_TimeCheck();
 					MonoBehaviour.print(base.transform.name + " : Dead");
+					avlieDelayCheck = false;
 				}
 				else
 					avlieDelayCheck = false;
@@ -190,8 +191,8 @@ public class SideMon_Base : EnemyBase
 	}
 
 	/// <summary>
-	/// Picks a bounce: 1 means only the x step is valid, so x is reversed; 2 means only the y step
-	/// is valid, so y is reversed; 0 or 3 reverses both.
+	/// Picks a bounce: 1 means only the x step is valid, so y is reversed; 2 means only the y step
+	/// is valid, so x is reversed; 0 or 3 reverses both.
 	/// </summary>
 	private Vector3 Decide_pos()
 	{
@@ -207,11 +208,11 @@ public class SideMon_Base : EnemyBase
 		{
 			num += 2;
 		}
-		if (num == 1)
+		if (num == 2)
 		{
 			this.movePos = new Vector3(this.movePos.x * -1f, this.movePos.y, 0f);
 		}
-		else if (num == 2)
+		else if (num == 1)
 		{
 			this.movePos = new Vector3(this.movePos.x, this.movePos.y * -1f, 0f);
 		}
@@ -436,11 +437,11 @@ public class SideMon_Base : EnemyBase
 		{
 			num += 2;
 		}
-		if (num == 1)
+		if (num == 2)
 		{
 			this.movePos = new Vector3(this.movePos.x * -1f, this.movePos.y, 0f);
 		}
-		else if (num == 2)
+		else if (num == 1)
 		{
 			this.movePos = new Vector3(this.movePos.x, this.movePos.y * -1f, 0f);
 		}
@@ -515,6 +516,10 @@ public class SideMon_Base : EnemyBase
 		this.tempLivePos = _pos;
 		this.AliveDelayTime.Update_TimeCheck();
 		this.avlieDelayCheck = _aliveDelayCheck;
+		if (!_aliveDelayCheck)
+		{
+			this.myTrans.position = _pos;
+		}
 
 		Call_NewEffect("Es_Summon_N02", _pos, 1f, 90f);
 
