@@ -83,6 +83,7 @@ public class UFO_Base : EnemyBase
 					imDead = true;
 					nowHp = -1;
 					print(this.transform.name + " : Dead");
+					avlieDelayCheck = false;
 				}
 				else
 					avlieDelayCheck = false;
@@ -143,11 +144,11 @@ public class UFO_Base : EnemyBase
 		{
 			num += 2;
 		}
-		if (num == 1)
+		if (num == 2)
 		{
 			this.movePos = new Vector3(this.movePos.x * -1f, this.movePos.y, 0f);
 		}
-		else if (num == 2)
+		else if (num == 1)
 		{
 			this.movePos = new Vector3(this.movePos.x, this.movePos.y * -1f, 0f);
 		}
@@ -244,6 +245,10 @@ public class UFO_Base : EnemyBase
 		this.tempLivePos = _pos;
 		this.AliveDelayTime.Update_TimeCheck();
 		this.avlieDelayCheck = _aliveDelayCheck;
+		if (!_aliveDelayCheck)
+		{
+			this.myTrans.position = _pos;
+		}
 
 		Call_NewEffect("Es_Summon_N02", _pos, 1f, 90f);
 
