@@ -90,15 +90,15 @@ public class VisualNovelInterpreter : MonoBehaviour {
 		// アセット一覧をロード
 		this.preloadAssets = parser.PreloadAssets;
 
-		// preloadAssets is a set, so one Load adds each name once. Dictionary.Add throws if a name
-		// is already in loadedTextures, so a texture name can be loaded only once per interpreter.
+		// preloadAssets is a set, so one Load adds each name once. A name already in loadedTextures
+		// from an earlier Load is set again to the texture loaded now.
 		foreach (string assetName in preloadAssets) {
 			Texture tex = Resources.Load(assetName) as Texture;
 			if (tex == null) {
 				Debug.LogError ("Asset error");
 			}
 			// A missing asset is only logged, and its name still maps to null.
-			loadedTextures.Add (assetName, tex);
+			loadedTextures[assetName] = tex;
 		}
 
 	}
