@@ -225,12 +225,17 @@ public class area_area_manager : MonoBehaviour
                     area_right_exchanger.exchage_02();
                     area_left_box.enabled = false;
                     area_right_box.enabled = false;
-                    // The select button is hidden only when the first planet sits at position 0.
-                    if( planets[0].mypos == 0 )
+                    // The select and lock widgets are hidden only if they are showing.
+                    if( area_ui_open == true )
                     {
                         area_ui_open = false;
                         area_select_exchanger.exchage_02();
                         area_select_box.enabled = false;
+                    }
+                    if( area_ui_lock == true )
+                    {
+                        area_ui_lock = false;
+                        area_lock_exchanger.exchage_02();
                     }
                     middle_txt_exchanger.exchage_02();
                     bottom_button_exchanger.exchage_02();
