@@ -66,6 +66,7 @@ public class area_stage_manager : MonoBehaviour
 
 	public UILabel				stage_menu_lock_number		;
 	public InAppItem			inappItem					;
+	private string				stage_menu_icon0_sprite		= null;
 	
 	void Start () 
 	{
@@ -312,6 +313,10 @@ public class area_stage_manager : MonoBehaviour
 	{
 		area_total_manager.lobby_total_manager.soundMgr.PlaySound("3_Button");
 		stage_menu_100per_obj.SetActive(false);
+		if(stage_menu_icon0_sprite == null)
+		{
+			stage_menu_icon0_sprite = stage_menu_icon_img[0].spriteName;
+		}
 
 		bool	bossData = false;
 		if(now_stage == 09 || now_stage == 19 || now_stage == 29 || now_stage == 39 || now_stage == 49)
@@ -402,6 +407,7 @@ public class area_stage_manager : MonoBehaviour
 		if(im_open)
 		{
 			stage_menu_lock_img.enabled = false;
+			stage_menu_icon_img[0].spriteName = stage_menu_icon0_sprite;
 	
 			T_spC = T_line[5].Split(","[0]);
 			if(T_spC[0] == "MPCT")
