@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class eff_play : MonoBehaviour {	
 	private Transform my_transform;	
@@ -119,24 +120,24 @@ public class eff_play : MonoBehaviour {
 				
 				if (now_number < ani_total)
 				{
-					float wait_time=float.Parse(ani_num[0]);
+					float wait_time=float.Parse(ani_num[0], CultureInfo.InvariantCulture);
 					next_time = playtime+wait_time;
 					// The UV pairs go in the order 1-2, 7-8, 3-4, 5-6, which matches the mesh's
 					// vertex order rather than the order in the row.
-					uvs[0]=new Vector2(float.Parse(ani_num[1]),float.Parse(ani_num[2]));
-					uvs[1]=new Vector2(float.Parse(ani_num[7]),float.Parse(ani_num[8]));
-					uvs[2]=new Vector2(float.Parse(ani_num[3]),float.Parse(ani_num[4]));
-					uvs[3]=new Vector2(float.Parse(ani_num[5]),float.Parse(ani_num[6]));
+					uvs[0]=new Vector2(float.Parse(ani_num[1], CultureInfo.InvariantCulture),float.Parse(ani_num[2], CultureInfo.InvariantCulture));
+					uvs[1]=new Vector2(float.Parse(ani_num[7], CultureInfo.InvariantCulture),float.Parse(ani_num[8], CultureInfo.InvariantCulture));
+					uvs[2]=new Vector2(float.Parse(ani_num[3], CultureInfo.InvariantCulture),float.Parse(ani_num[4], CultureInfo.InvariantCulture));
+					uvs[3]=new Vector2(float.Parse(ani_num[5], CultureInfo.InvariantCulture),float.Parse(ani_num[6], CultureInfo.InvariantCulture));
 					
 					mesh.uv=uvs;
 
-					sub_transform.localScale=new Vector3(float.Parse(ani_num[10]), float.Parse(ani_num[11]), float.Parse(ani_num[12]));	
-					sub_transform.localPosition=new Vector3(float.Parse(ani_num[14]), float.Parse(ani_num[15]), float.Parse(ani_num[16]));					
+					sub_transform.localScale=new Vector3(float.Parse(ani_num[10], CultureInfo.InvariantCulture), float.Parse(ani_num[11], CultureInfo.InvariantCulture), float.Parse(ani_num[12], CultureInfo.InvariantCulture));	
+					sub_transform.localPosition=new Vector3(float.Parse(ani_num[14], CultureInfo.InvariantCulture), float.Parse(ani_num[15], CultureInfo.InvariantCulture), float.Parse(ani_num[16], CultureInfo.InvariantCulture));					
 					
 					my_transform.localRotation=reset_rot;
 					// The rotation is reset before applying the frame's angles, so rotations never
 					// add up from one frame to the next.
-					my_transform.Rotate(float.Parse(ani_num[18]), float.Parse(ani_num[19]), float.Parse(ani_num[20]));
+					my_transform.Rotate(float.Parse(ani_num[18], CultureInfo.InvariantCulture), float.Parse(ani_num[19], CultureInfo.InvariantCulture), float.Parse(ani_num[20], CultureInfo.InvariantCulture));
 					
 					if (my_render.enabled == false)
 					{
@@ -198,5 +199,6 @@ public class eff_play : MonoBehaviour {
 		follow = false;
 		follow_target = null;
 		follow_pos = new Vector3(0, 0, 0);
+		transform.parent = real_parent;
 	}
 }
