@@ -11,6 +11,7 @@ public class lobby_cloud_mover : MonoBehaviour {
     public bool cloud_work;
     public bool speed_setting;
     float moving_speed = 0.01f;
+    float base_moving_speed = 0.01f;
     float moving_speed_factor = 0.005f;
 
     bool color_change_start;
@@ -45,9 +46,9 @@ public class lobby_cloud_mover : MonoBehaviour {
         if (cloud_work) {
 
             if (speed_setting) {
-                // The range is centred on the current speed, not a fixed base, so speed drifts by
-                // up to ±0.005 with each launch.
-                moving_speed = Random.Range((moving_speed - moving_speed_factor), (moving_speed + moving_speed_factor));
+                // The range is centred on a fixed base speed, so each launch picks a speed within
+                // ±0.005 of it.
+                moving_speed = Random.Range((base_moving_speed - moving_speed_factor), (base_moving_speed + moving_speed_factor));
                 speed_setting = false;
             }
 
