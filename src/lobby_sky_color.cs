@@ -106,8 +106,8 @@ public class lobby_sky_color : MonoBehaviour {
     }
 
     /// <summary>
-    /// now_color is not updated here, so a later or running fade continues from the previous
-    /// colours rather than the snapped ones.
+    /// now_color is also set here, so a later or running fade continues from the snapped
+    /// colours rather than the previous ones.
     /// </summary>
     public void sky_color_order_now(string order) {
         if (order == "area_color") {
@@ -116,6 +116,7 @@ public class lobby_sky_color : MonoBehaviour {
             target_color[1] = area_color[1];
             target_color[2] = area_color[2];
 
+            now_color = (Color[])target_color.Clone();
             change_color(area_color[0], area_color[1], area_color[2]);
         }
         else if (order == "stage_color") {
@@ -124,6 +125,7 @@ public class lobby_sky_color : MonoBehaviour {
             target_color[1] = stage_color[1];
             target_color[2] = stage_color[2];
 
+            now_color = (Color[])target_color.Clone();
             change_color(stage_color[0], stage_color[1], stage_color[2]);
         }
         else if (order == "area_01_color") {
@@ -132,6 +134,7 @@ public class lobby_sky_color : MonoBehaviour {
             target_color[1] = area_01_color[1];
             target_color[2] = area_01_color[2];
 
+            now_color = (Color[])target_color.Clone();
             change_color(area_01_color[0], area_01_color[1], area_01_color[2]);
         }
         else if (order == "area_02_color") {
@@ -140,6 +143,7 @@ public class lobby_sky_color : MonoBehaviour {
             target_color[1] = area_02_color[1];
             target_color[2] = area_02_color[2];
 
+            now_color = (Color[])target_color.Clone();
             change_color(area_02_color[0], area_02_color[1], area_02_color[2]);
         }
         else if (order == "area_03_color") {
@@ -148,6 +152,7 @@ public class lobby_sky_color : MonoBehaviour {
             target_color[1] = area_03_color[1];
             target_color[2] = area_03_color[2];
 
+            now_color = (Color[])target_color.Clone();
             change_color(area_03_color[0], area_03_color[1], area_03_color[2]);
         }
     }
