@@ -853,14 +853,14 @@ public class new_ingame_ui : MonoBehaviour {
 			string		scoreString	= order3 + "00";
 			int			scoreInt	= int.Parse(scoreString);
 			int			scoreCount	= 7 - (int)scoreString.Length;
-			for(i=0; i<scoreString.Length; i++){
+			for(i=0; i<scoreString.Length && scoreString.Length + scoreCount - (i+1) >= 0; i++){
 				resultScoreImageFont[scoreString.Length + scoreCount - (i+1)].spriteName = "num2_" + scoreString[i];
 			}
 			//	별 획득 숫자표시.
 			result_star[0].enabled	= true;
 			result_star[1].enabled	= true;
 			result_star[2].enabled	= true;
-			for(i=0; i<scoreString.Length; i++){
+			for(i=0; i<scoreString.Length && i<resultScoreImageFont.Length; i++){
 				resultScoreImageFont[i].MakePixelPerfect();
 			}
 			resultScoreFontLabel.text	= scoreString;
