@@ -47,9 +47,10 @@ public class puding_cat_con : MonoBehaviour {
 		// mat_reset has to run before any other material call, because it creates temp_mat, which
 		// every other material call writes into.
 		change_mat("mat_reset");
-		// Vertex alpha is written to the shared mesh, so every renderer using this mesh fades
-		// along with it.
-		color_mesh = my_mesh.sharedMesh;
+		// Vertex alpha is written to a per-instance copy of the shared mesh, so only this
+		// renderer fades.
+		color_mesh = Instantiate(my_mesh.sharedMesh);
+		my_mesh.sharedMesh = color_mesh;
 		vertices = color_mesh.vertices;
 		colors_100 = new Color[vertices.Length];
 		colors_90 = new Color[vertices.Length];
@@ -557,5 +558,9 @@ public class puding_cat_con : MonoBehaviour {
 			ani_set_order("idle");
 			idle_mode = "idle";
 		}
+	}
+
+	void OnDestroy(){
+		if(color_mesh != null) Destroy(color_mesh);
 	}
 }

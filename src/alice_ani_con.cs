@@ -63,7 +63,8 @@ public class alice_ani_con : MonoBehaviour
 		// or alpha_eff can use it.
 		change_mat("mat_reset");
 
-		color_mesh = my_mesh.sharedMesh;
+		color_mesh = Instantiate(my_mesh.sharedMesh);
+		my_mesh.sharedMesh = color_mesh;
 		vertices = color_mesh.vertices;
 		
 		colors_100 = new Color [vertices.Length];
@@ -366,5 +367,9 @@ public class alice_ani_con : MonoBehaviour
 		else if (order == "run")
 		{
 		}
+	}
+
+	void OnDestroy(){
+		if(color_mesh != null) Destroy(color_mesh);
 	}
 }

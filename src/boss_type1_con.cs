@@ -48,7 +48,8 @@ public class boss_type1_con : MonoBehaviour
 	{
 		//--퍼온 코드
 		
-		color_mesh = my_mesh.sharedMesh;
+		color_mesh = Instantiate(my_mesh.sharedMesh);
+		my_mesh.sharedMesh = color_mesh;
 		vertices = color_mesh.vertices;
 		
 		alpha_100 = new Color [vertices.Length];
@@ -264,5 +265,9 @@ public class boss_type1_con : MonoBehaviour
 			
 			idle_mode = "idle";
 		}
+	}
+
+	void OnDestroy(){
+		if(color_mesh != null) Destroy(color_mesh);
 	}
 }

@@ -56,9 +56,10 @@ public class player_type1_con : MonoBehaviour
 	int before_alpha = 100;
 
 	void Start () {
-		// This uses sharedMesh, so the vertex colours written here apply to every renderer using
-		// this mesh asset.
-		color_mesh = my_mesh.sharedMesh;
+		// This uses a per-instance copy of sharedMesh, so the vertex colours written here apply
+		// only to this renderer.
+		color_mesh = Instantiate(my_mesh.sharedMesh);
+		my_mesh.sharedMesh = color_mesh;
 		vertices = color_mesh.vertices;
 		
 		colors_100 = new Color[vertices.Length];
@@ -332,6 +333,10 @@ public class player_type1_con : MonoBehaviour
 			idle_mode = "idle";
 			StartCoroutine(ui_view_on());
 		}
+	}
+
+	void OnDestroy(){
+		if(color_mesh != null) Destroy(color_mesh);
 	}
 
 	public void set_outline(int order){

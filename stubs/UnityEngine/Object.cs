@@ -114,6 +114,8 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
+			if (original is Mesh)
+				return ((Mesh)original).Clone();
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = source.CloneTree(null, map);
