@@ -39,6 +39,7 @@ public class pnb_new_start_ui : MonoBehaviour {
     public GameObject id_pass_obj;
 
     NetworkReachability beforeNetworkState;
+    bool networkStateChecked;
     public ClientLog client;
 
     void Awake() {
@@ -165,7 +166,8 @@ public class pnb_new_start_ui : MonoBehaviour {
         #endregion
     }
     void Update(){
-        if (beforeNetworkState != Application.internetReachability) {
+        if (!networkStateChecked || beforeNetworkState != Application.internetReachability) {
+            networkStateChecked = true;
             if (Application.internetReachability == NetworkReachability.NotReachable) {
                 start_window(false);
             }
