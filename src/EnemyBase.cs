@@ -393,6 +393,10 @@ public class EnemyBase : MonoBehaviour
         AliveDelayTime.Update_TimeCheck();
 
         avlieDelayCheck = _aliveDelayCheck;
+        if (!_aliveDelayCheck)
+        {
+            myTrans.position = _pos;
+        }
     }
 
     public int[] Get_MoveCheckDirect()
@@ -1895,15 +1899,15 @@ public class EnemyBase : MonoBehaviour
             _i += 2;
         }
 
-        // The axis whose own step is clear is the one that gets negated, so the enemy bounces off
-        // the wall on the other axis. When both or neither are clear (_i is 3 or 0) the whole move
+        // The blocked axis is the one that gets negated, so the enemy bounces off the wall along
+        // the clear one. When both or neither are clear (_i is 3 or 0) the whole move
         // is reversed.
-        if (_i == 1)
+        if (_i == 2)
         {
             movePos = new Vector3(movePos.x * -1, movePos.y, 0);
 
         }
-        else if (_i == 2)
+        else if (_i == 1)
         {
             movePos = new Vector3(movePos.x, movePos.y * -1, 0);
         }
