@@ -154,11 +154,11 @@ public class Typhoon_Base : EnemyBase
 		{
 			num += 2;
 		}
-		if (num == 1)
+		if (num == 2)
 		{
 			this.movePos = new Vector3(this.movePos.x * -1f, this.movePos.y, 0f);
 		}
-		else if (num == 2)
+		else if (num == 1)
 		{
 			this.movePos = new Vector3(this.movePos.x, this.movePos.y * -1f, 0f);
 		}
