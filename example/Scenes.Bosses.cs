@@ -43,12 +43,12 @@ public static partial class Scenes
 	}
 
 	// On a boss stage the player, once the boss has shown its skills (frame 1000), goes on into the half the first line
-	// shut it in: across it at y 11, at y 17 and at y 5, each cut claiming the side without the boss. Set with the first
-	// lines (frame 100), which a test that steers the hero takes out.
+	// shut it in: across it at y 11, at y 17 and at y 5, then up it at x 15, each cut claiming the side without the boss.
+	// Set with the first lines (frame 100), which a test that steers the hero takes out.
 	static void BossStageWalk(GameSystemMgr gsm)
 	{
 		script.Add(new KeyValuePair<int, Action>(100, () => Walk(gsm, 1000, new Vector2(19, 11), new Vector2(19, 17),
-			new Vector2(10, 17), new Vector2(10, 5), new Vector2(19, 5))));
+			new Vector2(10, 17), new Vector2(10, 5), new Vector2(19, 5), new Vector2(15, 5), new Vector2(15, 11))));
 	}
 
 	// Which of the seven the boss stage holds: its number across the areas, in turn.

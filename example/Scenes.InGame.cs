@@ -191,20 +191,18 @@ public static partial class Scenes
 	public static void Walk(GameSystemMgr gsm, int frame, Action<string> steer, params Vector2[] corners)
 	{
 		Queue<Vector2> path = new Queue<Vector2>(corners);
-		Vector2? from = null;
 		Action step = null;
 		step = () =>
 		{
 			Vector2 at = new Vector2(gsm.playerPosition.position.x / 0.32f - 0.5f, gsm.playerPosition.position.y / 0.32f - 0.5f);
-			from = from ?? new Vector2(Mathf.Round(at.x), Mathf.Round(at.y));
 			while (path.Count > 0 && Vector2.Distance(at, path.Peek()) < 0.9f)
-				from = path.Dequeue();
+				path.Dequeue();
 			if (path.Count == 0)
 			{
 				steer(null);
 				return;
 			}
-			Vector2 way = path.Peek() - from.Value;
+			Vector2 way = path.Peek() - at;
 			steer(Mathf.Abs(way.x) > Mathf.Abs(way.y) ? (way.x > 0 ? "right" : "left") : (way.y > 0 ? "up" : "down"));
 			script.Add(new KeyValuePair<int, Action>(sceneFrame + 1, step));
 		};
