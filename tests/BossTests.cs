@@ -10,6 +10,10 @@ public class BossTests : GameTest
 
 	EnemyMG Enemies => gsm.tileController.enemyMG;
 
+	static readonly System.Reflection.FieldInfo turn = typeof(EnemyBase).GetField("actionState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+	static string Turn(EnemyBase enemy) => turn.GetValue(enemy).ToString();
+
 	// The boss stage of the area (0-2) and stage (9, 19, ...) started, the hero in; the test steers.
 	void Ready(int area, int stage)
 	{
@@ -47,12 +51,63 @@ public class BossTests : GameTest
 		Ready(0, 49);
 		Mon_DBase[] sasin = Object.FindObjectsOfType(typeof(Mon_DBase)).Cast<Mon_DBase>().ToArray();
 		Assert.Equal(3, sasin.Length);
-		Assert.True(PlayUntil(() => gsm.playerBase.GetNowHP() == 2, 3000));
+		// each frame a chasing sasin closes only a part of its way, never leaping onto the hero
+		System.Collections.Generic.Dictionary<Mon_DBase, float> was = new System.Collections.Generic.Dictionary<Mon_DBase, float>();
+		float leap = 0f;
+		Assert.True(PlayUntil(() =>
+		{
+			foreach (Mon_DBase s in sasin.Where(s => s.ImAlive() && Turn(s) == "move"))
+			{
+				float now = Vector3.Distance(s.transform.position, gsm.playerBase.transform.position);
+				if (was.TryGetValue(s, out float before) && before > 1f)
+					leap = Mathf.Max(leap, 1f - now / before);
+				was[s] = now;
+			}
+			return gsm.playerBase.GetNowHP() == 2;
+		}, 3000));
+		Assert.InRange(leap, 0.001f, 0.5f);
 		Mon_DBase striker = sasin.First(s => s.ImAlive() && Vector3.Distance(s.transform.position, gsm.playerBase.transform.position) < s.attackDistance);
 		// a claim beside it catches it, as it catches the boss's other summons
 		gsm.tileController.FillDrawArea(1, 1);
 		Assert.True(striker.ImDead());
 		Assert.True(PlayUntil(() => striker.transform.position.y > 9999f, 200));
+		Assert.Empty(Engine.errors);
+	}
+
+	// The beam strikes along the line it was aimed at: a hero that draws off that line before it fires is not hit; a boss
+	// caught during its slowing aura lifts the slow; the bomb's blast waits for its three warnings.
+	[Fact]
+	public void BeamMissesAHeroThatLeftItsLineTheSlowEndsWithTheBossAndTheBlastWaitsForItsWarnings()
+	{
+		Ready(0, 49);
+		EnemyBase boss = Enemies.EnemyBase.Single();
+		Scenes.Set(boss, "skillPattern", new[] { SkillPattern.straightBeam });
+		Assert.True(PlayUntil(() =>
+		{
+			boss.transform.position = Scenes.Cell(18, 2, -0.3f);
+			return Turn(boss) == "straightBeam" && !gsm.playerBase.GetUnbeatableState();
+		}, 3000));
+		Scenes.Walk(gsm, 0, new Vector2(10, 4));
+		Assert.True(PlayUntil(() => Turn(boss) != "straightBeam"));
+		Assert.True(gsm.IsGrid());
+		Assert.Equal(3f, gsm.playerBase.GetNowHP());
+
+		Scenes.Set(boss, "skillPattern", new[] { SkillPattern.attackSlow });
+		Assert.True(PlayUntil(() => Turn(boss) == "attackSlow", 3000));
+		boss.transform.position = gsm.playerBase.transform.position + new Vector3(0.3f, 0.3f, 0f);
+		Scenes.Play(1);
+		Assert.True(gsm.playerBase.slowMoveBoss);
+		boss.ImHurt(boss.transform.position, false, 9, true);
+		Scenes.Play(5);
+		Assert.False(gsm.playerBase.slowMoveBoss);
+
+		Ready(0, 39);
+		boss = Enemies.EnemyBase.Single();
+		Scenes.Set(boss, "skillPattern", new[] { SkillPattern.Bomb });
+		Assert.True(PlayUntil(() => Turn(boss) == "Bomb", 3000));
+		Scenes.Play(140);
+		Assert.Equal("Bomb", Turn(boss));
+		Assert.True(PlayUntil(() => Turn(boss) != "Bomb"));
 		Assert.Empty(Engine.errors);
 	}
 
