@@ -153,14 +153,14 @@ public class BasicHero : CharacterBase
 					// which is cleared after use.
 					if(attackCount == 1)
 					{
-						// attackIndex must still be a valid TargetBase index when the hit frame
-						// arrives, because it is read after the frame and not when the attack
-						// begins.
-						TargetBase[attackIndex].ImHurt(myTrans.TransformDirection(TargetTrans[attackIndex].position), true, myAttack, false, false);
+						// attackIndex must still be a valid index in the list the lock came from
+						// when the hit frame arrives, because it is read after the frame and not
+						// when the attack begins.
+						Hurt_AttackTarget(true, myAttack);
 						attackCount++;				
 					}else if(attackCount == 2)
 					{
-						TargetBase[attackIndex].ImHurt(myTrans.TransformDirection(TargetTrans[attackIndex].position), false, myAttack, false, false);
+						Hurt_AttackTarget(false, myAttack);
 						actionState = ActionState.idle;
 					}
 					
@@ -193,8 +193,8 @@ public class BasicHero : CharacterBase
 				{
 					gTargetFlag = true;
 				}
-				actionState = ActionState.attack;
-				// attackCount = 1 arms the first hit of attack2, but the state set here is attack.
+				actionState = ActionState.attack2;
+				// attackCount = 1 arms the first hit of attack2.
 				// Only a state of attack2 steps through the two hits in _Process_ActionState.
 				attackCount = 1;
 			}
@@ -209,6 +209,8 @@ public class BasicHero : CharacterBase
 				actionState = ActionState.attack;
 			}
 			attackIndex = firstLockon;
+			attackFromSasin = sasinTarget;
+			attackFromG = gTarget && !sasinTarget;
 
 		}
 		else
