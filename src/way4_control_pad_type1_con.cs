@@ -53,13 +53,12 @@ public class way4_control_pad_type1_con : MonoBehaviour
 	
 	public void select_way_order(string order)
 	{
-		// Holds the index of the chosen direction, despite the name.
-		int temp_string = 4;
+		int way_index = 4;
 		
 		//up, 0 / left, 1 / down, 2 / right, 3 / off, 4
 		if(order == "up")
 		{
-			temp_string = 0;
+			way_index = 0;
 			way_change(0, 1);
 			way_change(1, 0);
 			way_change(2, 0);
@@ -67,7 +66,7 @@ public class way4_control_pad_type1_con : MonoBehaviour
 		}
 		else if(order == "left")
 		{
-			temp_string = 1;
+			way_index = 1;
 			way_change(0, 0);
 			way_change(1, 1);
 			way_change(2, 0);
@@ -75,7 +74,7 @@ public class way4_control_pad_type1_con : MonoBehaviour
 		}
 		else if(order == "down")
 		{
-			temp_string = 2;
+			way_index = 2;
 			way_change(0, 0);
 			way_change(1, 0);
 			way_change(2, 1);
@@ -83,7 +82,7 @@ public class way4_control_pad_type1_con : MonoBehaviour
 		}
 		else if(order == "right")
 		{
-			temp_string = 3;
+			way_index = 3;
 			way_change(0, 0);
 			way_change(1, 0);
 			way_change(2, 0);
@@ -91,7 +90,7 @@ public class way4_control_pad_type1_con : MonoBehaviour
 		}
 		else
 		{
-			temp_string = 4;
+			way_index = 4;
 			way_change(0, 0);
 			way_change(1, 0);
 			way_change(2, 0);
@@ -100,7 +99,7 @@ public class way4_control_pad_type1_con : MonoBehaviour
 		
 		// Saved after way_change runs, so the next call can find and dim only the pad that was lit
 		// before.
-		before_select = temp_string;
+		before_select = way_index;
 	}
 	
 	private void way_change(int order, int order2)
