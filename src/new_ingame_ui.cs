@@ -852,7 +852,7 @@ public class new_ingame_ui : MonoBehaviour {
 			//	집어 넣고자 하는 스코어를 새로 연산한다.
 			string		scoreString	= order3 + "00";
 			int			scoreInt	= int.Parse(scoreString);
-			int			scoreCount	= 7 - (int)scoreString.Length;
+			int			scoreCount	= 7 - scoreString.Length;
 			for(i=0; i<scoreString.Length && scoreString.Length + scoreCount - (i+1) >= 0; i++){
 				resultScoreImageFont[scoreString.Length + scoreCount - (i+1)].spriteName = "num2_" + scoreString[i];
 			}
