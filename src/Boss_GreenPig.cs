@@ -1633,38 +1633,38 @@ public class Boss_GreenPig : EnemyBase
 
 	private void Init_MovePos()
 	{
-		float _tempX = 0;
-		float _tempY = Random.Range(0.1f, 1.0f);
+		float _tempY = 0;
+		float _tempX = Random.Range(0.1f, 1.0f);
 
 		// Snaps to a multiple of 0.1 within 0.1 to 1.0. The zero check is a guard only, since the
 		// range never rounds to 0.
-		_tempY = Mathf.Round(_tempY / 0.1f) * 0.1f;
-		if (_tempY == 0)
+		_tempX = Mathf.Round(_tempX / 0.1f) * 0.1f;
+		if (_tempX == 0)
 		{
-			_tempY = 0.1f;
+			_tempX = 0.1f;
 		}
 
 		if (Random.Range(0, 2) == 0)
 		{
-			_tempX = 1;
+			_tempY = 1;
 		}
 		else
 		{
-			_tempX = -1;
+			_tempY = -1;
 		}
 		if (Random.Range(0, 2) == 0)
 		{
-			_tempY = _tempY * -1;
+			_tempX = _tempX * -1;
 		}
 
 		if (speedUpCheck)
 		{
 			// supMovePos is set only while speed-up is active, otherwise it keeps its old value.
-			supMovePos = new Vector3(_tempY, _tempX, 0) * speed * speedUpPercent * 0.02f;
+			supMovePos = new Vector3(_tempX, _tempY, 0) * speed * speedUpPercent * 0.02f;
 		}
 
 		// x holds the random fraction and y holds ±1, so movement is mostly vertical.
-		movePos = new Vector3(_tempY, _tempX, 0) * speed * 0.02f;
+		movePos = new Vector3(_tempX, _tempY, 0) * speed * 0.02f;
 		
 		Update_Direct(movePos.x, movePos.y, false);
 	}

@@ -388,27 +388,27 @@ public class FlyMon_Base : EnemyBase {
 	/// goes to y, so vertical travel is always at full rate and horizontal is 0.1 to 1.0 of it.
 	/// </summary>
 	private void Init_MovePos() {
-		float _x			= 0;
-		float _y			= Random.Range(0.1f, 1.0f);
+		float _y			= 0;
+		float _x			= Random.Range(0.1f, 1.0f);
 
 		// Rounded to one decimal; the zero guard keeps x from stalling if rounding ever yields 0.
-		_y					= Mathf.Round( _y / 0.1f ) * 0.1f;
+		_x					= Mathf.Round( _x / 0.1f ) * 0.1f;
 
-		if( _y == 0 )
-			_y				= 0.1f;
+		if( _x == 0 )
+			_x				= 0.1f;
 
 		if( Random.Range(0, 2) == 0 ) {
-			_x				= 1;
+			_y				= 1;
 		}
 		else {
-			_x				= -1;
+			_y				= -1;
 		}
 
 		if( Random.Range(0, 2) == 0 ) {
-			_y				*= -1;
+			_x				*= -1;
 		}
 
-		movePos = new Vector3(_y, _x, 0) * speed * 0.02f;
+		movePos = new Vector3(_x, _y, 0) * speed * 0.02f;
 	}
 
 	//부활시킬때.

@@ -241,26 +241,26 @@ public class Jumper_Base : EnemyBase {
 	}
 	
 	private void Init_MovePos() {
-		float _x			= 0;
-		float _y			= Random.Range(0.1f, 1.0f);
+		float _y			= 0;
+		float _x			= Random.Range(0.1f, 1.0f);
 		
-		_y					= Mathf.Round( _y / 0.1f ) * 0.1f;
+		_x					= Mathf.Round( _x / 0.1f ) * 0.1f;
 		
-		if( _y == 0 )
-			_y				= 0.1f;
+		if( _x == 0 )
+			_x				= 0.1f;
 		
 		if( Random.Range(0, 2) == 0 ) {
-			_x				= 1;
+			_y				= 1;
 		}
 		else {
-			_x				= -1;
+			_y				= -1;
 		}
 		
 		if( Random.Range(0, 2) == 0 ) {
-			_y				*= -1;
+			_x				*= -1;
 		}
 		
-		movePos = new Vector3(_y, _x, 0) * speed * 0.02f;
+		movePos = new Vector3(_x, _y, 0) * speed * 0.02f;
 	}
 	
 	//부활시킬때.
