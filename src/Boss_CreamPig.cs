@@ -695,49 +695,49 @@ public class Boss_CreamPig : EnemyBase
 	public void Set_TeleportPos()
 	{
 		int _value = Random.Range(2, 4);
-		int num = 0;
-		int num2 = 0;
-		Vector3 zero = Vector3.zero;
+		int found = 0;
+		int tries = 0;
+		Vector3 chosen = Vector3.zero;
 		Vector3 position = myTrans.position;
         while (true)
 		{
-            num2++;
+            tries++;
             Vector3 nextPos = new Vector3(Random.Range(-10, 10), Random.Range(-10, 10), 0f);
-            Vector3 vector2 = position + nextPos;
-            if (maxX < vector2.x)
+            Vector3 candidate = position + nextPos;
+            if (maxX < candidate.x)
             {
-                vector2 = new Vector3(maxX, vector2.y, vector2.z);
+                candidate = new Vector3(maxX, candidate.y, candidate.z);
             }
-            if (minX > vector2.x)
+            if (minX > candidate.x)
             {
-                vector2 = new Vector3(minX, vector2.y, vector2.z);
+                candidate = new Vector3(minX, candidate.y, candidate.z);
             }
-            if (maxY < vector2.y)
+            if (maxY < candidate.y)
             {
-                vector2 = new Vector3(vector2.x, maxY, vector2.z);
+                candidate = new Vector3(candidate.x, maxY, candidate.z);
             }
-            if (minY > vector2.y)
+            if (minY > candidate.y)
             {
-                vector2 = new Vector3(vector2.x, minY, vector2.z);
+                candidate = new Vector3(candidate.x, minY, candidate.z);
             }
-            if (Create_InGrid(vector2))
+            if (Create_InGrid(candidate))
             {
-                zero = vector2;
-                num++;
+                chosen = candidate;
+                found++;
             }
-            if (num != 0)
+            if (found != 0)
             {
                 break;
             }
             else
             {
-                if (num2 > 100)
+                if (tries > 100)
                 {
                     return;
                 }
             }
         }
-		teleportPos = zero;
+		teleportPos = chosen;
 		Call_NewEffect("Es_Move_N01", teleportPos, 2f, 90f);
 	}
 
@@ -748,37 +748,37 @@ public class Boss_CreamPig : EnemyBase
 	/// </summary>
 	public void Recall_Enemy()
 	{
-		int num = 0;
-		int num2 = 0;
+		int found = 0;
+		int tries = 0;
 		Vector3[] array = new Vector3[enemyRecallNum];
 		Vector3 position = myTrans.position;
 		while (true)
 		{
-			num2++;
+			tries++;
 			Vector3 nextPos = new Vector3(Random.Range(-10, 10), Random.Range(-10, 10), 0f);
-			Vector3 vector2 = position + nextPos;
-			if (maxX < vector2.x)
+			Vector3 candidate = position + nextPos;
+			if (maxX < candidate.x)
 			{
-				vector2 = new Vector3(maxX, vector2.y, vector2.z);
+				candidate = new Vector3(maxX, candidate.y, candidate.z);
 			}
-			if (minX > vector2.x)
+			if (minX > candidate.x)
 			{
-				vector2 = new Vector3(minX, vector2.y, vector2.z);
+				candidate = new Vector3(minX, candidate.y, candidate.z);
 			}
-			if (maxY < vector2.y)
+			if (maxY < candidate.y)
 			{
-				vector2 = new Vector3(vector2.x, maxY, vector2.z);
+				candidate = new Vector3(candidate.x, maxY, candidate.z);
 			}
-			if (minY > vector2.y)
+			if (minY > candidate.y)
 			{
-				vector2 = new Vector3(vector2.x, minY, vector2.z);
+				candidate = new Vector3(candidate.x, minY, candidate.z);
 			}
-			if (Create_InGrid(vector2))
+			if (Create_InGrid(candidate))
 			{
 				bool flag = false;
 				for (int i = 0; i < array.Length; i++)
 				{
-					if (array[i] == vector2)
+					if (array[i] == candidate)
 					{
 						flag = true;
 						break;
@@ -786,19 +786,19 @@ public class Boss_CreamPig : EnemyBase
 				}
 				if (!flag)
 				{
-					array[num] = vector2;
-					num++;
+					array[found] = candidate;
+					found++;
 				}
-				if (num2 > 100)
+				if (tries > 100)
 				{
 					return;
 				}
 			}
-			if (num > enemyRecallNum - 1)
+			if (found > enemyRecallNum - 1)
 			{
 				break;
 			}
-			if (num2 > 100)
+			if (tries > 100)
 			{
 				return;
 			}
