@@ -867,29 +867,29 @@ public class Boss_GreenPig : EnemyBase
 		while (true)
 		{
 			_tempCnt++;
-			Vector3 _pos = new Vector3(Random.Range(-10, 10),  Random.Range(-10, 10),0);
-			Vector3 _size = _myPos + _pos;
+			Vector3 _offset = new Vector3(Random.Range(-10, 10),  Random.Range(-10, 10),0);
+			Vector3 _candidate = _myPos + _offset;
 			
-			if (maxX < _size.x)
+			if (maxX < _candidate.x)
 			{
-				_size = new Vector3(maxX, _size.y, _size.z);
+				_candidate = new Vector3(maxX, _candidate.y, _candidate.z);
 			}
-			if (minX > _size.x)
+			if (minX > _candidate.x)
 			{
-				_size = new Vector3(minX, _size.y, _size.z);
+				_candidate = new Vector3(minX, _candidate.y, _candidate.z);
 			}
-			if (maxY < _size.y)
+			if (maxY < _candidate.y)
 			{
-				_size = new Vector3(_size.x, maxY, _size.z);
+				_candidate = new Vector3(_candidate.x, maxY, _candidate.z);
 			}
-			if (minY > _size.y)
+			if (minY > _candidate.y)
 			{
-				_size = new Vector3(_size.x, minY, _size.z);
+				_candidate = new Vector3(_candidate.x, minY, _candidate.z);
 			}
 
-			if (Create_InGrid(_size))
+			if (Create_InGrid(_candidate))
 			{
-				_tempPos = _size;
+				_tempPos = _candidate;
 				_temp++;
 			}
 
@@ -921,32 +921,32 @@ public class Boss_GreenPig : EnemyBase
 		while (true)
 		{
 			_tempCnt++;
-			Vector3 _pos = new Vector3(Random.Range(-10, 10),  Random.Range(-10, 10),0);
-			Vector3 _size = _myPos + _pos;
+			Vector3 _offset = new Vector3(Random.Range(-10, 10),  Random.Range(-10, 10),0);
+			Vector3 _candidate = _myPos + _offset;
 
-			if (maxX < _size.x)
+			if (maxX < _candidate.x)
 			{
-				_size = new Vector3(maxX, _size.y, _size.z);
+				_candidate = new Vector3(maxX, _candidate.y, _candidate.z);
 			}
-			if (minX > _size.x)
+			if (minX > _candidate.x)
 			{
-				_size = new Vector3(minX, _size.y, _size.z);
+				_candidate = new Vector3(minX, _candidate.y, _candidate.z);
 			}
-			if (maxY < _size.y)
+			if (maxY < _candidate.y)
 			{
-				_size = new Vector3(_size.x, maxY, _size.z);
+				_candidate = new Vector3(_candidate.x, maxY, _candidate.z);
 			}
-			if (minY > _size.y)
+			if (minY > _candidate.y)
 			{
-				_size = new Vector3(_size.x, minY, _size.z);
+				_candidate = new Vector3(_candidate.x, minY, _candidate.z);
 			}
 			
-			if (Create_InGrid(_size))
+			if (Create_InGrid(_candidate))
 			{
 				bool _check = false;
 				for (int i = 0; i < _tempPos.Length; i++)
 				{
-					if (_tempPos[i] == _size)
+					if (_tempPos[i] == _candidate)
 					{
 						_check = true;
 						break;
@@ -955,7 +955,7 @@ public class Boss_GreenPig : EnemyBase
 				
 				if (!_check)
 				{
-					_tempPos[_temp] = _size;
+					_tempPos[_temp] = _candidate;
 					_temp++;
 				}
 
@@ -999,33 +999,33 @@ public class Boss_GreenPig : EnemyBase
 		while (true)
 		{
 			_tempCnt++;
-			Vector3 _pos = new Vector3(Random.Range(-10, 10),  Random.Range(-10, 10),0);
-			Vector3 _size = _myPos + _pos;
+			Vector3 _offset = new Vector3(Random.Range(-10, 10),  Random.Range(-10, 10),0);
+			Vector3 _candidate = _myPos + _offset;
 			
-			if (maxX < _size.x)
+			if (maxX < _candidate.x)
 			{
-				_size = new Vector3(maxX, _size.y, _size.z);
+				_candidate = new Vector3(maxX, _candidate.y, _candidate.z);
 			}
-			if (minX > _size.x)
+			if (minX > _candidate.x)
 			{
-				_size = new Vector3(minX, _size.y, _size.z);
+				_candidate = new Vector3(minX, _candidate.y, _candidate.z);
 			}
-			if (maxY < _size.y)
+			if (maxY < _candidate.y)
 			{
-				_size = new Vector3(_size.x, maxY, _size.z);
+				_candidate = new Vector3(_candidate.x, maxY, _candidate.z);
 			}
-			if (minY > _size.y)
+			if (minY > _candidate.y)
 			{
-				_size = new Vector3(_size.x, minY, _size.z);
+				_candidate = new Vector3(_candidate.x, minY, _candidate.z);
 			}
 
-			if (Create_InGrid(_size))
+			if (Create_InGrid(_candidate))
 			{
 				//==중복 찾기
 				bool _check = false;
 				for (int i = 0; i < _tempPos.Length; i++)
 				{
-					if (_tempPos[i] == _size)
+					if (_tempPos[i] == _candidate)
 					{
 						_check = true;
 						break;
@@ -1034,7 +1034,7 @@ public class Boss_GreenPig : EnemyBase
 
 				if (!_check)
 				{
-					_tempPos[_temp] = _size;
+					_tempPos[_temp] = _candidate;
 					_temp++;
 				}
 			}
