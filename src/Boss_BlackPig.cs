@@ -745,23 +745,23 @@ public class Boss_BlackPig : EnemyBase
 			Update_Angle();
             if (attackCount < 7)
 			{
-                Vector3 addSpeed = Vector3.right;
+                Vector3 aimOffset = Vector3.right;
 
                 int rand = Random.Range(4, 12);
 
                 if(Random.Range(0, 3) == 0)
                 {
-                    addSpeed *= rand * 0.5f;
+                    aimOffset *= rand * 0.5f;
                 }
                 else
                 {
-                    addSpeed *= -rand * 0.5f;
+                    aimOffset *= -rand * 0.5f;
                 }
 
                 float fAngle = GetAngle(myTrans.position, TargetOb.position);
 
                 
-				BulletMg.Shoot_Bullet(myTrans.position, fAngle, TargetOb.position + addSpeed);
+				BulletMg.Shoot_Bullet(myTrans.position, fAngle, TargetOb.position + aimOffset);
 				AttackTimeDelay = Time.timeSinceLevelLoad + 0.1f;
 				attackCount++;
 				icanAttack = false;

@@ -614,22 +614,22 @@ public class Mold_Base : EnemyBase {
             // Fires 7 shots (counts 0–6), 0.1 s apart, before the cooldown.
             if (attackCount < 7)
             {
-                Vector3 targetPos = Vector3.right;
+                Vector3 aimOffset = Vector3.right;
                 // Offsets the aim by 2 to 5.5 units along x; only one draw in three goes right, so
                 // misses lean to the left of the player.
                 int temp = Random.Range(4, 12);
                 if (Random.Range(0, 3) == 0)
                 {
-                    targetPos *= (temp * 0.5f);
+                    aimOffset *= (temp * 0.5f);
                 }
                 else
                 {
-                    targetPos *= (-temp * 0.5f);
+                    aimOffset *= (-temp * 0.5f);
                 }
 
-                float temp2 = GetAngle(myTrans.position, TargetOb.position);
+                float aimAngle = GetAngle(myTrans.position, TargetOb.position);
 
-                BulletMg.Shoot_Bullet(myTrans.position, temp2, TargetOb.position + targetPos);
+                BulletMg.Shoot_Bullet(myTrans.position, aimAngle, TargetOb.position + aimOffset);
                 AttackTimeDelay = Time.timeSinceLevelLoad + 0.1f;
                 attackCount++;
                 icanAttack = false;
