@@ -195,8 +195,7 @@ public class BulletBase : MonoBehaviour {
         } else {
             ignore_safezon = false;
         }
-        Vector3 Team = _targetPos - _pos;
-        directPos = Team.normalized * 0.25f;
+        directPos = (_targetPos - _pos).normalized * 0.25f;
     }
 
     /// <summary>
@@ -209,8 +208,7 @@ public class BulletBase : MonoBehaviour {
         angleAttack = _angle;
         myTrans.position = _pos;
         ignore_safezon = true;
-        Vector3 Team = _targetPos - _pos;
-        directPos = Team.normalized * 0.25f;
+        directPos = (_targetPos - _pos).normalized * 0.25f;
 
     }
 
