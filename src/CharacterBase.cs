@@ -891,8 +891,8 @@ public class CharacterBase : MonoBehaviour
     public float GetAngle(Vector3 fwd, Vector3 targetDir)
     {
         float Angle;
-        Vector3 Angles = targetDir - fwd;
-        Angle = Mathf.Atan2(Angles.x, Angles.y);
+        Vector3 toTarget = targetDir - fwd;
+        Angle = Mathf.Atan2(toTarget.x, toTarget.y);
         Angle = Angle * 180 / 3.1415927f;
         if (Angle < 0)
         {
