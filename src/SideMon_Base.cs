@@ -196,23 +196,23 @@ public class SideMon_Base : EnemyBase
 	/// </summary>
 	private Vector3 Decide_pos()
 	{
-		Vector3 zero = Vector3.zero;
-		int num = 0;
-		zero = this.myTrans.position + new Vector3(this.movePos.x, 0f, 0f);
-		if (this.Check_InGrid(zero))
+		Vector3 probe = Vector3.zero;
+		int freeAxes = 0;
+		probe = this.myTrans.position + new Vector3(this.movePos.x, 0f, 0f);
+		if (this.Check_InGrid(probe))
 		{
-			num++;
+			freeAxes++;
 		}
-		zero = this.myTrans.position + new Vector3(0f, this.movePos.y, 0f);
-		if (this.Check_InGrid(zero))
+		probe = this.myTrans.position + new Vector3(0f, this.movePos.y, 0f);
+		if (this.Check_InGrid(probe))
 		{
-			num += 2;
+			freeAxes += 2;
 		}
-		if (num == 2)
+		if (freeAxes == 2)
 		{
 			this.movePos = new Vector3(this.movePos.x * -1f, this.movePos.y, 0f);
 		}
-		else if (num == 1)
+		else if (freeAxes == 1)
 		{
 			this.movePos = new Vector3(this.movePos.x, this.movePos.y * -1f, 0f);
 		}
@@ -220,8 +220,7 @@ public class SideMon_Base : EnemyBase
 		{
 			this.movePos *= -1f;
 		}
-		zero = this.myTrans.position + this.movePos;
-		return zero;
+		return this.myTrans.position + this.movePos;
 	}
 
 	protected override void _Process_Move()
@@ -424,24 +423,24 @@ public class SideMon_Base : EnemyBase
 
 	protected override Vector3 Decide_posSize()
 	{
-		Vector3 zero = Vector3.zero;
-		int num = 0;
-		zero = this.myTrans.position + new Vector3(this.movePos.x, 0f, 0f);
+		Vector3 probe = Vector3.zero;
+		int freeAxes = 0;
+		probe = this.myTrans.position + new Vector3(this.movePos.x, 0f, 0f);
 
-		if (this.Check_InGridSize(zero))
+		if (this.Check_InGridSize(probe))
 		{
-			num++;
+			freeAxes++;
 		}
-		zero = this.myTrans.position + new Vector3(0f, this.movePos.y, 0f);
-		if (this.Check_InGridSize(zero))
+		probe = this.myTrans.position + new Vector3(0f, this.movePos.y, 0f);
+		if (this.Check_InGridSize(probe))
 		{
-			num += 2;
+			freeAxes += 2;
 		}
-		if (num == 2)
+		if (freeAxes == 2)
 		{
 			this.movePos = new Vector3(this.movePos.x * -1f, this.movePos.y, 0f);
 		}
-		else if (num == 1)
+		else if (freeAxes == 1)
 		{
 			this.movePos = new Vector3(this.movePos.x, this.movePos.y * -1f, 0f);
 		}
@@ -449,7 +448,7 @@ public class SideMon_Base : EnemyBase
 		{
 			this.movePos *= -1f;
 		}
-		zero = this.myTrans.position + this.movePos;
+		probe = this.myTrans.position + this.movePos;
 
 		// If the new facing matches before_Dircect2, Change_Direct turns it a quarter turn
 		// counter-clockwise and replaces the bounce that was just computed.
@@ -459,7 +458,7 @@ public class SideMon_Base : EnemyBase
 			base.Change_Direct();
 		}
 
-		return zero;
+		return probe;
 	}
 
 	/// <summary>

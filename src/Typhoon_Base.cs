@@ -142,23 +142,23 @@ public class Typhoon_Base : EnemyBase
 
 	private Vector3 Decide_pos()
 	{
-		Vector3 zero = Vector3.zero;
-		int num = 0;
-		zero = this.myTrans.position + new Vector3(this.movePos.x, 0f, 0f);
-		if (this.Check_OutGrid(zero))
+		Vector3 probe = Vector3.zero;
+		int freeAxes = 0;
+		probe = this.myTrans.position + new Vector3(this.movePos.x, 0f, 0f);
+		if (this.Check_OutGrid(probe))
 		{
-			num++;
+			freeAxes++;
 		}
-		zero = this.myTrans.position + new Vector3(0f, this.movePos.y, 0f);
-		if (this.Check_OutGrid(zero))
+		probe = this.myTrans.position + new Vector3(0f, this.movePos.y, 0f);
+		if (this.Check_OutGrid(probe))
 		{
-			num += 2;
+			freeAxes += 2;
 		}
-		if (num == 2)
+		if (freeAxes == 2)
 		{
 			this.movePos = new Vector3(this.movePos.x * -1f, this.movePos.y, 0f);
 		}
-		else if (num == 1)
+		else if (freeAxes == 1)
 		{
 			this.movePos = new Vector3(this.movePos.x, this.movePos.y * -1f, 0f);
 		}
@@ -166,8 +166,7 @@ public class Typhoon_Base : EnemyBase
 		{
 			this.movePos *= -1f;
 		}
-		zero = this.myTrans.position + this.movePos;
-		return zero;
+		return this.myTrans.position + this.movePos;
 	}
 
 	protected override void _Process_Move()
