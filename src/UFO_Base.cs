@@ -201,26 +201,26 @@ public class UFO_Base : EnemyBase
 
 	private void Init_MovePos()
 	{
-		float num = 0f;
-		float num2 = UnityEngine.Random.Range(0.1f, 1f);
-		num2 = Mathf.Round(num2 / 0.1f) * 0.1f;
-		if (num2 == 0f)
+		float dirY = 0f;
+		float speedX = UnityEngine.Random.Range(0.1f, 1f);
+		speedX = Mathf.Round(speedX / 0.1f) * 0.1f;
+		if (speedX == 0f)
 		{
-			num2 = 0.1f;
+			speedX = 0.1f;
 		}
 		if (UnityEngine.Random.Range(0, 2) == 0)
 		{
-			num = 1f;
+			dirY = 1f;
 		}
 		else
 		{
-			num = -1f;
+			dirY = -1f;
 		}
 		if (UnityEngine.Random.Range(0, 2) == 0)
 		{
-			num2 *= -1f;
+			speedX *= -1f;
 		}
-		this.movePos = new Vector3(num2, num, 0f) * this.speed * 0.02f;
+		this.movePos = new Vector3(speedX, dirY, 0f) * this.speed * 0.02f;
 	}
 
 	public override void Update_Live(Vector3 _pos)
