@@ -36,14 +36,14 @@ public class CharacterLineUpItem : MonoBehaviour{
 		character_manager.total_manager.soundMgr.PlaySound("3_Button");
 		if(characterObj == null)
 		{
-			bool count = false;;
+			bool anyHeld = false;
 			foreach (var characterInfo in GlobalData2.characters)
 			{
 				if (characterInfo.Value.state == GameCharacterInfo.HOLDSTATE.HAVE)
-					count = true;
+					anyHeld = true;
 			}
 
-			if(count)
+			if(anyHeld)
 			{
 				lobby_character_manager.selectState = lobby_character_manager.SELECTSTATE.SELECTMODE;
 				string[] temp = this.gameObject.name.Split('_');
@@ -135,9 +135,9 @@ public class CharacterLineUpItem : MonoBehaviour{
 		create_ex.transform.localPosition = new Vector3(0,-40,-40);
 		create_ex.transform.localScale = new Vector3(1,1,1);
 
-		// The id must contain an underscore, or test[1] throws.
-		string[] test = id.Split('_');
-		characterName.text = test[1];
+		// The id must contain an underscore, or idParts[1] throws.
+		string[] idParts = id.Split('_');
+		characterName.text = idParts[1];
 
 		characterName.text = GlobalData2.characters[id].nickName;
 		currentId = id;
