@@ -937,11 +937,11 @@ public class new_ingame_ui : MonoBehaviour {
 			if(only_ui_work){return;}			//	리디자인 ui 테스트용 - 배경에 이미지가 나오는 부분
 			foreach(KeyValuePair<string,int> pair in gameSystemMgr.resultScoreListData){
 				//			
-				GameObject	goTrans			= Instantiate(resultListItemTrans.gameObject) as GameObject;
-				goTrans.transform.parent	= resultListGridTrans;
-				goTrans.transform.localScale= new Vector3(1, 1, 1);
+				GameObject	itemObj			= Instantiate(resultListItemTrans.gameObject) as GameObject;
+				itemObj.transform.parent	= resultListGridTrans;
+				itemObj.transform.localScale= new Vector3(1, 1, 1);
 		
-				ResultListItem	item		= goTrans.GetComponent<ResultListItem>();
+				ResultListItem	item		= itemObj.GetComponent<ResultListItem>();
 
 				//	상금을 획득한 아이템들에 대한 점수 넣기
 				int	scoreLight				= 0;
@@ -982,11 +982,11 @@ public class new_ingame_ui : MonoBehaviour {
 				white_back = !white_back;
 			}
 
-			GameObject	comboGoTrans			= Instantiate(resultListItemTrans.gameObject) as GameObject;
-			comboGoTrans.transform.parent	= resultListGridTrans;
-			comboGoTrans.transform.localScale= new Vector3(1, 1, 1);
+			GameObject	comboObj			= Instantiate(resultListItemTrans.gameObject) as GameObject;
+			comboObj.transform.parent	= resultListGridTrans;
+			comboObj.transform.localScale= new Vector3(1, 1, 1);
 	
-			ResultListItem	comboItem		= comboGoTrans.GetComponent<ResultListItem>();
+			ResultListItem	comboItem		= comboObj.GetComponent<ResultListItem>();
 			
 			comboItem.icon.spriteName		= "Bonus";
 			comboItem.count.text			= 1.ToString();
