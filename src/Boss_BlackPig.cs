@@ -448,8 +448,8 @@ public class Boss_BlackPig : EnemyBase
                 BeforeMoveAction = actionState;
                 EnemyShowTime.Update_TimeCheck(0.5f);
 
-                int rondom = Random.Range(0, 2);
-                if (rondom == 1)
+                int motionRoll = Random.Range(0, 2);
+                if (motionRoll == 1)
                 {
                     MonsterAniplayer.ingame_character_ani_order("action_01");
                 }

@@ -368,8 +368,8 @@ public class Mold_Base : EnemyBase {
                 print("showTime");
                 actionState = ActionState.showTime;
                 EnemyShowTime.Update_TimeCheck(0.5f);
-                int ttt = Random.Range(0, 2);
-                if (ttt == 1)
+                int motionRoll = Random.Range(0, 2);
+                if (motionRoll == 1)
                 {
                     MonsterAniplayer.ingame_character_ani_order("action_01");
                 }

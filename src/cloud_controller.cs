@@ -135,7 +135,7 @@ if (now_time+check_time < Time.timeSinceLevelLoad) {
 if(random_cloud <= make_percent) {
     float z_position = Random.Range(0,5f);
     float y_position = Random.Range(cloud_down_limit,cloud_up_limit);
-    int ty_position = Random.Range(0,cl_total);
+    int cloud_type = Random.Range(0,cl_total);
 
     Vector3 position = new Vector3(cloud_start_limit,y_position,z_position);
 
