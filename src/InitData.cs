@@ -56,7 +56,7 @@ public class InitData : MonoBehaviour
 			LoadData ();
 			while (!async.isDone) {
 				float progress = async.progress * 100;
-				int pRounded = (int)Mathf.RoundToInt (progress);
+				int pRounded = Mathf.RoundToInt (progress);
 				// async.progress runs from 0 to 1, which matches the slider's range, so it is
 				// assigned as is.
 				loadingSlider.value = async.progress;
