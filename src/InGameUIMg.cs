@@ -429,8 +429,8 @@ public class InGameUIMg : MonoBehaviour
 		Time.timeScale = before_timeScale;
 		OptionAlpha.PlayReverse();
 		// The speed is read back from the label text, so that label must always hold a number.
-		SystemMgr.SetSpeedValue((float)System.Convert.ToDouble(playerSpeed_label.text.ToString()));
-		PlayerPrefs.SetFloat("playerspeed_check", (float)System.Convert.ToDouble(playerSpeed_label.text.ToString()));
+		SystemMgr.SetSpeedValue((float)System.Convert.ToDouble(playerSpeed_label.text));
+		PlayerPrefs.SetFloat("playerspeed_check", (float)System.Convert.ToDouble(playerSpeed_label.text));
 	}
 
 	public	void	Update_Message(string _text)

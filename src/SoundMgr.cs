@@ -74,10 +74,10 @@ public class SoundMgr : MonoBehaviour
 		{
 			var nowclip = clip as AudioClip;
 			var varAudioData = new AudioData();
-			varAudioData.name = nowclip.name.ToString();
-			varAudioData.filepath = path + "/" + nowclip.name.ToString();
+			varAudioData.name = nowclip.name;
+			varAudioData.filepath = path + "/" + nowclip.name;
 			varAudioData.audioClip = nowclip;
-			AudioDatas.Add(nowclip.name.ToString(),varAudioData);
+			AudioDatas.Add(nowclip.name,varAudioData);
 		}
 
 		
