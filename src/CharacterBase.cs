@@ -238,9 +238,7 @@ public class CharacterBase : MonoBehaviour
     {
         // 회전
         Vector3 P = transform.InverseTransformPoint(targetPos);
-        float fTanVal = Mathf.Atan2(P.x, P.z) * Mathf.Rad2Deg;
-
-        return fTanVal;
+        return Mathf.Atan2(P.x, P.z) * Mathf.Rad2Deg;
     }
 
     /// <summary>

@@ -116,8 +116,7 @@ public class CharacterLineUpItem : MonoBehaviour{
 			Destroy(characterObj.gameObject);
 			characterObj = null;
 		}
-		GameObject res = character_manager.resourceMgr.Find("PNB_Origin_UI", id);
-		GameObject temp_img = Instantiate(res) as GameObject;
+		GameObject temp_img = Instantiate(character_manager.resourceMgr.Find("PNB_Origin_UI", id)) as GameObject;
 
 		ui_characters = temp_img.GetComponent<player_type1_con>();
 

@@ -229,8 +229,7 @@ public class EnemyBase : MonoBehaviour
     protected float Get_MoveTimeCount()
     {
         // The random idle or move duration is between 0.5 and 2.5 seconds.
-        float _timeCount = Random.Range(0.5f, 2.5f);
-        return _timeCount;
+        return Random.Range(0.5f, 2.5f);
     }
 
     /// <summary>

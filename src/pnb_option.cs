@@ -33,8 +33,7 @@ public class pnb_option : MonoBehaviour {
 		  GameObject go = GameObject.Find("SoundMgr");					
 			if(go == null){		
 			   go = Instantiate(Resources.Load("sound/SoundMgr") as  GameObject) as GameObject;
-				string str = go.name.Replace("(Clone)",string.Empty);
-				print(str);					
+				print(go.name.Replace("(Clone)",string.Empty));					
 			}		
 			soundMgr = go.GetComponent<SoundMgr>();
 		}
