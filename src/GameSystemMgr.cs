@@ -152,7 +152,7 @@ public class GameSystemMgr : MonoBehaviour {
 			quest = (Quest)System.Enum.Parse(typeof(Quest), main[0]);
 			questValue = ToFloat(main[1]);
 		}
-		for(int i = 0; i < 2; i++) {
+		for(int i = 0; i < hasSubQuest.Length; i++) {
 			string[] sub = Row(lines, i == 0 ? 11 : 13);
 			hasSubQuest[i] = sub != null && System.Enum.IsDefined(typeof(SubQuest), sub[0]);
 			if(hasSubQuest[i]) {
@@ -318,7 +318,7 @@ public class GameSystemMgr : MonoBehaviour {
 		List<int> sizes = new List<int>();
 		List<bool> bossSides = new List<bool>();
 		for(int i = 0; i < line.Count; i++) {
-			for(int d = 0; d < 4; d++) {
+			for(int d = 0; d < stepX.Length; d++) {
 				int x = line[i].x + stepX[d];
 				int y = line[i].y + stepY[d];
 				if(x < 0 || y < 0 || x >= mapWidth || y >= mapHeight || tc._mapData[x,y] != forgImageNumber)
@@ -406,7 +406,7 @@ public class GameSystemMgr : MonoBehaviour {
 		else
 			ingameUI_Mgr.ui_order("questLabel", "main", (int)QuestCount() + "/" + questValue);
 		// The sub quests: "keep the lives" counts the hearts left; each check shows whether its goal is met now.
-		for(int i = 0; i < 2; i++) {
+		for(int i = 0; i < hasSubQuest.Length; i++) {
 			if(!hasSubQuest[i])
 				continue;
 			string sub = i == 0 ? "sub01" : "sub02";
@@ -445,7 +445,7 @@ public class GameSystemMgr : MonoBehaviour {
 		UpdateTotal();
 
 		int starCount = 1;
-		for(int i = 0; i < 2; i++) {
+		for(int i = 0; i < hasSubQuest.Length; i++) {
 			if(!hasSubQuest[i])
 				continue;
 			bool met = SubQuestMet(i);
