@@ -250,6 +250,13 @@ public static partial class Scenes
 
 	static readonly System.Reflection.FieldInfo enemyTurn = typeof(EnemyBase).GetField("actionState", System.Reflection.BindingFlags.Instance
 		| System.Reflection.BindingFlags.NonPublic);
+
+	// The turn an enemy is in (its action state: idle, move, attack, a skill, dead).
+	public static string Turn(EnemyBase enemy)
+	{
+		return enemyTurn.GetValue(enemy).ToString();
+	}
+
 	static readonly System.Reflection.FieldInfo enemyModel = typeof(EnemyBase).GetField("AngelAniplayer", System.Reflection.BindingFlags.Instance
 		| System.Reflection.BindingFlags.NonPublic);
 
@@ -261,7 +268,7 @@ public static partial class Scenes
 		foreach (EnemyBase enemy in Object.FindObjectsOfType(typeof(EnemyBase)))
 		{
 			Vector3 at = enemy.transform.position;
-			string turn = enemyTurn.GetValue(enemy).ToString();
+			string turn = Turn(enemy);
 			turn = !enemy.ImAlive() || at.y > 9999f ? "off" : turn == "idle" || turn.StartsWith("move") || turn == "bmove" || turn == "hurt" ? "on" : turn;
 			last.TryGetValue(enemy, out string was);
 			if (turn != (was ?? "off"))

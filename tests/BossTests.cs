@@ -1,4 +1,6 @@
-// The boss stages' pigs and the sasin their recall brings, as the start builds them; then the one way a boss is caught.
+// The boss stages' pigs and the sasin their recall brings, as the start builds them; the beam, the slowing aura and the
+// blast; then the one way a boss is caught.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,10 +11,6 @@ public class BossTests : GameTest
 	GameSystemMgr gsm;
 
 	EnemyMG Enemies => gsm.tileController.enemyMG;
-
-	static readonly System.Reflection.FieldInfo turn = typeof(EnemyBase).GetField("actionState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-
-	static string Turn(EnemyBase enemy) => turn.GetValue(enemy).ToString();
 
 	// The boss stage of the area (0-2) and stage (9, 19, ...) started, the hero in; the test steers.
 	void Ready(int area, int stage)
@@ -52,11 +50,11 @@ public class BossTests : GameTest
 		Mon_DBase[] sasin = Object.FindObjectsOfType(typeof(Mon_DBase)).Cast<Mon_DBase>().ToArray();
 		Assert.Equal(3, sasin.Length);
 		// each frame a chasing sasin closes only a part of its way, never leaping onto the hero
-		System.Collections.Generic.Dictionary<Mon_DBase, float> was = new System.Collections.Generic.Dictionary<Mon_DBase, float>();
+		Dictionary<Mon_DBase, float> was = new Dictionary<Mon_DBase, float>();
 		float leap = 0f;
 		Assert.True(PlayUntil(() =>
 		{
-			foreach (Mon_DBase s in sasin.Where(s => s.ImAlive() && Turn(s) == "move"))
+			foreach (Mon_DBase s in sasin.Where(s => s.ImAlive() && Scenes.Turn(s) == "move"))
 			{
 				float now = Vector3.Distance(s.transform.position, gsm.playerBase.transform.position);
 				if (was.TryGetValue(s, out float before) && before > 1f)
@@ -85,15 +83,15 @@ public class BossTests : GameTest
 		Assert.True(PlayUntil(() =>
 		{
 			boss.transform.position = Scenes.Cell(18, 2, -0.3f);
-			return Turn(boss) == "straightBeam" && !gsm.playerBase.GetUnbeatableState();
+			return Scenes.Turn(boss) == "straightBeam" && !gsm.playerBase.GetUnbeatableState();
 		}, 3000));
 		Scenes.Walk(gsm, 0, new Vector2(10, 4));
-		Assert.True(PlayUntil(() => Turn(boss) != "straightBeam"));
+		Assert.True(PlayUntil(() => Scenes.Turn(boss) != "straightBeam"));
 		Assert.True(gsm.IsGrid());
 		Assert.Equal(3f, gsm.playerBase.GetNowHP());
 
 		Scenes.Set(boss, "skillPattern", new[] { SkillPattern.attackSlow });
-		Assert.True(PlayUntil(() => Turn(boss) == "attackSlow", 3000));
+		Assert.True(PlayUntil(() => Scenes.Turn(boss) == "attackSlow", 3000));
 		boss.transform.position = gsm.playerBase.transform.position + new Vector3(0.3f, 0.3f, 0f);
 		Scenes.Play(1);
 		Assert.True(gsm.playerBase.slowMoveBoss);
@@ -104,10 +102,10 @@ public class BossTests : GameTest
 		Ready(0, 39);
 		boss = Enemies.EnemyBase.Single();
 		Scenes.Set(boss, "skillPattern", new[] { SkillPattern.Bomb });
-		Assert.True(PlayUntil(() => Turn(boss) == "Bomb", 3000));
+		Assert.True(PlayUntil(() => Scenes.Turn(boss) == "Bomb", 3000));
 		Scenes.Play(140);
-		Assert.Equal("Bomb", Turn(boss));
-		Assert.True(PlayUntil(() => Turn(boss) != "Bomb"));
+		Assert.Equal("Bomb", Scenes.Turn(boss));
+		Assert.True(PlayUntil(() => Scenes.Turn(boss) != "Bomb"));
 		Assert.Empty(Engine.errors);
 	}
 
