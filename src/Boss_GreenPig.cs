@@ -1366,11 +1366,6 @@ public class Boss_GreenPig : EnemyBase
 			_temp = myTrans.position + movePos;
 		}
 		
-		if (!Check_InGrid(_temp))
-		{
-			_temp = myTrans.position;
-		}
-		
 		return _temp;
 	}
 	protected override Vector3 Decide_posSize()
