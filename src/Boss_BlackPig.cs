@@ -465,8 +465,8 @@ public class Boss_BlackPig : EnemyBase
     }
 
     /// <summary>
-    /// Three one-second warnings, then the bomb timer starts. The state is already Bomb, but
-    /// TimeCheck is not rearmed until this finishes.
+    /// Three one-second warnings, then the bomb timer starts. The state is already Bomb; the blast
+    /// waits for bombSignDone, set here once the timer is rearmed.
     /// </summary>
     IEnumerator SkillBombSign()
     {

@@ -148,7 +148,7 @@ public class PlayerInput : MonoBehaviour {
 		
 		isJoyInput = Input.GetMouseButton(0);
 		
-		// The pad animation is told only when the direction changes.
+		// The pad animation is told when the direction changes, and again while the touch holds it.
 		if ( _beforeInputArrow != _inputArrow )
 		{
 			pad_ani_con.select_way_order(_inputArrow);
