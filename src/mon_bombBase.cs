@@ -92,9 +92,8 @@ public class Mon_BombBase : EnemyBase
 				AttackDelayTime.Update_TimeCheck();
 				CountTime.Update_TimeCheck();
 				BodayTrans.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
-				// The label count is reset to 1 here, while explosionTime keeps counting down on
-				// its own from whatever it held.
-				explosionCount = 1;
+				// The label count starts again from the whole seconds explosionTime holds.
+				explosionCount = (int)explosionTime;
 				avlieDelayCheck = false;
 			}
 			else
@@ -141,7 +140,10 @@ public class Mon_BombBase : EnemyBase
 			return;
 		}
 		
-		text.text = explosionCount.ToString();
+		if(text != null)
+		{
+			text.text = explosionCount.ToString();
+		}
 		
 		//TimeRimit(timescale에 영향을 받는다.)
 		if(explosionCount > 0 && CountTime.TimeCheck())

@@ -453,7 +453,7 @@ public class InGameTests : GameTest
 		Assert.Equal(1f, GlobalData2.achievementInfo.bombCount);
 	}
 
-	// A bomb dropped beside the health item: a second to land, a second's count with its warning, then the blast.
+	// A bomb dropped beside the health item, set to three seconds: a second to land, the count with its warnings, then the blast.
 	[Fact]
 	public void DroppedBombCountsDownWarnsAndClearsTheItemsNearIt()
 	{
@@ -461,13 +461,15 @@ public class InGameTests : GameTest
 		Enemies.BombData = new[] { Enemies.BombData[0] };
 		Enemies.Apper_BoobmEnemy(Scenes.Cell(3, 8, -0.3f));
 		EnemyBase bomb = Enemies.GEnemyBases.Single(e => e.name == "DeleteItemBomb");
-		Assert.True(PlayUntil(() => bomb.transform.position.y > 9999f, 200));
+		Scenes.Set(bomb, "explosionTime", 3f);
+		Assert.False(PlayUntil(() => bomb.transform.position.y > 9999f, 150));
+		Assert.True(PlayUntil(() => bomb.transform.position.y > 9999f, 100));
 		Assert.Equal(10000f, gsm.items.Single(i => i.name == "HealthItem").transform.position.y);
 		Assert.True(gsm.items.Single(i => i.name == "AddTimeItem").transform.position.y < 9999f);
 		Assert.Contains(gsm.soundMgr.targetAudios, a => a.clip != null && a.clip.name == "28_BombWarning");
 	}
 
-	// The dynamite goes off with the red boom and costs the hero a heart; dropped again, it counts down again.
+	// The dynamite goes off with the red boom and costs the hero a heart; dropped again, without its label, it counts down again.
 	[Fact]
 	public void DynamiteHurtsTheHeroAndDroppedAgainCountsDownAgain()
 	{
@@ -479,6 +481,7 @@ public class InGameTests : GameTest
 		Assert.Equal(2, gsm.playerBase.GetNowHP());
 		Assert.True(ui.boomExchanger.gameObject.activeSelf);
 		Assert.True(PlayUntil(() => PlayerPrefs.GetInt("break") == 0));
+		((Mon_BombBase)bomb).text = null;
 		Enemies.Apper_BoobmEnemy(Scenes.Cell(15, 20, -0.3f));
 		Assert.Same(bomb, Enemies.GEnemyBases.Single());
 		Scenes.Play(75);
