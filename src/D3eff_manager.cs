@@ -162,7 +162,7 @@ public class D3eff_manager : MonoBehaviour {
 	public void off_loop_eff(){
 		// Only pool slot 0 is stopped, whichever effect is actually looping.
 		i = 0;
-		my_effect_script[i].work = false;
+		my_effect_script[i].effect_stop();
 	}//* ------------------------------------- off_loop_eff
 
 	//* ************************************* call_effect

@@ -274,7 +274,7 @@ public class Deff_manager : MonoBehaviour
 	public void off_loop_eff(){
 		// Stops only slot 0, and reuses the shared field i as its index.
 		i=0;
-		my_effect_script[i].work=false;
+		my_effect_script[i].effect_stop();
 	} //off_loop_eff
 
 

@@ -53,12 +53,12 @@ public class eff_manager : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Stops only slot 0, the slot that loop mode always reuses.
+	/// Stops only slot 0, the slot that loop mode always reuses, and clears its loop and follow state.
 	/// </summary>
 	public void off_loop_eff()
 	{
 		i=0;
-		my_effect_script[i].work = false;		
+		my_effect_script[i].effect_stop();		
 	}
 	
 	public void call_effect(Transform eff_parent, Vector3 pos, string command1, string command2, string command3, string command4, string txt_name, string play_mode, float end_time, string follow_mode, int direction = 1)

@@ -148,6 +148,12 @@ public class EffectTests : GameTest
 		effects.play_eff("shield_off");
 		Engine.Run(1);
 		Assert.False(shield.work || shield.my_render.enabled);
+		// A loop called next without following stays where it was put.
+		v1.call_effect(effects.transform, Vector3.zero, "sub_effect", "magic", "shield", "normal", "eff_txt", "loop", 0f, "not_follow");
+		effects.transform.position = new Vector3(3f, 3f, 0f);
+		Engine.Run(2);
+		Assert.Equal(1f, shield.transform.position.y, 4);
+		v1.off_loop_eff();
 		// "none", the key Update writes back after each request, plays nothing.
 		effects.play_eff("none");
 		Assert.DoesNotContain(v1.my_effect_script, p => p.work);
