@@ -1272,7 +1272,7 @@ public class EnemyBase : MonoBehaviour
                 break;
             case ActionState.stun:
                 _Process_Stun();
-                break;
+                return;
             case ActionState.dead:
                 _Process_Dead();
                 break;
